@@ -1,0 +1,392 @@
+/*
+ * Sends a tenant's notifications: e-mail over SMTP with a fallback server, and SMS through a
+ * provider picked from configuration. The constructor loads the tenant's Primary* SMTP settings
+ * into fields. SendEmail sends with them through SendEmailNotification and, on a false result,
+ * copies the Secondary* settings into a second instance and sends again. SendEmailNotification
+ * pings the host, checks each recipient address, sends once and then acts on the failed-recipient
+ * statuses, turning SMTP errors into the localized exception types. SendSMS registers one
+ * ISMSNotificationProvider in this instance's Unity container, resolves it and turns a false
+ * result into SMSDeliveryFailureException.
+ */
+namespace Obrobex.Quarilia.Core.NotificationEngine
+{
+    using System;
+    using System.Net;
+    using System.Net.Mail;
+    using System.Net.NetworkInformation;
+    using Microsoft.Practices.Unity;
+    using System.Linq;
+    using Framework.Core.ConfigurationManager;
+    using System.Threading;
+
+    /// <summary>
+    /// One instance holds one tenant's SMTP settings as plain strings. They are parsed only when a
+    /// message is sent, so bad port or flag values surface from SendEmail, not from the
+    /// constructor.
+    /// </summary>
+    public sealed class DeliveryManager : IDisposable
+
+    { 
+        string port;
+        string smtpServer;
+        string userId;
+        string password;
+        string enableSSL;
+        string credentialRequired;
+        string fromEmailId;
+        string accountName;
+        /// <summary>
+        /// Holds the SMS provider registration made by SendSMS; Dispose releases it.
+        /// </summary>
+        UnityContainer container = new UnityContainer();
+        SqlConfigurationManager configManager = new SqlConfigurationManager();
+        Helper helper = new Helper();
+        
+        /// <summary>
+        /// Reads the eight Primary* items for the tenant from the DeliveryManager section.
+        /// SendEmail's fallback reuses this constructor and then overwrites every field with the
+        /// Secondary* items.
+        /// </summary>
+        public DeliveryManager(long tenantId)
+        {
+            port = configManager.GetConfigurationItem("PrimaryPort", tenantId,"DeliveryManager").ToString();
+            smtpServer = configManager.GetConfigurationItem("PrimarySmtpServer", tenantId,"DeliveryManager").ToString();
+            userId = configManager.GetConfigurationItem("PrimaryUserId", tenantId, "DeliveryManager").ToString();
+            password = configManager.GetConfigurationItem("PrimaryPassword", tenantId, "DeliveryManager").ToString();
+            enableSSL = configManager.GetConfigurationItem("PrimaryEnableSSL", tenantId, "DeliveryManager").ToString();
+            credentialRequired = configManager.GetConfigurationItem("PrimaryCredentialRequired", tenantId, "DeliveryManager").ToString();
+            fromEmailId = configManager.GetConfigurationItem("PrimaryFromEmailId", tenantId, "DeliveryManager").ToString();
+            accountName = configManager.GetConfigurationItem("PrimaryAccountName", tenantId, "DeliveryManager").ToString();
+        }
+
+        //Sending Email Notification
+        public bool SendEmail(Message message, long tenantId)
+        {
+            bool result = false;
+            try 
+            {
+                // Built up front with the primary settings. It becomes the secondary sender only
+                // when its fields are overwritten below.
+                DeliveryManager secondaryManager = new DeliveryManager(tenantId);
+                DeliveryManagerEventSource.Log.SendEmailNotificationInitiatedLog(System.Threading.Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                result = SendEmailNotification(message, tenantId);
+                // Only a false return switches servers. SendEmailNotification returns false when
+                // the failed-recipient loop finishes without throwing; for example,
+                // MaximumRetryAttempts 2 with both statuses MailboxBusy gives two resends, then
+                // false. Exceptions such as EmailServerUnreachableException or
+                // InvalidUserEmailException leave this method without trying the secondary server.
+                if(!result)
+                {
+                    //If not delievered , it changes to secondary Server for delivering the Email.
+                    
+                    secondaryManager.port = configManager.GetConfigurationItem("SecondaryPort", tenantId, "DeliveryManager").ToString();
+                    secondaryManager.smtpServer = configManager.GetConfigurationItem("SecondarySmtpServer", tenantId, "DeliveryManager").ToString();
+                    secondaryManager.userId = configManager.GetConfigurationItem("SecondaryUserId", tenantId, "DeliveryManager").ToString();
+                    secondaryManager.password = configManager.GetConfigurationItem("SecondaryPassword", tenantId, "DeliveryManager").ToString();
+                    secondaryManager.enableSSL = configManager.GetConfigurationItem("SecondaryEnableSSL", tenantId, "DeliveryManager").ToString();
+                    secondaryManager.credentialRequired = configManager.GetConfigurationItem("SecondaryCredentialRequired", tenantId, "DeliveryManager").ToString();
+                    secondaryManager.fromEmailId = configManager.GetConfigurationItem("SecondaryFromEmailId", tenantId, "DeliveryManager").ToString();
+                    secondaryManager.accountName = configManager.GetConfigurationItem("SecondaryAccountName", tenantId, "DeliveryManager").ToString();
+                    // All eight fields were replaced above, so this attempt uses only Secondary*
+                    // values.
+                    result = secondaryManager.SendEmailNotification(message, tenantId);
+                   
+                }
+                return result;
+            }
+           catch(EmailDeliveryFailureException)
+           {
+               // Only this exception type is logged here before it is rethrown. Other failures
+               // reach the caller without an entry from this method.
+               DeliveryManagerEventSource.Log.EmailDeliveryFailureExceptionLog(System.Threading.Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+               throw;
+           }
+        }
+
+       //Sending SMS Notification
+        public bool SendSMS(Message message , long tenantId)
+        {
+            bool result = false;
+            string smsGateway = string.Empty;
+
+            // The gateway name is read on each call, so a changed setting applies on the next
+            // SendSMS.
+            smsGateway = configManager.GetConfigurationItem("CurrentSMSGateway", tenantId, "DeliveryManager").ToString();
+
+            //Registration of smsGateway to invoke appropriate SMS gateway at runtime
+            try
+            {
+                // ToLower makes the match case-insensitive. Each branch registers with
+                // ContainerControlledLifetimeManager, so Resolve returns one provider instance for
+                // the life of this container. An unmatched name registers nothing, and Unity
+                // cannot construct the bare interface, so Resolve then throws
+                // ResolutionFailedException.
+                if (smsGateway.ToLower() == "clickatellsms")
+                {
+                    container.RegisterType<ISMSNotificationProvider, TwilioSMS>(new ContainerControlledLifetimeManager());
+                }
+                else if (smsGateway.ToLower() == "smscountrysms")
+                {
+                    container.RegisterType<ISMSNotificationProvider, ClickATellSms>(new ContainerControlledLifetimeManager());
+                }
+                else if (smsGateway.ToLower() == "twiliosms")
+                {
+                   container.RegisterType<ISMSNotificationProvider, SMSCountrySMS>(new ContainerControlledLifetimeManager());
+                }
+
+                //Resolver to resolve which SMS to invoke 
+                ISMSNotificationProvider resolveSMS = container.Resolve<ISMSNotificationProvider>();
+            
+
+                // The provider's bool decides the outcome. False becomes
+                // SMSDeliveryFailureException, which the catch below logs and rethrows, so callers
+                // get either true or an exception.
+                if (resolveSMS.SendSMS(message, tenantId))
+                {
+                    result = true;
+                    DeliveryManagerEventSource.Log.SendEmailNotificationCompletedLog(System.Threading.Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                }
+                else
+                {
+                    result = false;
+                    throw new SMSDeliveryFailureException(tenantId);
+                }
+            }
+            catch(SMSDeliveryFailureException)
+            {
+                DeliveryManagerEventSource.Log.SMSDeliveryFailureExceptionLog(System.Threading.Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                throw;
+            }
+            // Runs only after a successful send; any exception leaves before this line.
+            Dispose();
+            return result;
+        }
+
+        /// <summary>
+        /// Sennding Email Notification 
+        /// </summary>
+        private bool SendEmailNotification(Message message,long tenantId)
+        {
+            // Returns true after a send that raised no exception. It returns false only when the
+            // failed-recipient loop below completes; every other path throws.
+            bool result = false;
+            MailMessage msg = new MailMessage();
+            SmtpClient smtp = new SmtpClient();
+            
+            try
+            {
+                // Convert.ToInt16 caps the port at 32767: "587" becomes 587, while "40000" throws
+                // OverflowException, which the last catch rethrows.
+                smtp.Port = (int)Convert.ToInt16(port);
+                smtp.Host = smtpServer;
+                
+                // The reachability test runs before credentials and addresses are handled, so an
+                // unreachable host is reported even when recipients are invalid.
+                bool pingStatus = PingEmailServer(smtpServer);
+                if (!pingStatus)
+                {
+                    DeliveryManagerEventSource.Log.EmailServerUnreachableExceptionLog(System.Threading.Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                    throw new EmailServerUnreachableException(tenantId);
+                        
+                }
+
+                // Only the text "true", in any casing, turns SSL on; any other value leaves
+                // EnableSsl as SmtpClient set it.
+                if (enableSSL.ToLower() == "true")
+                {
+                    smtp.EnableSsl = true;
+                }
+                // Credentials are attached only for "true"; otherwise the client keeps the
+                // credential settings it started with.
+                if (credentialRequired.ToLower() == "true")
+                {
+                    smtp.UseDefaultCredentials = false;
+                    smtp.Credentials = new NetworkCredential(userId, password);
+                }
+                
+                //Processing Multiple Users Email Ids
+                foreach (var userDetails in message.Recipients)
+                {
+                    // Each recipient may hold several addresses. All of them go into one To list
+                    // and one message, so every address is visible to every recipient, and the
+                    // first invalid address stops the whole send.
+                    var toPhoneNumbers = userDetails.EmailAddress.ToArray();
+                    foreach(var toMailID in toPhoneNumbers)
+                    {
+                        if (!IsValidEmail(toMailID))
+                        {
+                            DeliveryManagerEventSource.Log.InvalidUserEmailExceptionLog(System.Threading.Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                            throw new InvalidUserEmailException(tenantId);
+                        }
+                        msg.To.Add(toMailID);  
+                    }
+                }
+                // accountName becomes the display name shown beside fromEmailId. A malformed
+                // fromEmailId throws FormatException here, after the recipients were checked.
+                msg.From = new MailAddress(fromEmailId, accountName);
+                msg.Subject = message.Subject;
+                msg.Body = message.MessageBody;
+                // Any MsgType other than Html is sent as plain text.
+                if (message.MsgType == MessageType.Html)
+                {
+                    msg.IsBodyHtml = true;
+                }
+                else
+                {
+                    msg.IsBodyHtml = false;
+                }
+                    
+                // One Send delivers to every address in To. An SmtpFailedRecipientsException from
+                // here goes to the retry loop below, and other SmtpException cases go to the
+                // status check further down.
+                smtp.Send(msg);
+
+                // Checking Delivery Status Notification
+                if(msg.DeliveryNotificationOptions.Equals(DeliveryNotificationOptions.OnFailure).Equals(true))
+                { 
+                
+                    DeliveryManagerEventSource.Log.InvalidUserEmailExceptionLog(System.Threading.Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                    throw new EmailDeliveryFailureException(tenantId);
+                }
+                else
+                {
+                    DeliveryManagerEventSource.Log.SendEmailNotificationCompletedLog(System.Threading.Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                    result = true;
+                }
+            }
+            catch(SmtpFailedRecipientsException ex)
+            {
+                // SmtpFailedRecipientsException derives from SmtpException, so this clause must
+                // come before that one. Pass i reads the status of the i-th failed recipient, for
+                // up to MaximumRetryAttempts passes from tenant configuration. Transient statuses
+                // trigger a resend of the whole message to every address. Exceptions thrown inside
+                // this catch, including one from the resend, go straight to the caller and skip
+                // the clauses below.
+                for(int i=0;i<Convert.ToInt16(configManager.GetConfigurationItem("MaximumRetryAttempts", tenantId,"DeliveryManager").ToString());i++)
+                {
+                    SmtpStatusCode status = ex.InnerExceptions[i].StatusCode;
+
+                    if (status == SmtpStatusCode.GeneralFailure || status == SmtpStatusCode.MailboxBusy || status == SmtpStatusCode.LocalErrorInProcessing ||
+                        status == SmtpStatusCode.MailboxUnavailable || status == SmtpStatusCode.TransactionFailed || status == SmtpStatusCode.SyntaxError ||
+                        status == SmtpStatusCode.ServiceNotAvailable)
+                    {
+                       
+                        // RetryTime is in milliseconds: "5000" sleeps this thread five seconds
+                        // before each resend. Int16 limits it to 32767 ms.
+                        System.Threading.Thread.Sleep((int)Convert.ToInt16(configManager.GetConfigurationItem("RetryTime", tenantId,"DeliveryManager").ToString()));
+                        smtp.Send(msg);
+                    }
+                    else
+                    {
+                        // ClientNotPermitted is reported as a credentials problem. Every other
+                        // non-transient status is logged and reported as a delivery failure.
+                        if (status == SmtpStatusCode.ClientNotPermitted)
+                        {
+                            throw new InvalidUserCredentialsException(tenantId);
+                        }
+                        DeliveryManagerEventSource.Log.EmailDeliveryFailureExceptionLog(System.Threading.Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                        throw new EmailDeliveryFailureException(tenantId);
+                    }
+                    
+                }
+            }         
+            //Thrown when it is not able to deliver the email
+            catch(EmailDeliveryFailureException)
+            {
+                // Catches the instance thrown in the try above and throws a new one for the same
+                // tenant, so the reported stack trace starts at this line.
+                throw new EmailDeliveryFailureException(tenantId);
+            }
+            
+            //Thrown when the email is not in correct format
+            catch (InvalidUserEmailException)
+            {
+                // Same pattern for the address check: only the first invalid address reaches this
+                // point.
+                throw new InvalidUserEmailException(tenantId);
+            }
+            //Thrown when the user does not enter valid credentials
+            catch (InvalidUserCredentialsException)
+            {
+                throw new InvalidUserCredentialsException(tenantId);
+            }
+            //Throws for all the exceptions which are unable to get exceptional handled is thrown as General Exception
+            catch (SmtpException ex)
+           {
+               // The status code's enum name is compared as text. MustIssueStartTlsFirst, the
+               // status for a server that requires STARTTLS before the client continues, is
+               // reported as a credentials problem.
+               string message1=ex.StatusCode.ToString();
+               if (message1.Equals("MustIssueStartTlsFirst"))
+               {
+                   throw new InvalidUserCredentialsException(tenantId);
+               }
+               else
+               {
+                   throw new System.Exception();
+               }
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+            return result;
+        }
+        //Ping email server to verify if we are able to connect to email server or not
+        private bool PingEmailServer(string smtpserver)
+        {
+            // Sends one ICMP echo with a 2000 ms timeout. Only IPStatus.Success counts, so a
+            // timeout, or a host that drops echo requests, returns false even when its SMTP port
+            // answers.
+            bool PingStatus = false;
+            using (Ping pingSender = new Ping())
+            {
+                try
+                {
+                    PingReply reply = pingSender.Send(smtpServer, 2000);
+                    if (reply.Status.Equals(IPStatus.Success))
+                        PingStatus = true;
+                }
+                catch (PingException)
+                {
+                    // Ping wraps failures such as an unresolvable host name in PingException, and
+                    // these count as unreachable; other exceptions from Send still propagate.
+                    PingStatus = false;
+                }
+            }
+            return PingStatus;
+        }
+        /// <summary>
+        /// To check if the email is valid or not
+        /// </summary>
+        private bool IsValidEmail(string emailAddress)
+        {
+            bool validation = false;
+            try
+            {
+                MailAddress m = new MailAddress(emailAddress);
+                validation = true;
+                if (!validation)
+                {
+                    return false;
+                }
+                else
+                {
+                    return validation;
+                }
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Disposes the Unity container holding the SMS provider registration.
+        /// </summary>
+        public void Dispose()
+        {
+            container.Dispose();
+        }
+    }
+}

@@ -1,0 +1,209 @@
+/*
+ * Sends a message body to each mobile number of every recipient by posting a URL-encoded form to a
+ * gateway URL and reading the gateway's plain-text reply. The user, password, message type, DR
+ * flag and URL come from the tenant's "SMSCountrySMS" configuration. The public SendSMS calls the
+ * private overload once per number, then maps the reply text to success logging or to one of two
+ * exceptions. Each exception is caught by a retry handler that sleeps RetryTime between
+ * MaximumRetryAttempts rounds, builds the sends from app settings instead of tenant configuration,
+ * and ends by throwing the same exception type again.
+ */
+using System;
+using System.Linq;
+using System.Net;
+using System.IO;
+
+using Obrobex.Quarilia.Core.NotificationEngine;
+
+using Obrobex.Quarilia.Framework.Core.ConfigurationManager;
+using System.Configuration;
+using System.Threading;
+
+namespace Obrobex.Quarilia.Core.NotificationEngine
+{
+    public class SMSCountrySMS : ISMSNotificationProvider
+    {
+        /// <summary>
+        /// Per-tenant configuration source, read for the four send values here and again for the
+        /// URL on every single send.
+        /// </summary>
+        SqlConfigurationManager configManager = new SqlConfigurationManager();
+        Helper helper = new Helper();
+        WebProxy objProxy1;
+        public bool SendSMS(Message message, long tenantId)
+        {
+            bool isSuccess = false;
+            string[] strsubMobileNo;
+            string _user;
+            string _password;
+            string _mtype;
+            string _DR;
+            string _finalResult;
+            try
+            {
+                // Each item is looked up by key, tenant and section "SMSCountrySMS", and converted
+                // with ToString.
+                _user = configManager.GetConfigurationItem("SMSCountryUser", tenantId, "SMSCountrySMS").ToString();
+                _password = configManager.GetConfigurationItem("SMSCountryPassword", tenantId, "SMSCountrySMS").ToString();
+                _mtype = configManager.GetConfigurationItem("SMSCountryMtype", tenantId, "SMSCountrySMS").ToString();
+                _DR = configManager.GetConfigurationItem("SMSCountryDR", tenantId, "SMSCountrySMS").ToString();
+
+                // Starting empty means that when there are no recipients or no numbers, none of
+                // the reply checks below match, so nothing is thrown and the method returns false.
+                _finalResult = string.Empty;
+                foreach (Recipient rec in message.Recipients)
+                {
+                    // The numbers are copied into an array before they are iterated.
+                    strsubMobileNo = rec.MobileNumber.ToArray();
+                    foreach (string mobileNumber in strsubMobileNo)
+                    {
+                        // Each call overwrites _finalResult, so after both loops it holds only the
+                        // reply for the last number; with three numbers, the third reply decides
+                        // the outcome.
+                        _finalResult = SendSMS(_user, _password, mobileNumber, message.MessageBody, _mtype, _DR, tenantId);
+                    }
+                }
+                // This is an exact, case-sensitive match on the gateway's reply text, so any extra
+                // whitespace or different wording falls through to the next checks.
+                if (_finalResult.Equals("Delivery Report Received Successfully."))
+                {
+                    isSuccess = true;
+                    DeliveryManagerEventSource.Log.SendSMSNotificationCompletedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                }
+                else if (_finalResult.Equals("No ACCESS Permission."))
+                {
+                    // A permission-denied reply is logged as gateway unreachable and thrown, so
+                    // control passes to the first catch block below.
+                    DeliveryManagerEventSource.Log.SMSGatewayUnreachableExceptionLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                    throw new SMSGatewayUnreachableException(tenantId);
+                }
+                else if (_finalResult.Equals("Invalid User Name") || _finalResult.Equals("Your Account not activated. Please contact Webmaster!!") || _finalResult.Equals("Invalid Password!!") || _finalResult.Equals("Invalid Data") || _finalResult.Equals("Insufficient Balance!!! Please Buy SMS Credits") || _finalResult.Equals("Invalid mobile number(s) given") || _finalResult.Equals("SMS message(s) not sent") || _finalResult.Equals("Mobile number has opted not to receive any sms"))
+                {
+                    // These account, balance, data and number errors are logged as delivery
+                    // failures and retried by the second catch block; any reply not listed
+                    // anywhere returns false without throwing.
+                    DeliveryManagerEventSource.Log.SMSDeliveryFailureExceptionLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                    throw new SMSDeliveryFailureException(tenantId);
+                }
+            }
+            catch (SMSGatewayUnreachableException)
+            {
+                string _result = string.Empty;
+                // Logs a new initiation before the retry rounds begin.
+                DeliveryManagerEventSource.Log.SendSMSNotificationInitiatedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                // The bound is re-read and converted on every pass: a missing setting converts to
+                // 0, giving no retries, and a non-numeric value throws FormatException.
+                for (int i = 0; i < Convert.ToInt16(ConfigurationManager.AppSettings["MaximumRetryAttempts"]); i++)
+                {
+                    // This is a pause in milliseconds; because the value is converted to Int16, a
+                    // setting above 32767 throws OverflowException.
+                    Thread.Sleep(Convert.ToInt16(ConfigurationManager.AppSettings["RetryTime"]));
+                    foreach (Recipient rec in message.Recipients)
+                    {
+                        strsubMobileNo = rec.MobileNumber.ToArray();
+                        foreach (string mobileNumber in strsubMobileNo)
+                        {
+                            // Retries take the credentials and flags from app settings keys rather
+                            // than the tenant configuration used for the first attempt.
+                            _result = SendSMS(ConfigurationManager.AppSettings["SMSCountryUser"], ConfigurationManager.AppSettings["SMSCountryPassword"], mobileNumber, message.MessageBody, ConfigurationManager.AppSettings["SMSCountryMtype"], ConfigurationManager.AppSettings["SMSCountryDR"], tenantId);
+                        }
+                        int value = _result.CompareTo("Delivery Report Received Successfully.");
+                        if (value.Equals(true))
+                        {
+                            isSuccess = true;
+                            DeliveryManagerEventSource.Log.SendSMSNotificationCompletedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                            break;
+                        }
+                    }
+                }
+                // Once the rounds finish, the handler throws again, so the caller receives the
+                // exception after the retries.
+                throw new SMSGatewayUnreachableException(tenantId);
+            }
+            catch (SMSDeliveryFailureException)
+            {
+                // This mirrors the unreachable handler for delivery failures, but it does not
+                // write the initiation log first.
+                string _result = string.Empty;
+                for (int i = 0; i < Convert.ToInt16(ConfigurationManager.AppSettings["MaximumRetryAttempts"]); i++)
+                {
+                    Thread.Sleep(Convert.ToInt16(ConfigurationManager.AppSettings["RetryTime"]));
+                    foreach (Recipient rec in message.Recipients)
+                    {
+                        strsubMobileNo = rec.MobileNumber.ToArray();
+                        foreach (string mobileNumber in strsubMobileNo)
+                        {
+                            _result = SendSMS(ConfigurationManager.AppSettings["SMSCountryUser"], ConfigurationManager.AppSettings["SMSCountryPassword"], mobileNumber, message.MessageBody, ConfigurationManager.AppSettings["SMSCountryMtype"], ConfigurationManager.AppSettings["SMSCountryDR"], tenantId);
+                        }
+                        int value = _result.CompareTo("Delivery Report Received Successfully.");
+                        if (value.Equals(true))
+                        {
+                            isSuccess = true;
+                            DeliveryManagerEventSource.Log.SendSMSNotificationCompletedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                            break;
+                        }
+                    }
+                }
+                throw new SMSDeliveryFailureException(tenantId);
+            }
+            // This line is reached only when no exception was thrown: the value is true for the
+            // success reply and false for any unrecognised reply.
+            return isSuccess;
+        }
+
+        /// <summary>
+        /// Performs one synchronous form POST per number and returns the raw response body, which
+        /// the caller compares against known reply strings.
+        /// </summary>
+        private string SendSMS(string user, string password, string mobile_Number, string msg, string mtype, string dR, long tenantId)
+        {
+            // Each field is percent-encoded so that characters such as "&" or "=" in the message
+            // cannot split fields; for example, the user "a b" is sent as "User=a%20b".
+            object strPOSTData = "User=" + EncodeValue(user) + "&passwd=" + EncodeValue(password) + "&mobilenumber=" + EncodeValue(mobile_Number) + "&message=" + EncodeValue(msg) + "&MType=" + EncodeValue(mtype) + "&DR=" + EncodeValue(dR) + "";
+            HttpWebRequest objWebReq = null;
+            HttpWebResponse objWebResp = null;
+            StreamWriter objWWriter = null;
+            StreamReader objWResp = null;
+            try
+            {
+                string strURL = configManager.GetConfigurationItem("SMSCountryURL", tenantId, "SMSCountrySMS").ToString();
+                string wResp = null;
+                objWebReq = (HttpWebRequest)WebRequest.Create(strURL);
+                objWebReq.Method = "POST";
+                if (objProxy1 != null)
+                {
+                    objWebReq.Proxy = objProxy1;
+                }
+                objWebReq.ContentType = "application/x-www-form-urlencoded";
+                // The body has to be written and the stream closed before GetResponse is called,
+                // or the request is not complete.
+                objWWriter = new StreamWriter(objWebReq.GetRequestStream());
+                objWWriter.Write(strPOSTData);
+                objWWriter.Flush();
+                objWWriter.Close();
+
+                // A non-success HTTP status makes GetResponse throw WebException, which is not
+                // caught here and propagates to the caller.
+                objWebResp = (HttpWebResponse)objWebReq.GetResponse();
+                objWResp = new System.IO.StreamReader(objWebResp.GetResponseStream());
+                // The whole body is read as the gateway's reply text.
+                wResp = objWResp.ReadToEnd();
+                objWResp.Close();
+
+                return wResp;
+            }
+            catch (SMSGatewayUnreachableException)
+            {
+                throw new SMSGatewayUnreachableException(tenantId);
+            }
+        }
+
+        /// <summary>
+        /// A null value becomes an empty field; any other value is escaped with
+        /// Uri.EscapeDataString.
+        /// </summary>
+        private static string EncodeValue(string value)
+        {
+            return value == null ? string.Empty : Uri.EscapeDataString(value);
+        }
+    }
+}

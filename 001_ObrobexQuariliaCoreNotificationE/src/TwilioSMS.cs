@@ -1,0 +1,132 @@
+/*
+ * Sends a message body to every mobile number of each recipient through the Twilio REST client,
+ * using the tenant's "Twilio" settings for account SID, auth token and sender number. The public
+ * SendSMS logs the start, calls SendSMSNotification, and turns a false result into
+ * SMSDeliveryFailureException. That exception is caught locally and retried MaximumRetryAttempts
+ * times, RetryTime milliseconds apart, and is then thrown again. In SendSMSNotification, any error
+ * response leads to resending every number for each round, and the method then throws
+ * SMSGatewayUnreachableException. The public method does not catch that exception, so it
+ * propagates out.
+ */
+using System;
+using System.Linq;
+using Obrobex.Quarilia.Core.NotificationEngine;
+using Twilio;
+using System.Configuration;
+using System.Threading;
+using Obrobex.Quarilia.Framework.Core.ConfigurationManager;
+
+namespace Obrobex.Quarilia.Core.NotificationEngine
+{
+    public class TwilioSMS : ISMSNotificationProvider
+    {
+        SqlConfigurationManager configManager = new SqlConfigurationManager();
+        Helper helper = new Helper();
+
+        public bool SendSMS(Message message,long tenantId)
+        {
+            bool isSuccess = false;
+            try
+            {
+                DeliveryManagerEventSource.Log.SendSMSNotificationInitiatedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                // A false result only happens when no number was sent at all, because any error
+                // response throws instead of returning.
+                isSuccess = SendSMSNotification(message, tenantId);
+                if (!isSuccess)
+                {
+                    DeliveryManagerEventSource.Log.SMSDeliveryFailureExceptionLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                    throw new SMSDeliveryFailureException(tenantId);
+                }
+            }
+            catch (SMSDeliveryFailureException)
+            {
+                for (int i = 0; i < Convert.ToInt16(ConfigurationManager.AppSettings["MaximumRetryAttempts"]); i++)
+                {
+                    Thread.Sleep(Convert.ToInt16(ConfigurationManager.AppSettings["RetryTime"]));
+                    DeliveryManagerEventSource.Log.SendSMSNotificationInitiatedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                    // Each round overwrites isSuccess, and the loop keeps going even after a round
+                    // succeeds.
+                    isSuccess = SendSMSNotification(message, tenantId);
+                }
+                // After the rounds finish, the exception is thrown again to the caller.
+                throw new SMSDeliveryFailureException(tenantId);
+            }
+            return isSuccess;
+        }
+
+        private bool SendSMSNotification(Message message,long tenantId)
+        {
+            bool isSuccess = false;
+            // The values are read from section "Twilio" for this tenant and turned into strings
+            // with ToString.
+            string accountSid = configManager.GetConfigurationItem("TwilioAccountSid",tenantId,"Twilio").ToString();
+            string authToken = configManager.GetConfigurationItem("TwilioAuthToken",tenantId,"Twilio").ToString();
+            string fromMobileNumber = configManager.GetConfigurationItem("TwilioFrom",tenantId,"Twilio").ToString();
+            string[] strsubMobileNo;
+            // A single client serves every number and every retry in this call.
+            var twilio = new TwilioRestClient(accountSid, authToken);
+
+            try
+            {
+                foreach (Recipient rec in message.Recipients)
+                {
+                    strsubMobileNo = rec.MobileNumber.ToArray();
+                    foreach (string mobileNumber in strsubMobileNo)
+                    {
+                        // Sends one message from the configured sender to this number; an API
+                        // error is reported through RestException on the returned message.
+                        var reponse = twilio.SendSmsMessage(fromMobileNumber, mobileNumber, message.MessageBody);
+
+                        // The first error stops the loop: numbers before it were already sent and
+                        // logged, and numbers after it were not yet tried.
+                        if (reponse.RestException != null)
+                        {
+                            DeliveryManagerEventSource.Log.SMSGatewayUnreachableExceptionLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                            throw new SMSGatewayUnreachableException(tenantId);
+                        }
+                        else
+                        {
+                            isSuccess = true;
+                            DeliveryManagerEventSource.Log.SendSMSNotificationCompletedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                        }
+                    }
+                }
+            }
+            catch (SMSGatewayUnreachableException)
+            {
+                for (int i = 0; i < Convert.ToInt16(ConfigurationManager.AppSettings["MaximumRetryAttempts"]); i++)
+                {
+                    Thread.Sleep(Convert.ToInt16(ConfigurationManager.AppSettings["RetryTime"]));
+                    ConfigurationManager.GetSection("Twilio");
+                    // Each round resends to every number, including numbers that were already
+                    // delivered before the error.
+                    foreach (Recipient rec in message.Recipients)
+                    {
+                        strsubMobileNo = rec.MobileNumber.ToArray();
+                        foreach (string mobileNumber in strsubMobileNo)
+                        {
+                            DeliveryManagerEventSource.Log.SendSMSNotificationInitiatedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                            var reponse = twilio.SendSmsMessage(fromMobileNumber, mobileNumber, message.MessageBody);
+                            if (reponse.RestException != null)
+                            {
+                                // A failed number is only recorded here, and the round continues
+                                // with the remaining numbers.
+                                isSuccess = false;
+                            }
+                            else
+                            {
+                                isSuccess = true;
+                                DeliveryManagerEventSource.Log.SendSMSNotificationCompletedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                            }
+                        }
+                    }
+                }
+                // After all rounds finish, the method throws, and the public SendSMS does not
+                // catch this exception type.
+                throw new SMSGatewayUnreachableException(tenantId);
+            }
+
+            return isSuccess;
+        }
+    }
+}

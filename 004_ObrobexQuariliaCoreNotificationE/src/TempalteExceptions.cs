@@ -1,0 +1,435 @@
+/*
+ * Defines thirteen exceptions for template, image and attachment steps that fail: adding,
+ * updating, deleting or retrieving, plus fetching attachment content. All are built the same way.
+ * Each stores the tenant number and a resource provider created for that tenant when the exception
+ * is built. Reading Message asks that provider for an entry in the "Exception" category whose key
+ * is spelled the same as the class name, in the current thread's UI culture. The base constructor
+ * is given no text, so that lookup is the only source of the message.
+ */
+using Obrobex.Quarilia.Framework.Core.ResourceManager;
+using System;
+using System.Runtime.Serialization;
+
+namespace Obrobex.Quarilia.Core.NotificationEngine
+{
+    /// <summary>
+    /// Signals a failed attachment add. It is marked serializable, but serialization writes only
+    /// what the base Exception stores.
+    /// </summary>
+    [Serializable]
+    public class UnableToAddTemplateAttachmentsException : Exception, ISerializable
+    {
+        /// <summary>
+        /// Created once per exception in the constructor and reused by every Message read. The
+        /// tenant given to the constructor is also passed again to each lookup.
+        /// </summary>
+        private SqlResourceProvider resourceProvider;
+        private long tenant;
+
+        /// <summary>
+        /// The tenant is the only input, so the object holds no inner exception and no free text of
+        /// its own.
+        /// </summary>
+        public UnableToAddTemplateAttachmentsException(long tenant)
+            : base()
+        {
+            this.resourceProvider = new SqlResourceProvider(tenant);
+            this.tenant = tenant;
+        }
+
+        /// <summary>
+        /// Nothing is cached, so reading Message twice queries the provider twice. A thread whose
+        /// UI culture is fr-FR asks for the "fr-FR" entry. The lookup result is turned into text
+        /// with ToString, so GetResource must return a non-null object for Message to give text.
+        /// </summary>
+        public override string Message
+        {
+            get
+            {
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToAddTemplateAttachmentsException").ToString();
+            }
+        }
+
+        /// <summary>
+        /// Passes straight to Exception's implementation, so the tenant and provider fields are not
+        /// written into the SerializationInfo.
+        /// </summary>
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+        }
+    }
+
+    /// <summary>
+    /// Signals that adding the template itself failed, as opposed to its images or attachments. Its
+    /// key "UnableToAddTemplateException" is a string literal, so renaming the class does not
+    /// change it.
+    /// </summary>
+    [Serializable]
+    public class UnableToAddTemplateException : Exception, ISerializable
+    {
+        private SqlResourceProvider resourceProvider;
+        private long tenant;
+
+       public UnableToAddTemplateException(long tenant)
+            : base()
+        {
+            this.resourceProvider = new SqlResourceProvider(tenant);
+            this.tenant = tenant;
+        }
+
+       public override string Message
+        {
+            get
+            {
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToAddTemplateException").ToString();
+            }
+        }
+
+       public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+        }
+    }
+
+    /// <summary>
+    /// Signals a failed image add. Like the other classes here, it differs only in its name and key
+    /// string. A new variant is a copy with a new class name and a matching resource entry.
+    /// </summary>
+    [Serializable]
+    public class UnableToAddTemplateImagesException : Exception, ISerializable
+    {
+        private SqlResourceProvider resourceProvider;
+        private long tenant;
+
+        public UnableToAddTemplateImagesException(long tenant)
+            : base()
+        {
+            this.resourceProvider = new SqlResourceProvider(tenant);
+            this.tenant = tenant;
+        }
+
+        public override string Message
+        {
+            get
+            {
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToAddTemplateImagesException").ToString();
+            }
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+        }
+    }
+
+    /// <summary>
+    /// Signals a failed attachment delete. The lookup category is the fixed string "Exception",
+    /// which every class here shares, and the key is "UnableToDeleteTemplateAttachmentsException".
+    /// </summary>
+    [Serializable]
+    public class UnableToDeleteTemplateAttachmentsException : Exception, ISerializable
+    {
+        private SqlResourceProvider resourceProvider;
+        private long tenant;
+
+        public UnableToDeleteTemplateAttachmentsException(long tenant)
+            : base()
+        {
+            this.resourceProvider = new SqlResourceProvider(tenant);
+            this.tenant = tenant;
+        }
+
+        public override string Message
+        {
+            get
+            {
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToDeleteTemplateAttachmentsException").ToString();
+            }
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+        }
+    }
+
+    /// <summary>
+    /// Signals that deleting the template itself failed. The tenant field keeps the number given at
+    /// construction and is reused unchanged for every message lookup.
+    /// </summary>
+    [Serializable]
+    public class UnableToDeleteTemplateException : Exception, ISerializable
+    {
+        private SqlResourceProvider resourceProvider;
+        private long tenant;
+
+        public UnableToDeleteTemplateException(long tenant)
+            : base()
+        {
+            this.resourceProvider = new SqlResourceProvider(tenant);
+            this.tenant = tenant;
+        }
+
+        public override string Message
+        {
+            get
+            {
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToDeleteTemplateException").ToString();
+            }
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+        }
+    }
+
+    /// <summary>
+    /// Signals a failed image delete. The culture is read inside Message, so logging it on a thread
+    /// whose UI culture differs from the request's gives a different language.
+    /// </summary>
+    [Serializable]
+    public class UnableToDeleteTemplateImagesException : Exception, ISerializable
+    {
+        private SqlResourceProvider resourceProvider;
+        private long tenant;
+
+        public UnableToDeleteTemplateImagesException(long tenant)
+            : base()
+        {
+            this.resourceProvider = new SqlResourceProvider(tenant);
+            this.tenant = tenant;
+        }
+
+        public override string Message
+        {
+            get
+            {
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToDeleteTemplateImagesException").ToString();
+            }
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+        }
+    }
+
+    /// <summary>
+    /// Signals that attachment content could not be fetched. It is the only class here whose key
+    /// names content rather than a template add, update, delete or retrieve.
+    /// </summary>
+    [Serializable]
+    public class UnableToFetchAttachmentContentException : Exception, ISerializable
+    {
+        private SqlResourceProvider resourceProvider;
+        private long tenant;
+
+        public UnableToFetchAttachmentContentException(long tenant)
+            : base()
+        {
+            this.resourceProvider = new SqlResourceProvider(tenant);
+            this.tenant = tenant;
+        }
+
+        public override string Message
+        {
+            get
+            {
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToFetchAttachmentContentException").ToString();
+            }
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+        }
+    }
+
+    /// <summary>
+    /// Signals that a template's attachments could not be retrieved. The message comes from the key
+    /// "UnableToRetrieveTemplateAttachmentsException".
+    /// </summary>
+    [Serializable]
+    public class UnableToRetrieveTemplateAttachmentsException : Exception, ISerializable
+    {
+        private SqlResourceProvider resourceProvider;
+        private long tenant;
+
+        public UnableToRetrieveTemplateAttachmentsException(long tenant)
+            : base()
+        {
+            this.resourceProvider = new SqlResourceProvider(tenant);
+            this.tenant = tenant;
+        }
+
+        public override string Message
+        {
+            get
+            {
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToRetrieveTemplateAttachmentsException").ToString();
+            }
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+        }
+    }
+
+    /// <summary>
+    /// Signals that the template itself could not be retrieved. The provider is built in the
+    /// constructor even if Message is never read, so each throw also creates a provider.
+    /// </summary>
+    [Serializable]
+    public class UnableToRetrieveTemplateException : Exception, ISerializable
+    {
+        private SqlResourceProvider resourceProvider;
+        private long tenant;
+
+        public UnableToRetrieveTemplateException(long tenant)
+            : base()
+        {
+            this.resourceProvider = new SqlResourceProvider(tenant);
+            this.tenant = tenant;
+        }
+
+        public override string Message
+        {
+            get
+            {
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToRetrieveTemplateException").ToString();
+            }
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+        }
+    }
+
+    /// <summary>
+    /// Signals that a template's images could not be retrieved. The message comes from the key
+    /// "UnableToRetrieveTemplateImagesException".
+    /// </summary>
+    [Serializable]
+    public class UnableToRetrieveTemplateImagesException : Exception, ISerializable
+    {
+        private SqlResourceProvider resourceProvider;
+        private long tenant;
+
+        public UnableToRetrieveTemplateImagesException(long tenant)
+            : base()
+        {
+            this.resourceProvider = new SqlResourceProvider(tenant);
+            this.tenant = tenant;
+        }
+
+        public override string Message
+        {
+            get
+            {
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToRetrieveTemplateImagesException").ToString();
+            }
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+        }
+    }
+
+    /// <summary>
+    /// Signals a failed attachment update, keyed "UnableToUpdateTemplateAttachmentsException".
+    /// Catch this type to tell it apart from the add, delete and retrieve attachment failures.
+    /// </summary>
+    [Serializable]
+    public class UnableToUpdateTemplateAttachmentsException : Exception, ISerializable
+    {
+        private SqlResourceProvider resourceProvider;
+        private long tenant;
+
+        public UnableToUpdateTemplateAttachmentsException(long tenant)
+            : base()
+        {
+            this.resourceProvider = new SqlResourceProvider(tenant);
+            this.tenant = tenant;
+        }
+
+        public override string Message
+        {
+            get
+            {
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToUpdateTemplateAttachmentsException").ToString();
+            }
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+        }
+    }
+
+    /// <summary>
+    /// Signals that updating the template itself failed. Its Message is read from the entry
+    /// "UnableToUpdateTemplateException" in the "Exception" category.
+    /// </summary>
+    [Serializable]
+    public class UnableToUpdateTemplateException : Exception, ISerializable
+    {
+        private SqlResourceProvider resourceProvider;
+        private long tenant;
+
+        public UnableToUpdateTemplateException(long tenant)
+            : base()
+        {
+            this.resourceProvider = new SqlResourceProvider(tenant);
+            this.tenant = tenant;
+        }
+
+        public override string Message
+        {
+            get
+            {
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToUpdateTemplateException").ToString();
+            }
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+        }
+    }
+
+    /// <summary>
+    /// Signals a failed image update. With its key "UnableToUpdateTemplateImagesException", the set
+    /// covers add, update, delete and retrieve for templates, images and attachments.
+    /// </summary>
+    [Serializable]
+    public class UnableToUpdateTemplateImagesException : Exception, ISerializable
+    {
+        private SqlResourceProvider resourceProvider;
+        private long tenant;
+
+        public UnableToUpdateTemplateImagesException(long tenant)
+            : base()
+        {
+            this.resourceProvider = new SqlResourceProvider(tenant);
+            this.tenant = tenant;
+        }
+
+        public override string Message
+        {
+            get
+            {
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToUpdateTemplateImagesException").ToString();
+            }
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+        }
+    }
+}

@@ -1,0 +1,38 @@
+/*
+ * Reports that a template exceeded its allowed size. It keeps only a tenant number. Each time
+ * Message is read, it looks up the text for that tenant and for the current thread's UI culture,
+ * so the language follows the thread that reads it, not the one that threw.
+ */
+using Obrobex.Quarilia.Framework.Core.ResourceManager;
+using System;
+using System.Runtime.Serialization;
+
+namespace Obrobex.Quarilia.Core.NotificationEngine
+{
+    [Serializable]
+    public class TemplateSizeLimitExceededException : Exception, ISerializable
+    {
+        private SqlResourceProvider resourceProvider;
+        private long tenant;
+
+        public TemplateSizeLimitExceededException(long tenant)
+            : base()
+        {
+            this.resourceProvider = new SqlResourceProvider(tenant);
+            this.tenant = tenant;
+        }
+
+        public override string Message
+        {
+            get
+            {
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "TemplateSizeLimitExceededException").ToString();
+            }
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+        }
+    }
+}
