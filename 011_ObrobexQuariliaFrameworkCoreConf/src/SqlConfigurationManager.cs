@@ -14,11 +14,8 @@ using System.Collections.Generic;
 using System.Data.Linq.SqlClient;
 using System.Linq;
 using System.Linq.Expressions;
-using Obrobex.Quarilia.Framework.Core.ConfigurationManager.Utilities;
 using Obrobex.Quarilia.Framework.Core.ConfigurationManager;
-using Obrobex.Quarilia.Framework.Core.ConfigurationManager.ConfigurationSection;
 using System.Transactions;
-using Obrobex.Quarilia.Framework.Core.ConfigurationManager.ExceptionHandling;
 
 namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
 {
