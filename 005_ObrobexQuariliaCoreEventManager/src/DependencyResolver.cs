@@ -6,6 +6,7 @@
 using System;
 using Microsoft.Practices.Unity;
 using Obrobex.Quarilia.Framework.Core.ConfigurationManager;
+using Obrobex.Quarilia.Core.EventManager.Repository;
 
 namespace Obrobex.Quarilia.Core.EventManager
 {

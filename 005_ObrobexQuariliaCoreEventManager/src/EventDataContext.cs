@@ -5,6 +5,7 @@
 using System.Data;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
+using Obrobex.Quarilia.Framework.Core.ConfigurationManager;
 
 namespace Obrobex.Quarilia.Core.EventManager{
 	[global::System.Data.Linq.Mapping.DatabaseAttribute(Name="EventManager")]
@@ -24,13 +25,13 @@ namespace Obrobex.Quarilia.Core.EventManager{
 		/// setting being present.
 		/// </summary>
 		public EventDataContext() : 
-				base(global::Obrobex.Quarilia.Core.EventManager.Properties.Settings.Default.EventManagerConnectionString1, mappingSource)
+				base(DbConnectionFactory.Create(global::Obrobex.Quarilia.Core.EventManager.Properties.Settings.Default.EventManagerConnectionString1), mappingSource)
 		{
 			OnCreated();
 		}
 		
 		public EventDataContext(string connection) : 
-				base(connection, mappingSource)
+				base(DbConnectionFactory.Create(connection), mappingSource)
 		{
 			OnCreated();
 		}
@@ -42,7 +43,7 @@ namespace Obrobex.Quarilia.Core.EventManager{
 		}
 		
 		public EventDataContext(string connection, MappingSource mappingSource) : 
-				base(connection, mappingSource)
+				base(DbConnectionFactory.Create(connection), mappingSource)
 		{
 			OnCreated();
 		}

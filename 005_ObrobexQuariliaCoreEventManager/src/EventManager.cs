@@ -10,6 +10,8 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Diagnostics.Tracing;
+using Obrobex.Quarilia.Core.EventManager.Repository;
+using Obrobex.Quarilia.Core.NotificationEngine;
 
 
 namespace Obrobex.Quarilia.Core.EventManager

@@ -1,0 +1,45 @@
+-- Localized resources (PostgreSQL; names as the mapping spells them). Tenant 0 and culture '' are the shared default rows.
+CREATE SCHEMA IF NOT EXISTS dbo;
+CREATE TABLE IF NOT EXISTS dbo."Resources" (
+    "ResourceId" serial PRIMARY KEY,
+    "TenantId" bigint NOT NULL,
+    "CultureName" varchar(16) NOT NULL,
+    "ResourceType" varchar(64) NOT NULL,
+    "ResourceKey" varchar(128) NOT NULL,
+    "ResourceValue" text,
+    UNIQUE ("TenantId", "CultureName", "ResourceType", "ResourceKey")
+);
+INSERT INTO dbo."Resources" ("TenantId", "CultureName", "ResourceType", "ResourceKey", "ResourceValue") VALUES
+(0, '', 'Exception', 'DuplicateSubscriptionException', 'Duplicate subscription.'),
+(0, '', 'Exception', 'EmailDeliveryFailureException', 'Email delivery failure.'),
+(0, '', 'Exception', 'EmailServerUnreachableException', 'Email server unreachable.'),
+(0, '', 'Exception', 'InvalidDeliveryModeException', 'Invalid delivery mode.'),
+(0, '', 'Exception', 'InvalidEmailAddressException', 'Invalid email address.'),
+(0, '', 'Exception', 'InvalidMobileNumberException', 'Invalid mobile number.'),
+(0, '', 'Exception', 'InvalidSubscriptionException', 'Invalid subscription.'),
+(0, '', 'Exception', 'InvalidTenantException', 'Invalid tenant.'),
+(0, '', 'Exception', 'InvalidUserCredentialsException', 'Invalid user credentials.'),
+(0, '', 'Exception', 'InvalidUserEmailException', 'Invalid user email.'),
+(0, '', 'Exception', 'SMSDeliveryFailureException', 'SMS delivery failure.'),
+(0, '', 'Exception', 'SMSGatewayUnreachableException', 'SMS gateway unreachable.'),
+(0, '', 'Exception', 'SubscriptionNotFoundException', 'Subscription not found.'),
+(0, '', 'Exception', 'SubscriptionRepositoryNotAccessibleException', 'Subscription repository not accessible.'),
+(0, '', 'Exception', 'TemplateSizeLimitExceededException', 'Template size limit exceeded.'),
+(0, '', 'Exception', 'UnableToAddTemplateAttachmentsException', 'Unable to add template attachments.'),
+(0, '', 'Exception', 'UnableToAddTemplateException', 'Unable to add template.'),
+(0, '', 'Exception', 'UnableToAddTemplateImagesException', 'Unable to add template images.'),
+(0, '', 'Exception', 'UnableToDeleteTemplateAttachmentsException', 'Unable to delete template attachments.'),
+(0, '', 'Exception', 'UnableToDeleteTemplateException', 'Unable to delete template.'),
+(0, '', 'Exception', 'UnableToDeleteTemplateImagesException', 'Unable to delete template images.'),
+(0, '', 'Exception', 'UnableToFetchAttachmentContentException', 'Unable to fetch attachment content.'),
+(0, '', 'Exception', 'UnableToRetrieveTemplateAttachmentsException', 'Unable to retrieve template attachments.'),
+(0, '', 'Exception', 'UnableToRetrieveTemplateException', 'Unable to retrieve template.'),
+(0, '', 'Exception', 'UnableToRetrieveTemplateImagesException', 'Unable to retrieve template images.'),
+(0, '', 'Exception', 'UnableToUpdateTemplateAttachmentsException', 'Unable to update template attachments.'),
+(0, '', 'Exception', 'UnableToUpdateTemplateException', 'Unable to update template.'),
+(0, '', 'Exception', 'UnableToUpdateTemplateImagesException', 'Unable to update template images.'),
+(0, '', 'Exception', 'UserNotFoundException', 'User not found.'),
+(0, '', 'Exception', 'DuplicateEventException', 'Duplicate event.'),
+(0, '', 'Exception', 'EventNotFoundException', 'Event not found.'),
+(0, '', 'Exception', 'EventRepositoryNotAccessibleException', 'Event repository not accessible.')
+ON CONFLICT DO NOTHING;
