@@ -19,6 +19,7 @@ namespace Obrobex.Quarilia.Framework.Core.Diagnostics
 
         public HeartbeatManager(long tenantID)
         {
+            tenantId = tenantID;
             DependencyResolver dependencyResolver = new DependencyResolver(tenantId);
             // Registration has to come before Resolve. Otherwise the lookup finds no mapping and
             // heartbeatRepository stays null.

@@ -41,5 +41,7 @@ INSERT INTO dbo."Resources" ("TenantId", "CultureName", "ResourceType", "Resourc
 (0, '', 'Exception', 'UserNotFoundException', 'User not found.'),
 (0, '', 'Exception', 'DuplicateEventException', 'Duplicate event.'),
 (0, '', 'Exception', 'EventNotFoundException', 'Event not found.'),
-(0, '', 'Exception', 'EventRepositoryNotAccessibleException', 'Event repository not accessible.')
+(0, '', 'Exception', 'EventRepositoryNotAccessibleException', 'Event repository not accessible.'),
+(0, '', 'Exception', 'InvalidHeartbeatException', 'Invalid heartbeat.'),
+(0, '', 'Exception', 'SqlRepositoryNotAccessibleException', 'Heartbeat repository not accessible.')
 ON CONFLICT DO NOTHING;
