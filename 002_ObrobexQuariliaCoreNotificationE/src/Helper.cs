@@ -22,8 +22,10 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
     }
 
     /// <summary>
-    /// SMS is 0, so HTMLEmail is 2 and Twitter 4.
+    /// SMS is 0, so HTMLEmail is 2 and Twitter 4; the first five match MessageType. The modes that the
+    /// template and subscription managers and the notification engine name follow from 5 on.
     /// </summary>
-    public enum DeliveryMode { SMS = 0, PlainTextEmail, HTMLEmail, Facebook, Twitter }
+    public enum DeliveryMode { SMS = 0, PlainTextEmail, HTMLEmail, Facebook, Twitter,
+        Email, AlertMessage, AlertEmail, DynamicEmail, DisplayOnPortal, SendMail, SendMailAndDisplayOnPortal }
 
 }

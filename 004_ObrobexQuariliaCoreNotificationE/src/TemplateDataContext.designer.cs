@@ -4,6 +4,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 	using System.Data.Linq.Mapping;
 	using System.Data;
 	using System.Linq.Expressions;
+	using Obrobex.Quarilia.Framework.Core.ConfigurationManager;
 
 	[global::System.Data.Linq.Mapping.DatabaseAttribute(Name="NotificationEngine")]
 	public partial class TemplateDataContext : System.Data.Linq.DataContext
@@ -16,13 +17,13 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 		#endregion
 		
 		public TemplateDataContext() : 
-				base(global::Obrobex.Quarilia.Core.NotificationEngine.Properties.Settings.Default.NotificationEngineConnectionString2, mappingSource)
+				base(DbConnectionFactory.Create(global::Obrobex.Quarilia.Core.NotificationEngine.Properties.Settings.Default.NotificationEngineConnectionString2), mappingSource)
 		{
 			OnCreated();
 		}
 		
 		public TemplateDataContext(string connection) : 
-				base(connection, mappingSource)
+				base(DbConnectionFactory.Create(connection), mappingSource)
 		{
 			OnCreated();
 		}
@@ -34,7 +35,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 		}
 		
 		public TemplateDataContext(string connection, System.Data.Linq.Mapping.MappingSource mappingSource) : 
-				base(connection, mappingSource)
+				base(DbConnectionFactory.Create(connection), mappingSource)
 		{
 			OnCreated();
 		}

@@ -17,10 +17,11 @@ using System.Net.Mail;
 using System.Threading;
 using System.Transactions;
 using Obrobex.Quarilia.Core;
-using Obrobex.Quarilia.Core.NotificationEngine.Utility;
+using Obrobex.Quarilia.Core.NotificationEngine.ContextsHandler;
+using Obrobex.Quarilia.Core.NotificationEngine.Message;
 using Microsoft.Practices.Unity;
 
-namespace Obrobex.Quarilia.Core.NotificationEngine
+namespace Obrobex.Quarilia.Core.NotificationEngine.TemplateManager
 {  
     /// <summary>
     /// Holds one tenant id for its whole lifetime; every log entry and every exception raised here
@@ -40,7 +41,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         /// example C:\App\&lt;guid&gt;\, so each instance gets its own folder name;
         /// ConstructMessage creates Images\ and Attachments\ under it.
         /// </summary>
-        private string path = AppDomain.CurrentDomain.BaseDirectory.ToString() + @"\" + Guid.NewGuid().ToString() + @"\"; 
+        private string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Guid.NewGuid().ToString()) + Path.DirectorySeparatorChar;
    
         /// <summary>
         /// Tells Unity to use this constructor when the container builds a TemplateManager.
@@ -279,10 +280,10 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         /// substitute placeholders, then add e-mail attachments and inline images. Failures while
         /// building are wrapped as MessageConstructionException and logged once in the outer catch.
         /// </summary>
-        public Message ConstructMessage(EventContext eventContext, DeliveryMode deliveryMode, bool fetchAttachmentContent)
+        public Message.Message ConstructMessage(EventContext eventContext, DeliveryMode deliveryMode, bool fetchAttachmentContent)
         {
-            string imageDirectory = path + @"Images\"; 
-            string attachmentDirectory = path + @"Attachments\"; 
+            string imageDirectory = Path.Combine(path, "Images") + Path.DirectorySeparatorChar;
+            string attachmentDirectory = Path.Combine(path, "Attachments") + Path.DirectorySeparatorChar;
             try
             {
                 // RetrieveTemplate throws rather than returning null, so template is non-null from
@@ -320,8 +321,9 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                     }
                 }
                 // The message type comes from the stored template's DeliveryMethod, not from the
-                // deliveryMode argument.
-                Message message = new Message() { MsgType = template.DeliveryMethod };
+                // deliveryMode argument. The first five modes share MessageType's numbers; the
+                // later ones (Email, DynamicEmail, ...) are sent as HTML e-mail.
+                Message.Message message = new Message.Message() { MsgType = template.DeliveryMethod <= DeliveryMode.Twitter ? (MessageType)template.DeliveryMethod : MessageType.HTMLEmail };
 
                 if(template.AttributeList.Count > 0 && template.AttributeList != null)
                 {
@@ -355,11 +357,12 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                         throw new MessageConstructionException(tenantId);
                     }
                 }                
-                else if (message.MsgType.Equals(MessageType.HTML_EMAIL) || message.MsgType.Equals(MessageType.TEXT_EMAIL))
+                else if (message.MsgType.Equals(MessageType.HTMLEmail) || message.MsgType.Equals(MessageType.PlainTextEmail))
                 {
                     // The subject is copied as stored, because placeholder substitution above
                     // touches only the body.
                     message.Subject = template.TemplateSubject;
+                    message.Email = new MailMessage();
                     if(template.TemplateAttachments.Count > 0)
                     {
                         try
@@ -394,7 +397,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
                     // Inline images apply only to HTML e-mail; plain-text e-mail keeps just its
                     // attachments.
-                    if (message.MsgType.Equals(MessageType.HTML_EMAIL) && template.TemplateImages.Count > 0)
+                    if (message.MsgType.Equals(MessageType.HTMLEmail) && template.TemplateImages.Count > 0)
                     {
                         try
                         {
@@ -437,7 +440,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                     // Removes the per-instance working folder once the message is assembled.
                     if(Directory.Exists(path))
                     {
-                        Directory.Delete(path);
+                        Directory.Delete(path, true);
                     }
                     return message;
                 }

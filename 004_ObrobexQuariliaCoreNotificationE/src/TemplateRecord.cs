@@ -276,10 +276,11 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         }
 
         /// <summary>
-        /// Subject and body are both required columns of unbounded length. This class does not
-        /// parse any placeholders inside them.
+        /// Subject and body are columns of unbounded length; only the body is required, since the
+        /// repository stores no subject for SMS templates. This class does not parse any
+        /// placeholders inside them.
         /// </summary>
-        [Column(Storage = "_TemplateSubject", DbType = "NVarChar(MAX) NOT NULL", CanBeNull = false)]
+        [Column(Storage = "_TemplateSubject", DbType = "NVarChar(MAX)")]
         public string TemplateSubject
         {
             get

@@ -7,7 +7,7 @@
 using System.Collections.Generic;
 using System.Net.Mail;
 
-namespace Obrobex.Quarilia.Core.NotificationEngine
+namespace Obrobex.Quarilia.Core.NotificationEngine.Message
 {
     public class Message
     {

@@ -148,7 +148,8 @@ namespace SqlServerStandIn
                     else if (sql[close] == ')' && --depth == 0) break;
                 }
                 string pgType = type.Equals("Int", StringComparison.OrdinalIgnoreCase) ? "int" :
-                                type.Equals("BigInt", StringComparison.OrdinalIgnoreCase) ? "bigint" : type;
+                                type.Equals("BigInt", StringComparison.OrdinalIgnoreCase) ? "bigint" :
+                                type.EndsWith("Char", StringComparison.OrdinalIgnoreCase) ? "text" : type;
                 sql = sql.Substring(0, at) + "CAST(" + sql.Substring(open + 1, close - open - 1) + " AS " + pgType + ")" + sql.Substring(close + 1);
             }
             return sql;
