@@ -22,10 +22,14 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
     }
 
     /// <summary>
-    /// SMS is 0, so HTMLEmail is 2 and Twitter 4; the first five match MessageType. The modes that the
-    /// template and subscription managers and the notification engine name follow from 5 on.
+    /// SMS is 0, so HTMLEmail is 2 and Twitter 4; the numbers match MessageType's. The other parts
+    /// name the same modes otherwise: a subscription accepts 0 to 4 only, keeps mobile numbers for
+    /// DisplayOnPortal and 0 and e-mail addresses for SendMail and SendMailAndDisplayOnPortal, which
+    /// the notification engine calls Email and DynamicEmail; images go only with AlertMessage
+    /// templates and only into HTML e-mail. AlertEmail alone is a mode of its own.
     /// </summary>
     public enum DeliveryMode { SMS = 0, PlainTextEmail, HTMLEmail, Facebook, Twitter,
-        Email, AlertMessage, AlertEmail, DynamicEmail, DisplayOnPortal, SendMail, SendMailAndDisplayOnPortal }
+        DisplayOnPortal = SMS, Email = PlainTextEmail, SendMail = PlainTextEmail,
+        DynamicEmail = HTMLEmail, SendMailAndDisplayOnPortal = HTMLEmail, AlertMessage = HTMLEmail, AlertEmail = 5 }
 
 }

@@ -321,9 +321,8 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.TemplateManager
                     }
                 }
                 // The message type comes from the stored template's DeliveryMethod, not from the
-                // deliveryMode argument. The first five modes share MessageType's numbers; the
-                // later ones (Email, DynamicEmail, ...) are sent as HTML e-mail.
-                Message.Message message = new Message.Message() { MsgType = template.DeliveryMethod <= DeliveryMode.Twitter ? (MessageType)template.DeliveryMethod : MessageType.HTMLEmail };
+                // deliveryMode argument; the two enumerations share their numbers.
+                Message.Message message = new Message.Message() { MsgType = (MessageType)template.DeliveryMethod };
 
                 if(template.AttributeList.Count > 0 && template.AttributeList != null)
                 {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Data.Linq;
 using Obrobex.Quarilia.Core.EventManager.Repository;
+using Obrobex.Quarilia.Core.NotificationEngine.ContextsHandler;
 
 namespace Obrobex.Quarilia.Core.NotificationEngine
 {

@@ -18,6 +18,7 @@ using System.Linq;
 using System.Linq.Dynamic;
 using System.Text;
 using System.Threading;
+using Obrobex.Quarilia.Core.NotificationEngine.ContextsHandler;
 
 namespace Obrobex.Quarilia.Core.NotificationEngine
 {

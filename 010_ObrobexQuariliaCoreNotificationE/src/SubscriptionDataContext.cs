@@ -13,6 +13,7 @@ using System.Linq.Expressions;
 using System.ComponentModel;
 using System;
 using Obrobex.Quarilia.Core.NotificationEngine.Properties;
+using Obrobex.Quarilia.Framework.Core.ConfigurationManager;
 
 namespace Obrobex.Quarilia.Core.NotificationEngine
 {
@@ -33,12 +34,12 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         /// strings in Settings; use another constructor to connect elsewhere.
         /// </summary>
         public SubscriptionDataContext() :
-                base(Obrobex.Quarilia.Core.NotificationEngine.Properties.Settings.Default.NotificationEngineConnectionString2, mappingSource)
+                base(DbConnectionFactory.Create(Obrobex.Quarilia.Core.NotificationEngine.Properties.Settings.Default.NotificationEngineConnectionString2), mappingSource)
         {
         }
 
         public SubscriptionDataContext(string connection) :
-                base(connection, mappingSource)
+                base(DbConnectionFactory.Create(connection), mappingSource)
         {
         }
 
@@ -52,7 +53,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         /// on SubscriptionRecord.
         /// </summary>
         public SubscriptionDataContext(string connection, System.Data.Linq.Mapping.MappingSource mappingSource) :
-                base(connection, mappingSource)
+                base(DbConnectionFactory.Create(connection), mappingSource)
         {
         }
 

@@ -11,8 +11,9 @@ using Microsoft.Practices.Unity;
 using System;
 using System.Collections.Generic;
 using System.Threading;
+using Obrobex.Quarilia.Core.NotificationEngine.ContextsHandler;
 
-namespace Obrobex.Quarilia.Core.NotificationEngine
+namespace Obrobex.Quarilia.Core.NotificationEngine.SubscriptionManager
 {
     /// <summary>
     /// SubscriptionManager class contains all operation related to subscriptions
