@@ -7,6 +7,7 @@
  * catches its own failure exception and retries, sleeping RetryTime milliseconds for up to
  * MaximumRetryAttempts passes read from app settings.
  */
+using Obrobex.Quarilia.Core.NotificationEngine.Message;
 using Obrobex.Quarilia.Core.NotificationEngine;
 using System;
 using System.Configuration;
@@ -31,7 +32,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         /// This method intially tries to send message.
         /// Incase cannot connect to SMS Gateway , simple retry logic is initiated.
         /// </summary>
-        public bool SendSMS(Message message, long tenantId)
+        public bool SendSMS(Message.Message message, long tenantId)
         {
             bool result = false;
             
@@ -73,7 +74,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         }
 
         //Sending SMS Notification.
-        private bool SendSMSNotification(Message message, long tenantId)
+        private bool SendSMSNotification(Message.Message message, long tenantId)
         {
             bool result = false;
             try
@@ -102,7 +103,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         }
 
         //Properly sending the SMS Notification
-        private void SendingSMSNotification(Message message, long tenantId)
+        private void SendingSMSNotification(Message.Message message, long tenantId)
         {
           
             string smsApiURL = configManager.GetConfigurationItem("ClickATellUrl", tenantId, "ClickATell").ToString();

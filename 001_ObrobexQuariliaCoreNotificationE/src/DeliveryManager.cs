@@ -8,7 +8,8 @@
  * ISMSNotificationProvider in this instance's Unity container, resolves it and turns a false
  * result into SMSDeliveryFailureException.
  */
-namespace Obrobex.Quarilia.Core.NotificationEngine
+using Obrobex.Quarilia.Core.NotificationEngine.Message;
+namespace Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager
 {
     using System;
     using System.Net;
@@ -60,7 +61,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         }
 
         //Sending Email Notification
-        public bool SendEmail(Message message, long tenantId)
+        public bool SendEmail(Message.Message message, long tenantId)
         {
             bool result = false;
             try 
@@ -104,7 +105,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         }
 
        //Sending SMS Notification
-        public bool SendSMS(Message message , long tenantId)
+        public bool SendSMS(Message.Message message , long tenantId)
         {
             bool result = false;
             string smsGateway = string.Empty;
@@ -123,15 +124,15 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 // ResolutionFailedException.
                 if (smsGateway.ToLower() == "clickatellsms")
                 {
-                    container.RegisterType<ISMSNotificationProvider, TwilioSMS>(new ContainerControlledLifetimeManager());
+                    container.RegisterType<ISMSNotificationProvider, ClickATellSms>(new ContainerControlledLifetimeManager());
                 }
                 else if (smsGateway.ToLower() == "smscountrysms")
                 {
-                    container.RegisterType<ISMSNotificationProvider, ClickATellSms>(new ContainerControlledLifetimeManager());
+                    container.RegisterType<ISMSNotificationProvider, SMSCountrySMS>(new ContainerControlledLifetimeManager());
                 }
                 else if (smsGateway.ToLower() == "twiliosms")
                 {
-                   container.RegisterType<ISMSNotificationProvider, SMSCountrySMS>(new ContainerControlledLifetimeManager());
+                   container.RegisterType<ISMSNotificationProvider, TwilioSMS>(new ContainerControlledLifetimeManager());
                 }
 
                 //Resolver to resolve which SMS to invoke 
@@ -165,7 +166,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         /// <summary>
         /// Sennding Email Notification 
         /// </summary>
-        private bool SendEmailNotification(Message message,long tenantId)
+        private bool SendEmailNotification(Message.Message message,long tenantId)
         {
             // Returns true after a send that raised no exception. It returns false only when the
             // failed-recipient loop below completes; every other path throws.
@@ -226,8 +227,8 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 msg.From = new MailAddress(fromEmailId, accountName);
                 msg.Subject = message.Subject;
                 msg.Body = message.MessageBody;
-                // Any MsgType other than Html is sent as plain text.
-                if (message.MsgType == MessageType.Html)
+                // Any MsgType other than HTMLEmail is sent as plain text.
+                if (message.MsgType == MessageType.HTMLEmail)
                 {
                     msg.IsBodyHtml = true;
                 }

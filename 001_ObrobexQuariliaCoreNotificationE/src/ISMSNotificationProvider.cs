@@ -1,10 +1,11 @@
 /*
  * Contract both gateway providers implement: send one message per tenant.
  */
+using Obrobex.Quarilia.Core.NotificationEngine.Message;
 namespace Obrobex.Quarilia.Core.NotificationEngine
 {
     public interface ISMSNotificationProvider
     {
-        bool SendSMS(Message message,long tenantId);        
+        bool SendSMS(Message.Message message,long tenantId);        
     }
 }

@@ -7,6 +7,7 @@
  * MaximumRetryAttempts rounds, builds the sends from app settings instead of tenant configuration,
  * and ends by throwing the same exception type again.
  */
+using Obrobex.Quarilia.Core.NotificationEngine.Message;
 using System;
 using System.Linq;
 using System.Net;
@@ -29,7 +30,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         SqlConfigurationManager configManager = new SqlConfigurationManager();
         Helper helper = new Helper();
         WebProxy objProxy1;
-        public bool SendSMS(Message message, long tenantId)
+        public bool SendSMS(Message.Message message, long tenantId)
         {
             bool isSuccess = false;
             string[] strsubMobileNo;

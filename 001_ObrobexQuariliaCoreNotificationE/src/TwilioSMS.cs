@@ -8,6 +8,7 @@
  * SMSGatewayUnreachableException. The public method does not catch that exception, so it
  * propagates out.
  */
+using Obrobex.Quarilia.Core.NotificationEngine.Message;
 using System;
 using System.Linq;
 using Obrobex.Quarilia.Core.NotificationEngine;
@@ -23,7 +24,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         SqlConfigurationManager configManager = new SqlConfigurationManager();
         Helper helper = new Helper();
 
-        public bool SendSMS(Message message,long tenantId)
+        public bool SendSMS(Message.Message message,long tenantId)
         {
             bool isSuccess = false;
             try
@@ -54,7 +55,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             return isSuccess;
         }
 
-        private bool SendSMSNotification(Message message,long tenantId)
+        private bool SendSMSNotification(Message.Message message,long tenantId)
         {
             bool isSuccess = false;
             // The values are read from section "Twilio" for this tenant and turned into strings
