@@ -13,6 +13,7 @@ using Obrobex.Quarilia.Core.NotificationEngine.TemplateManager;
 using Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager;
 using Obrobex.Quarilia.Core.NotificationEngine.Message;
 using Obrobex.Quarilia.Core.EventManager;
+using Obrobex.Quarilia.Core.NotificationEngine.ContextsHandler;
 
 namespace Obrobex.Quarilia.Core.NotificationEngine
 {

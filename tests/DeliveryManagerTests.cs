@@ -1,0 +1,119 @@
+using System;
+using System.Linq;
+using Microsoft.Practices.Unity;
+using Obrobex.Quarilia.Core.NotificationEngine;
+using Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager;
+using Obrobex.Quarilia.Core.NotificationEngine.Message;
+using Xunit;
+
+namespace Backend.Tests
+{
+    [Collection("Stand-ins")]
+    public class DeliveryManagerTests
+    {
+        private const long Tenant = 951;
+        private readonly StandIns standIns;
+
+        public DeliveryManagerTests(StandIns standIns)
+        {
+            this.standIns = standIns;
+        }
+
+        internal static void ConfigureDelivery(long tenant, string gateway, string primaryPort, string secondaryPort, string countryPassword = "countrypass", string twilioToken = "token")
+        {
+            TestTenant.Configure(tenant, "DeliveryManager",
+                "PrimaryPort", primaryPort, "PrimarySmtpServer", "127.0.0.1", "PrimaryUserId", "notify", "PrimaryPassword", "none", "PrimaryEnableSSL", "false",
+                "PrimaryCredentialRequired", "false", "PrimaryFromEmailId", "notify@example.org", "PrimaryAccountName", "Notifications",
+                "SecondaryPort", secondaryPort, "SecondarySmtpServer", "127.0.0.1", "SecondaryUserId", "backup", "SecondaryPassword", "none", "SecondaryEnableSSL", "false",
+                "SecondaryCredentialRequired", "false", "SecondaryFromEmailId", "backup@example.org", "SecondaryAccountName", "Notifications",
+                "MaximumRetryAttempts", "1", "RetryTime", "0", "CurrentSMSGateway", gateway);
+            TestTenant.Configure(tenant, "ClickATell", "ClickATellUser", "clickuser", "ClickATellPassword", "clickpass", "ClickATellApi_Id", "1", "ClickATellUrl", StandIns.Gateway + "/clickatell");
+            TestTenant.Configure(tenant, "SMSCountrySMS", "SMSCountryUser", "countryuser", "SMSCountryPassword", countryPassword, "SMSCountryMtype", "N", "SMSCountryDR", "Y", "SMSCountryURL", StandIns.Gateway + "/smscountry");
+            TestTenant.Configure(tenant, "Twilio", "TwilioAccountSid", "AC" + tenant, "TwilioAuthToken", twilioToken, "TwilioFrom", "+15005550006");
+        }
+
+        private static Message Mail(string to, MessageType type, string subject)
+        {
+            var recipient = new Recipient { UserName = "Ann" };
+            recipient.EmailAddress.Add(to);
+            var message = new Message { Subject = subject, MessageBody = "<p>Order shipped</p>", MsgType = type };
+            message.Recipients.Add(recipient);
+            return message;
+        }
+
+        private static Message Sms(string number, string text)
+        {
+            var recipient = new Recipient { UserName = "Ann" };
+            recipient.MobileNumber.Add(number);
+            var message = new Message { MessageBody = text, MsgType = MessageType.SMS };
+            message.Recipients.Add(recipient);
+            return message;
+        }
+
+        [Fact]
+        public void EmailReachesThePrimaryServerAsHtml()
+        {
+            ConfigureDelivery(Tenant, "ClickATellSms", StandIns.SmtpPort, StandIns.GreylistingPort);
+            var subject = "Shipped " + Guid.NewGuid();
+
+            Assert.True(new DeliveryManager(Tenant).SendEmail(Mail("ann@example.org", MessageType.HTMLEmail, subject), Tenant));
+
+            var mail = standIns.Mails(StandIns.SmtpPort).Single(m => m.Contains(subject));
+            Assert.Contains("text/html", mail);
+            Assert.Contains("ann@example.org", mail);
+        }
+
+        [Fact]
+        public void EmailRefusedByThePrimaryServerGoesThroughTheSecondary()
+        {
+            ConfigureDelivery(Tenant, "ClickATellSms", StandIns.GreylistingPort, StandIns.SmtpPort);
+            var subject = "Fallback " + Guid.NewGuid();
+
+            Assert.True(new DeliveryManager(Tenant).SendEmail(Mail(Guid.NewGuid().ToString("N") + "@example.org", MessageType.PlainTextEmail, subject), Tenant));
+
+            var mail = standIns.Mails(StandIns.SmtpPort).Single(m => m.Contains(subject));
+            Assert.Contains("backup@example.org", mail);
+            Assert.Contains("text/plain", mail);
+        }
+
+        [Fact]
+        public void EmailFailuresBecomeTheDeliveryExceptions()
+        {
+            ConfigureDelivery(Tenant, "ClickATellSms", StandIns.SmtpPort, StandIns.SmtpPort);
+            Assert.Throws<InvalidUserEmailException>(() => new DeliveryManager(Tenant).SendEmail(Mail("not an address", MessageType.HTMLEmail, "x"), Tenant));
+
+            ConfigureDelivery(Tenant, "ClickATellSms", "2599", StandIns.SmtpPort);
+            Assert.Throws<Exception>(() => new DeliveryManager(Tenant).SendEmail(Mail("ann@example.org", MessageType.HTMLEmail, "x"), Tenant));
+        }
+
+        [Theory]
+        [InlineData("ClickATellSms", "clickatell")]
+        [InlineData("smscountrysms", "smscountry")]
+        [InlineData("TwilioSMS", "twilio")]
+        public void SmsReachesTheConfiguredGateway(string setting, string gateway)
+        {
+            ConfigureDelivery(Tenant, setting, StandIns.SmtpPort, StandIns.SmtpPort);
+            var text = "Order shipped " + Guid.NewGuid();
+
+            Assert.True(new DeliveryManager(Tenant).SendSMS(Sms("15551234567", text), Tenant));
+
+            var line = standIns.Sms().Single(l => l.Contains(text));
+            Assert.Contains("\"gateway\": \"" + gateway + "\"", line);
+            Assert.Contains("15551234567", line);
+        }
+
+        [Fact]
+        public void SmsFailuresBecomeTheDeliveryExceptions()
+        {
+            ConfigureDelivery(Tenant, "SMSCountrySMS", StandIns.SmtpPort, StandIns.SmtpPort, countryPassword: "wrong");
+            Assert.Throws<SMSDeliveryFailureException>(() => new DeliveryManager(Tenant).SendSMS(Sms("15551234567", "x"), Tenant));
+
+            ConfigureDelivery(Tenant, "TwilioSMS", StandIns.SmtpPort, StandIns.SmtpPort, twilioToken: "wrong");
+            Assert.Throws<SMSGatewayUnreachableException>(() => new DeliveryManager(Tenant).SendSMS(Sms("15551234567", "x"), Tenant));
+
+            ConfigureDelivery(Tenant, "Pigeon", StandIns.SmtpPort, StandIns.SmtpPort);
+            Assert.Throws<ResolutionFailedException>(() => new DeliveryManager(Tenant).SendSMS(Sms("15551234567", "x"), Tenant));
+            Assert.Empty(standIns.Sms().Where(l => l.Contains("\"x\"")));
+        }
+    }
+}
