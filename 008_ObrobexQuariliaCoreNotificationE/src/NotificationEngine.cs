@@ -60,6 +60,9 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                         }
                     }
 
+                    // RetrieveSubscriptions gives null for an event without subscriptions; nothing
+                    // is then sent.
+                    subscriptions = subscriptions ?? new List<Subscription>();
                     List<Recipient> recipients = new List<Recipient>();
 
                     #region SMS Message

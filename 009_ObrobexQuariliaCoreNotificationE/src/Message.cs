@@ -54,7 +54,9 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.Message
 
         /// <summary>
         /// Stays null unless assigned; nothing here keeps it in step with Subject or MessageBody.
+        /// Left out of the JSON log payloads, as a MailMessage's getters throw when serialized.
         /// </summary>
+        [System.Web.Script.Serialization.ScriptIgnore]
         public MailMessage Email
         {
             get { return email; }
