@@ -17,6 +17,8 @@ namespace Backend.Tests
     {
         public const string SmtpPort = "2525", GreylistingPort = "2526";
         public const string Gateway = "http://127.0.0.1:8025";
+        /// <summary>The folder that holds Backend.sln.</summary>
+        public readonly string Repository;
         private readonly List<Process> processes = new List<Process>();
         private readonly string root = Path.Combine(Path.GetTempPath(), "backend-tests-" + Guid.NewGuid().ToString("N"));
 
@@ -25,6 +27,7 @@ namespace Backend.Tests
             var repository = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(repository, "Backend.sln")))
                 repository = Path.GetDirectoryName(repository.TrimEnd(Path.DirectorySeparatorChar));
+            Repository = repository;
             Directory.CreateDirectory(root);
             Start(SmtpPort, "-m aiosmtpd -n -l 127.0.0.1:" + SmtpPort + " -c aiosmtpd.handlers.Mailbox " + Path.Combine(root, "mail"), null);
             Start(GreylistingPort, "-m aiosmtpd -n -l 127.0.0.1:" + GreylistingPort + " -c greylisting.Greylisting " + Path.Combine(root, "greylisted"), Path.Combine(repository, "stubs", "SmtpServer"));
