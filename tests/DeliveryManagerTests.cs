@@ -19,17 +19,17 @@ namespace Backend.Tests
             this.standIns = standIns;
         }
 
-        internal static void ConfigureDelivery(long tenant, string gateway, string primaryPort, string secondaryPort, string countryPassword = "countrypass", string twilioToken = "token")
+        private static void ConfigureDelivery(string gateway, string primaryPort, string secondaryPort, string countryPassword = "countrypass", string twilioToken = "token")
         {
-            TestTenant.Configure(tenant, "DeliveryManager",
+            TestTenant.Configure(Tenant, "DeliveryManager",
                 "PrimaryPort", primaryPort, "PrimarySmtpServer", "127.0.0.1", "PrimaryUserId", "notify", "PrimaryPassword", "none", "PrimaryEnableSSL", "false",
                 "PrimaryCredentialRequired", "false", "PrimaryFromEmailId", "notify@example.org", "PrimaryAccountName", "Notifications",
                 "SecondaryPort", secondaryPort, "SecondarySmtpServer", "127.0.0.1", "SecondaryUserId", "backup", "SecondaryPassword", "none", "SecondaryEnableSSL", "false",
                 "SecondaryCredentialRequired", "false", "SecondaryFromEmailId", "backup@example.org", "SecondaryAccountName", "Notifications",
                 "MaximumRetryAttempts", "1", "RetryTime", "0", "CurrentSMSGateway", gateway);
-            TestTenant.Configure(tenant, "ClickATell", "ClickATellUser", "clickuser", "ClickATellPassword", "clickpass", "ClickATellApi_Id", "1", "ClickATellUrl", StandIns.Gateway + "/clickatell");
-            TestTenant.Configure(tenant, "SMSCountrySMS", "SMSCountryUser", "countryuser", "SMSCountryPassword", countryPassword, "SMSCountryMtype", "N", "SMSCountryDR", "Y", "SMSCountryURL", StandIns.Gateway + "/smscountry");
-            TestTenant.Configure(tenant, "Twilio", "TwilioAccountSid", "AC" + tenant, "TwilioAuthToken", twilioToken, "TwilioFrom", "+15005550006");
+            TestTenant.Configure(Tenant, "ClickATell", "ClickATellUser", "clickuser", "ClickATellPassword", "clickpass", "ClickATellApi_Id", "1", "ClickATellUrl", StandIns.Gateway + "/clickatell");
+            TestTenant.Configure(Tenant, "SMSCountrySMS", "SMSCountryUser", "countryuser", "SMSCountryPassword", countryPassword, "SMSCountryMtype", "N", "SMSCountryDR", "Y", "SMSCountryURL", StandIns.Gateway + "/smscountry");
+            TestTenant.Configure(Tenant, "Twilio", "TwilioAccountSid", "AC" + Tenant, "TwilioAuthToken", twilioToken, "TwilioFrom", "+15005550006");
         }
 
         private static Message Mail(string to, MessageType type, string subject)
@@ -53,7 +53,7 @@ namespace Backend.Tests
         [Fact]
         public void EmailReachesThePrimaryServerAsHtml()
         {
-            ConfigureDelivery(Tenant, "ClickATellSms", StandIns.SmtpPort, StandIns.GreylistingPort);
+            ConfigureDelivery("ClickATellSms", StandIns.SmtpPort, StandIns.GreylistingPort);
             var subject = "Shipped " + Guid.NewGuid();
 
             Assert.True(new DeliveryManager(Tenant).SendEmail(Mail("ann@example.org", MessageType.HTMLEmail, subject), Tenant));
@@ -66,7 +66,7 @@ namespace Backend.Tests
         [Fact]
         public void EmailRefusedByThePrimaryServerGoesThroughTheSecondary()
         {
-            ConfigureDelivery(Tenant, "ClickATellSms", StandIns.GreylistingPort, StandIns.SmtpPort);
+            ConfigureDelivery("ClickATellSms", StandIns.GreylistingPort, StandIns.SmtpPort);
             var subject = "Fallback " + Guid.NewGuid();
 
             Assert.True(new DeliveryManager(Tenant).SendEmail(Mail(Guid.NewGuid().ToString("N") + "@example.org", MessageType.PlainTextEmail, subject), Tenant));
@@ -79,10 +79,10 @@ namespace Backend.Tests
         [Fact]
         public void EmailFailuresBecomeTheDeliveryExceptions()
         {
-            ConfigureDelivery(Tenant, "ClickATellSms", StandIns.SmtpPort, StandIns.SmtpPort);
+            ConfigureDelivery("ClickATellSms", StandIns.SmtpPort, StandIns.SmtpPort);
             Assert.Throws<InvalidUserEmailException>(() => new DeliveryManager(Tenant).SendEmail(Mail("not an address", MessageType.HTMLEmail, "x"), Tenant));
 
-            ConfigureDelivery(Tenant, "ClickATellSms", "2599", StandIns.SmtpPort);
+            ConfigureDelivery("ClickATellSms", "2599", StandIns.SmtpPort);
             Assert.Throws<Exception>(() => new DeliveryManager(Tenant).SendEmail(Mail("ann@example.org", MessageType.HTMLEmail, "x"), Tenant));
         }
 
@@ -92,7 +92,7 @@ namespace Backend.Tests
         [InlineData("TwilioSMS", "twilio")]
         public void SmsReachesTheConfiguredGateway(string setting, string gateway)
         {
-            ConfigureDelivery(Tenant, setting, StandIns.SmtpPort, StandIns.SmtpPort);
+            ConfigureDelivery(setting, StandIns.SmtpPort, StandIns.SmtpPort);
             var text = "Order shipped " + Guid.NewGuid();
 
             Assert.True(new DeliveryManager(Tenant).SendSMS(Sms("15551234567", text), Tenant));
@@ -105,13 +105,13 @@ namespace Backend.Tests
         [Fact]
         public void SmsFailuresBecomeTheDeliveryExceptions()
         {
-            ConfigureDelivery(Tenant, "SMSCountrySMS", StandIns.SmtpPort, StandIns.SmtpPort, countryPassword: "wrong");
+            ConfigureDelivery("SMSCountrySMS", StandIns.SmtpPort, StandIns.SmtpPort, countryPassword: "wrong");
             Assert.Throws<SMSDeliveryFailureException>(() => new DeliveryManager(Tenant).SendSMS(Sms("15551234567", "x"), Tenant));
 
-            ConfigureDelivery(Tenant, "TwilioSMS", StandIns.SmtpPort, StandIns.SmtpPort, twilioToken: "wrong");
+            ConfigureDelivery("TwilioSMS", StandIns.SmtpPort, StandIns.SmtpPort, twilioToken: "wrong");
             Assert.Throws<SMSGatewayUnreachableException>(() => new DeliveryManager(Tenant).SendSMS(Sms("15551234567", "x"), Tenant));
 
-            ConfigureDelivery(Tenant, "Pigeon", StandIns.SmtpPort, StandIns.SmtpPort);
+            ConfigureDelivery("Pigeon", StandIns.SmtpPort, StandIns.SmtpPort);
             Assert.Throws<ResolutionFailedException>(() => new DeliveryManager(Tenant).SendSMS(Sms("15551234567", "x"), Tenant));
             Assert.Empty(standIns.Sms().Where(l => l.Contains("\"x\"")));
         }

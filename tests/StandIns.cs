@@ -24,14 +24,13 @@ namespace Backend.Tests
 
         public StandIns()
         {
-            var repository = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(repository, "Backend.sln")))
-                repository = Path.GetDirectoryName(repository.TrimEnd(Path.DirectorySeparatorChar));
-            Repository = repository;
+            Repository = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(Repository, "Backend.sln")))
+                Repository = Path.GetDirectoryName(Repository.TrimEnd(Path.DirectorySeparatorChar));
             Directory.CreateDirectory(root);
             Start(SmtpPort, "-m aiosmtpd -n -l 127.0.0.1:" + SmtpPort + " -c aiosmtpd.handlers.Mailbox " + Path.Combine(root, "mail"), null);
-            Start(GreylistingPort, "-m aiosmtpd -n -l 127.0.0.1:" + GreylistingPort + " -c greylisting.Greylisting " + Path.Combine(root, "greylisted"), Path.Combine(repository, "stubs", "SmtpServer"));
-            Start("8025", Path.Combine(repository, "stubs", "SmsGateway", "sms_gateway.py") + " 8025 " + Path.Combine(root, "sms.jsonl") + " clickuser:clickpass countryuser:countrypass AC951:token AC1:token", null);
+            Start(GreylistingPort, "-m aiosmtpd -n -l 127.0.0.1:" + GreylistingPort + " -c greylisting.Greylisting " + Path.Combine(root, "greylisted"), Path.Combine(Repository, "stubs", "SmtpServer"));
+            Start("8025", Path.Combine(Repository, "stubs", "SmsGateway", "sms_gateway.py") + " 8025 " + Path.Combine(root, "sms.jsonl") + " clickuser:clickpass countryuser:countrypass AC951:token AC1:token", null);
         }
 
         /// <summary>The mails the server on the given port has stored, as text.</summary>
