@@ -20,6 +20,7 @@ namespace Backend.Tests
             var manager = new SqlConfigurationManager();
             manager.DeleteConfigurationSectionIfPresent("Mail", 901);
             manager.DeleteConfigurationSectionIfPresent("Mail", 902);
+            int recordCount = manager.GetRecordCount();
 
             Assert.True(manager.AddConfigurationItem(Section(901, "Mail", "Host", "a.example")));
             Assert.True(manager.AddConfigurationItems(Section(901, "Mail", "Port", "25", "User", "u")));
@@ -40,7 +41,7 @@ namespace Backend.Tests
             Assert.Throws<ConfigurationItemNotFoundException>(() => manager.GetConfigurationItem("User", 901, "Mail"));
             Assert.True(manager.DeleteConfigurationSection("Mail", 902));
             Assert.Throws<TenantNotFoundException>(() => manager.GetConfigurationItem("Host", 902, "Mail"));
-            Assert.True(manager.GetRecordCount() >= 2);
+            Assert.Equal(recordCount + 2, manager.GetRecordCount());
         }
     }
 

@@ -28,7 +28,7 @@ namespace Backend.Tests
             Assert.True(manager.AddEvent(new EventDetails { EventId = 1, EventName = "OrderPlaced", EntityName = "Order" }, Tenant));
             Assert.True(manager.AddEvent(new EventDetails { EventId = 2, EventName = "OrderShipped", NotificationEnabled = true }, Tenant));
 
-            Assert.Equal("OrderPlaced", manager.GetEvents(new EventSearchParameters { EventId = 1, TenantId = Tenant }, Tenant).Single().EventName);
+            Assert.Equal("OrderPlaced", manager.GetEvents(new EventSearchParameters { EventId = 1, TenantId = Tenant }, 912).Single().EventName);
             Assert.Equal(2, manager.GetEvents(new EventSearchParameters { TenantId = Tenant }, Tenant).Count);
             Assert.Equal(2, manager.GetEventCount(Tenant));
             Assert.Equal(1, manager.GetNotificationEnabledEventCount(Tenant));

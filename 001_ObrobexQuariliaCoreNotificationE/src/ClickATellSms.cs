@@ -7,7 +7,6 @@
  * catches its own failure exception and retries, sleeping RetryTime milliseconds for up to
  * MaximumRetryAttempts passes read from app settings.
  */
-using Obrobex.Quarilia.Core.NotificationEngine.Message;
 using Obrobex.Quarilia.Core.NotificationEngine;
 using System;
 using System.Configuration;

@@ -8,7 +8,6 @@
  * ISMSNotificationProvider in this instance's Unity container, resolves it and turns a false
  * result into SMSDeliveryFailureException.
  */
-using Obrobex.Quarilia.Core.NotificationEngine.Message;
 namespace Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager
 {
     using System;
@@ -19,6 +18,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager
     using System.Linq;
     using Framework.Core.ConfigurationManager;
     using System.Threading;
+    using MessageType = Obrobex.Quarilia.Core.NotificationEngine.Message.MessageType;
 
     /// <summary>
     /// One instance holds one tenant's SMTP settings as plain strings. They are parsed only when a

@@ -1,7 +1,6 @@
 /*
  * Contract both gateway providers implement: send one message per tenant.
  */
-using Obrobex.Quarilia.Core.NotificationEngine.Message;
 namespace Obrobex.Quarilia.Core.NotificationEngine
 {
     public interface ISMSNotificationProvider

@@ -443,7 +443,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.TemplateManager
                     }
                     return message;
                 }
-                // Delivery methods other than SMS, HTML_EMAIL and TEXT_EMAIL produce null rather
+                // Delivery methods other than SMS, HTMLEmail and PlainTextEmail produce null rather
                 // than an exception.
                 return null;
             }

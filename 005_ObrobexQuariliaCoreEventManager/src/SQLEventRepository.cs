@@ -124,7 +124,8 @@ namespace Obrobex.Quarilia.Core.EventManager.Repository
 
         private static IQueryable<EventRecord> Search(EventDataContext dataContext, EventSearchParameters searchParameters, long tenantId)
         {
-            IQueryable<EventRecord> records = dataContext.EventRecords.Where(record => record.TenantId == tenantId);
+            long searchTenantId = searchParameters != null && searchParameters.TenantId > 0 ? searchParameters.TenantId : tenantId;
+            IQueryable<EventRecord> records = dataContext.EventRecords.Where(record => record.TenantId == searchTenantId);
             if (searchParameters != null && searchParameters.EventId > 0)
             {
                 records = records.Where(record => record.EventId == searchParameters.EventId);

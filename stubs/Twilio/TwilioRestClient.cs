@@ -7,7 +7,6 @@
 using System;
 using System.Collections.Specialized;
 using System.Configuration;
-using System.IO;
 using System.Net;
 using System.Text;
 
@@ -15,13 +14,10 @@ namespace Twilio
 {
     public class RestException
     {
-        public int Status { get; set; }
-        public string Message { get; set; }
     }
 
     public class SMSMessage
     {
-        public string Sid { get; set; }
         public RestException RestException { get; set; }
     }
 
@@ -46,15 +42,12 @@ namespace Twilio
                 string url = ConfigurationManager.AppSettings["TwilioApiUrl"].TrimEnd('/') + "/Accounts/" + Uri.EscapeDataString(accountSid) + "/Messages";
                 try
                 {
-                    return new SMSMessage { Sid = Encoding.UTF8.GetString(client.UploadValues(url, form)) };
+                    client.UploadValues(url, form);
+                    return new SMSMessage();
                 }
-                catch (WebException ex)
+                catch (WebException)
                 {
-                    var response = ex.Response as HttpWebResponse;
-                    if (response == null)
-                        return new SMSMessage { RestException = new RestException { Message = ex.Message } };
-                    using (var reader = new StreamReader(response.GetResponseStream()))
-                        return new SMSMessage { RestException = new RestException { Status = (int)response.StatusCode, Message = reader.ReadToEnd() } };
+                    return new SMSMessage { RestException = new RestException() };
                 }
             }
         }
