@@ -59,6 +59,7 @@ namespace Backend.Tests
             TestTenant.Configure(912, "EventManager", "EventManagerConnectionString", "Host=localhost;Port=1;Database=none;Username=none;Password=none");
             Assert.Throws<EventRepositoryNotAccessibleException>(() => new EventManager(912).GetEventCount(912));
             Assert.Equal("NoSuchKey", new SqlResourceProvider(912).GetResource(912, "fr-FR", "Exception", "NoSuchKey"));
+            Assert.Equal("Template not found.", new Obrobex.Quarilia.Core.NotificationEngine.TemplateNotFoundException(912).Message);
         }
     }
 }

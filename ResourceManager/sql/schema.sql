@@ -43,5 +43,18 @@ INSERT INTO dbo."Resources" ("TenantId", "CultureName", "ResourceType", "Resourc
 (0, '', 'Exception', 'EventNotFoundException', 'Event not found.'),
 (0, '', 'Exception', 'EventRepositoryNotAccessibleException', 'Event repository not accessible.'),
 (0, '', 'Exception', 'InvalidHeartbeatException', 'Invalid heartbeat.'),
-(0, '', 'Exception', 'SqlRepositoryNotAccessibleException', 'Heartbeat repository not accessible.')
+(0, '', 'Exception', 'SqlRepositoryNotAccessibleException', 'Heartbeat repository not accessible.'),
+(0, '', 'Exception', 'CorruptImageException', 'Corrupt image.'),
+(0, '', 'Exception', 'DuplicateTemplateException', 'Duplicate template.'),
+(0, '', 'Exception', 'EmptyAttachmentException', 'Empty attachment.'),
+(0, '', 'Exception', 'InvalidEffectiveDateException', 'Invalid effective date.'),
+(0, '', 'Exception', 'InvalidEventException', 'Invalid event.'),
+(0, '', 'Exception', 'InvalidIdentityException', 'Invalid entity.'),
+(0, '', 'Exception', 'InvalidTemplateBodyException', 'Invalid template body.'),
+(0, '', 'Exception', 'InvalidTemplateException', 'Invalid template.'),
+(0, '', 'Exception', 'InvalidTemplateNameException', 'Invalid template name.'),
+(0, '', 'Exception', 'MessageConstructionException', 'Message construction failed.'),
+(0, '', 'Exception', 'TemplateInUseException', 'Template in use.'),
+(0, '', 'Exception', 'TemplateNotFoundException', 'Template not found.'),
+(0, '', 'Exception', 'TemplateRepositoryNotAccessibleException', 'Template repository not accessible.')
 ON CONFLICT DO NOTHING;

@@ -13,11 +13,8 @@ namespace Obrobex.Quarilia.Framework.Core.ResourceManager
 {
     public class SqlResourceProvider
     {
-        private readonly long tenantId;
-
         public SqlResourceProvider(long tenantId)
         {
-            this.tenantId = tenantId;
         }
 
         public object GetResource(long tenantId, string cultureName, string resourceType, string resourceKey)
