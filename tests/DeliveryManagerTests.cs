@@ -19,25 +19,27 @@ namespace Backend.Tests
             this.standIns = standIns;
         }
 
-        private static void ConfigureDelivery(string gateway, string primaryPort, string secondaryPort, string countryPassword = "countrypass", string twilioToken = "token")
+        private static void ConfigureDelivery(string gateway, string primaryPort, string secondaryPort, string countryPassword = "countrypass", string twilioToken = "token", string maximumRetryAttempts = "1")
         {
             TestTenant.Configure(Tenant, "DeliveryManager",
                 "PrimaryPort", primaryPort, "PrimarySmtpServer", "127.0.0.1", "PrimaryUserId", "notify", "PrimaryPassword", "none", "PrimaryEnableSSL", "false",
                 "PrimaryCredentialRequired", "false", "PrimaryFromEmailId", "notify@example.org", "PrimaryAccountName", "Notifications",
                 "SecondaryPort", secondaryPort, "SecondarySmtpServer", "127.0.0.1", "SecondaryUserId", "backup", "SecondaryPassword", "none", "SecondaryEnableSSL", "false",
                 "SecondaryCredentialRequired", "false", "SecondaryFromEmailId", "backup@example.org", "SecondaryAccountName", "Notifications",
-                "MaximumRetryAttempts", "1", "RetryTime", "0", "CurrentSMSGateway", gateway);
+                "MaximumRetryAttempts", maximumRetryAttempts, "RetryTime", "0", "CurrentSMSGateway", gateway);
             TestTenant.Configure(Tenant, "ClickATell", "ClickATellUser", "clickuser", "ClickATellPassword", "clickpass", "ClickATellApi_Id", "1", "ClickATellUrl", StandIns.Gateway + "/clickatell");
             TestTenant.Configure(Tenant, "SMSCountrySMS", "SMSCountryUser", "countryuser", "SMSCountryPassword", countryPassword, "SMSCountryMtype", "N", "SMSCountryDR", "Y", "SMSCountryURL", StandIns.Gateway + "/smscountry");
             TestTenant.Configure(Tenant, "Twilio", "TwilioAccountSid", "AC" + Tenant, "TwilioAuthToken", twilioToken, "TwilioFrom", "+15005550006");
         }
 
-        private static Message Mail(string to, MessageType type, string subject)
+        private static Message Mail(string to, MessageType type, string subject, string secondTo = null)
         {
             var recipient = new Recipient { UserName = "Ann" };
             recipient.EmailAddress.Add(to);
             var message = new Message { Subject = subject, MessageBody = "<p>Order shipped</p>", MsgType = type };
             message.Recipients.Add(recipient);
+            if (secondTo != null)
+                message.Recipients.Add(new Recipient { UserName = "Bob", EmailAddress = { secondTo } });
             return message;
         }
 
@@ -64,10 +66,18 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void EmailRefusedByThePrimaryServerGoesThroughTheSecondary()
+        public void EmailRefusedByThePrimaryServerIsResentOrGoesThroughTheSecondary()
         {
             ConfigureDelivery("ClickATellSms", StandIns.GreylistingPort, StandIns.SmtpPort);
-            var subject = "Fallback " + Guid.NewGuid();
+            var subject = "Resent " + Guid.NewGuid();
+
+            Assert.True(new DeliveryManager(Tenant).SendEmail(Mail(Guid.NewGuid().ToString("N") + "@example.org", MessageType.PlainTextEmail, subject, Guid.NewGuid().ToString("N") + "@example.org"), Tenant));
+
+            Assert.Single(standIns.Mails(StandIns.GreylistingPort).Where(m => m.Contains(subject)));
+            Assert.Empty(standIns.Mails(StandIns.SmtpPort).Where(m => m.Contains(subject)));
+
+            ConfigureDelivery("ClickATellSms", StandIns.GreylistingPort, StandIns.SmtpPort, maximumRetryAttempts: "0");
+            subject = "Fallback " + Guid.NewGuid();
 
             Assert.True(new DeliveryManager(Tenant).SendEmail(Mail(Guid.NewGuid().ToString("N") + "@example.org", MessageType.PlainTextEmail, subject), Tenant));
 
@@ -93,13 +103,13 @@ namespace Backend.Tests
         public void SmsReachesTheConfiguredGateway(string setting, string gateway)
         {
             ConfigureDelivery(setting, StandIns.SmtpPort, StandIns.SmtpPort);
-            var text = "Order shipped " + Guid.NewGuid();
+            var text = "Order 42 shipped & paid +1 " + Guid.NewGuid();
 
-            Assert.True(new DeliveryManager(Tenant).SendSMS(Sms("15551234567", text), Tenant));
+            Assert.True(new DeliveryManager(Tenant).SendSMS(Sms("+15551234567", text), Tenant));
 
             var line = standIns.Sms().Single(l => l.Contains(text));
             Assert.Contains("\"gateway\": \"" + gateway + "\"", line);
-            Assert.Contains("15551234567", line);
+            Assert.Contains("\"to\": \"+15551234567\"", line);
         }
 
         [Fact]

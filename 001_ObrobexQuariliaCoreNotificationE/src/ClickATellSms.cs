@@ -118,8 +118,8 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                         // The indexer replaces the value instead of appending, so each request
                         // carries only the current number and text, alongside the credentials
                         // added in SendSMS.
-                        client.QueryString["to"] = toPhoneNumber;
-                        client.QueryString["text"] = message.MessageBody;
+                        client.QueryString["to"] = Uri.EscapeDataString(toPhoneNumber);
+                        client.QueryString["text"] = Uri.EscapeDataString(message.MessageBody);
 
                         string apiUrl = smsApiURL;
                         // OpenRead sends a GET with the query string attached. The response body

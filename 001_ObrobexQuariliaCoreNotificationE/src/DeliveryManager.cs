@@ -72,10 +72,9 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager
                 DeliveryManagerEventSource.Log.SendEmailNotificationInitiatedLog(System.Threading.Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
                 result = SendEmailNotification(message, tenantId);
                 // Only a false return switches servers. SendEmailNotification returns false when
-                // the failed-recipient loop finishes without throwing; for example,
-                // MaximumRetryAttempts 2 with both statuses MailboxBusy gives two resends, then
-                // false. Exceptions such as EmailServerUnreachableException or
-                // InvalidUserEmailException leave this method without trying the secondary server.
+                // a recipient is refused and MaximumRetryAttempts allows no resend. Exceptions such
+                // as EmailServerUnreachableException or InvalidUserEmailException leave this method
+                // without trying the secondary server.
                 if(!result)
                 {
                     //If not delievered , it changes to secondary Server for delivering the Email.
@@ -168,8 +167,8 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager
         /// </summary>
         private bool SendEmailNotification(Message.Message message,long tenantId)
         {
-            // Returns true after a send that raised no exception. It returns false only when the
-            // failed-recipient loop below completes; every other path throws.
+            // Returns true after a send or resend that raised no exception. It returns false only
+            // when a recipient is refused and no resend is allowed; every other path throws.
             bool result = false;
             MailMessage msg = new MailMessage();
             SmtpClient smtp = new SmtpClient();
@@ -260,7 +259,8 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager
                 // SmtpFailedRecipientsException derives from SmtpException, so this clause must
                 // come before that one. Pass i reads the status of the i-th failed recipient, for
                 // up to MaximumRetryAttempts passes from tenant configuration. Transient statuses
-                // trigger a resend of the whole message to every address. Exceptions thrown inside
+                // trigger a resend of the whole message to every address; a resend that raises no
+                // exception ends the loop with true. Exceptions thrown inside
                 // this catch, including one from the resend, go straight to the caller and skip
                 // the clauses below.
                 for(int i=0;i<Convert.ToInt16(configManager.GetConfigurationItem("MaximumRetryAttempts", tenantId,"DeliveryManager").ToString());i++)
@@ -276,6 +276,8 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager
                         // before each resend. Int16 limits it to 32767 ms.
                         System.Threading.Thread.Sleep((int)Convert.ToInt16(configManager.GetConfigurationItem("RetryTime", tenantId,"DeliveryManager").ToString()));
                         smtp.Send(msg);
+                        result = true;
+                        break;
                     }
                     else
                     {
