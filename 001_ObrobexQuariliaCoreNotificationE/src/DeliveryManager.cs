@@ -235,6 +235,13 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager
                 {
                     msg.IsBodyHtml = false;
                 }
+                // The template's attachments and, for HTML e-mail, the view that links its images
+                // come prepared in message.Email.
+                if (message.Email != null)
+                {
+                    foreach (Attachment attachment in message.Email.Attachments) msg.Attachments.Add(attachment);
+                    foreach (AlternateView view in message.Email.AlternateViews) msg.AlternateViews.Add(view);
+                }
                     
                 // One Send delivers to every address in To. An SmtpFailedRecipientsException from
                 // here goes to the retry loop below, and other SmtpException cases go to the

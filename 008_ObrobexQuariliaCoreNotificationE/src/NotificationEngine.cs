@@ -108,7 +108,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
                             if (recipients != null && recipients.Count > 0)
                             {
-                                Message.Message message = templateManager.ConstructMessage(eventContext, DeliveryMode.Email, false);
+                                Message.Message message = templateManager.ConstructMessage(eventContext, DeliveryMode.Email, true);
                                 message.Recipients = recipients;
                                 // Fixed and dynamic email go through the same SendEmail call; the
                                 // two passes differ only in the mode given to GetRecipients and to
@@ -135,7 +135,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                             recipients = GetRecipients(subscriptions, DeliveryMode.DynamicEmail);
                             if (recipients != null && recipients.Count > 0)
                             {
-                                Message.Message message = templateManager.ConstructMessage(eventContext, DeliveryMode.DynamicEmail, false);
+                                Message.Message message = templateManager.ConstructMessage(eventContext, DeliveryMode.DynamicEmail, true);
                                 message.Recipients = recipients;
                                 deliveryManager.SendEmail(message, tenantId);
                             }

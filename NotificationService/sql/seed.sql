@@ -1,6 +1,7 @@
 -- Seed data of the notification service for tenant 1 (the engine's tenant): the configuration rows every part reads, pointing at
 -- the stand-ins on this machine (PostgreSQL, SMTP on 127.0.0.1:2525, SMS gateway on 127.0.0.1:8025), and the example event 7
--- "OrderShipped" with a template and a subscription for each delivery mode, and event 8 "OrderCancelled" with none.
+-- "OrderShipped" with a template and a subscription for each delivery mode (an attachment on the e-mail template, an image on
+-- the dynamic e-mail template), and event 8 "OrderCancelled" with none.
 DELETE FROM dbo."ConfigurationStores" WHERE "TenantId" = 1
     AND "ConfigurationSection" IN ('EventManager', 'NotificationEngine', 'DeliveryManager', 'ClickATell', 'SMSCountrySMS', 'Twilio');
 INSERT INTO dbo."ConfigurationStores" ("TenantId", "ConfigurationSection", "ConfigurationKey", "ConfigurationValue") VALUES
@@ -43,12 +44,20 @@ INSERT INTO "EventManager"."Events" ("EventId", "EventName", "EntityId", "Entity
 (7, 'OrderShipped', 1, 'Order', true, true, 1),
 (8, 'OrderCancelled', 1, 'Order', true, true, 1);
 
+DELETE FROM "NotificationEngine"."Attachments" WHERE "TemplateId" IN (SELECT "Id" FROM "NotificationEngine"."Templates" WHERE "TenantId" = 1 AND "EventID" IN (7, 8));
+DELETE FROM "NotificationEngine"."Images" WHERE "TemplateId" IN (SELECT "Id" FROM "NotificationEngine"."Templates" WHERE "TenantId" = 1 AND "EventID" IN (7, 8));
 DELETE FROM "NotificationEngine"."Templates" WHERE "TenantId" = 1 AND "EventID" IN (7, 8);
 INSERT INTO "NotificationEngine"."Templates" ("TemplateName", "EffectiveDate", "EntityID", "EntityName", "EventID", "EventName", "DeliveryMode",
     "TemplateSubject", "TemplateBody", "IsActive", "IsDeleted", "AttributeList", "TenantId") VALUES
 ('Order shipped SMS', '2026-01-01', 1, 'Order', 7, 'OrderShipped', 0, NULL, 'Order |Order| shipped', true, false, 'Order', 1),
 ('Order shipped e-mail', '2026-01-01', 1, 'Order', 7, 'OrderShipped', 1, 'Order shipped', 'Hello |Name|, order |Order| has shipped.', true, false, 'Name,Order', 1),
-('Order shipped dynamic e-mail', '2026-01-01', 1, 'Order', 7, 'OrderShipped', 2, 'Order shipped', '<p>Hello |Name|, order <b>|Order|</b> has shipped.</p>', true, false, 'Name,Order', 1);
+('Order shipped dynamic e-mail', '2026-01-01', 1, 'Order', 7, 'OrderShipped', 2, 'Order shipped', '<p>Hello |Name|, order <b>|Order|</b> has shipped.</p><img src="cid:logo.png"/>', true, false, 'Name,Order', 1);
+INSERT INTO "NotificationEngine"."Attachments" ("TemplateId", "AttachmentFileName", "AttachmentExtension", "RowId", "AttachmentData", "AttachmentSize", "IsDelete")
+SELECT "Id", 'terms.txt', '.txt', gen_random_uuid(), convert_to('Returns within 30 days.', 'UTF8'), 23, false
+FROM "NotificationEngine"."Templates" WHERE "TenantId" = 1 AND "EventID" = 7 AND "DeliveryMode" = 1;
+INSERT INTO "NotificationEngine"."Images" ("TemplateId", "ImageName", "ImageExtension", "RowId", "ImageData", "ImageSize", "IsDelete")
+SELECT "Id", 'logo.png', '.png', gen_random_uuid(), decode('89504e470d0a1a0a', 'hex'), 8, false
+FROM "NotificationEngine"."Templates" WHERE "TenantId" = 1 AND "EventID" = 7 AND "DeliveryMode" = 2;
 
 DELETE FROM "NotificationEngine"."Subscriptions" WHERE "TenantId" = 1 AND "EventID" IN (7, 8);
 INSERT INTO "NotificationEngine"."Subscriptions" ("EventID", "EventName", "UserID", "UserName", "DeliveryMode", "EmailAddress", "MobileNumber", "IsDeleted", "IsActive", "TenantId") VALUES
