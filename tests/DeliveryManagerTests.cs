@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Net.Mail;
 using Microsoft.Practices.Unity;
 using Obrobex.Quarilia.Core.NotificationEngine;
 using Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager;
@@ -19,17 +20,18 @@ namespace Backend.Tests
             this.standIns = standIns;
         }
 
-        private static void ConfigureDelivery(string gateway, string primaryPort, string secondaryPort, string countryPassword = "countrypass", string twilioToken = "token", string maximumRetryAttempts = "1")
+        private static void ConfigureDelivery(string gateway, string primaryPort, string secondaryPort, string countryPassword = "countrypass", string twilioToken = "token", string maximumRetryAttempts = "1", bool greylisted = false)
         {
+            string user = greylisted ? "greylisted" : null;
             TestTenant.Configure(Tenant, "DeliveryManager",
                 "PrimaryPort", primaryPort, "PrimarySmtpServer", "127.0.0.1", "PrimaryUserId", "notify", "PrimaryPassword", "none", "PrimaryEnableSSL", "false",
                 "PrimaryCredentialRequired", "false", "PrimaryFromEmailId", "notify@example.org", "PrimaryAccountName", "Notifications",
                 "SecondaryPort", secondaryPort, "SecondarySmtpServer", "127.0.0.1", "SecondaryUserId", "backup", "SecondaryPassword", "none", "SecondaryEnableSSL", "false",
                 "SecondaryCredentialRequired", "false", "SecondaryFromEmailId", "backup@example.org", "SecondaryAccountName", "Notifications",
                 "MaximumRetryAttempts", maximumRetryAttempts, "RetryTime", "0", "CurrentSMSGateway", gateway);
-            TestTenant.Configure(Tenant, "ClickATell", "ClickATellUser", "clickuser", "ClickATellPassword", "clickpass", "ClickATellApi_Id", "1", "ClickATellUrl", StandIns.Gateway + "/clickatell");
-            TestTenant.Configure(Tenant, "SMSCountrySMS", "SMSCountryUser", "countryuser", "SMSCountryPassword", countryPassword, "SMSCountryMtype", "N", "SMSCountryDR", "Y", "SMSCountryURL", StandIns.Gateway + "/smscountry");
-            TestTenant.Configure(Tenant, "Twilio", "TwilioAccountSid", "AC" + Tenant, "TwilioAuthToken", twilioToken, "TwilioFrom", "+15005550006");
+            TestTenant.Configure(Tenant, "ClickATell", "ClickATellUser", user ?? "clickuser", "ClickATellPassword", user != null ? "greypass" : "clickpass", "ClickATellApi_Id", "1", "ClickATellUrl", StandIns.Gateway + "/clickatell");
+            TestTenant.Configure(Tenant, "SMSCountrySMS", "SMSCountryUser", user ?? "countryuser", "SMSCountryPassword", user != null ? "greypass" : countryPassword, "SMSCountryMtype", "N", "SMSCountryDR", "Y", "SMSCountryURL", StandIns.Gateway + "/smscountry");
+            TestTenant.Configure(Tenant, "Twilio", "TwilioAccountSid", "AC" + (user ?? Tenant.ToString()), "TwilioAuthToken", user != null ? "greypass" : twilioToken, "TwilioFrom", "+15005550006");
         }
 
         private static Message Mail(string to, MessageType type, string subject, string secondTo = null)
@@ -43,10 +45,10 @@ namespace Backend.Tests
             return message;
         }
 
-        private static Message Sms(string number, string text)
+        private static Message Sms(string text, params string[] numbers)
         {
             var recipient = new Recipient { UserName = "Ann" };
-            recipient.MobileNumber.Add(number);
+            recipient.MobileNumber.AddRange(numbers);
             var message = new Message { MessageBody = text, MsgType = MessageType.SMS };
             message.Recipients.Add(recipient);
             return message;
@@ -93,7 +95,7 @@ namespace Backend.Tests
             Assert.Throws<InvalidUserEmailException>(() => new DeliveryManager(Tenant).SendEmail(Mail("not an address", MessageType.HTMLEmail, "x"), Tenant));
 
             ConfigureDelivery("ClickATellSms", "2599", StandIns.SmtpPort);
-            Assert.Throws<Exception>(() => new DeliveryManager(Tenant).SendEmail(Mail("ann@example.org", MessageType.HTMLEmail, "x"), Tenant));
+            Assert.Throws<SmtpException>(() => new DeliveryManager(Tenant).SendEmail(Mail("ann@example.org", MessageType.HTMLEmail, "x"), Tenant));
         }
 
         [Theory]
@@ -105,24 +107,45 @@ namespace Backend.Tests
             ConfigureDelivery(setting, StandIns.SmtpPort, StandIns.SmtpPort);
             var text = "Order 42 shipped & paid +1 " + Guid.NewGuid();
 
-            Assert.True(new DeliveryManager(Tenant).SendSMS(Sms("+15551234567", text), Tenant));
+            Assert.True(new DeliveryManager(Tenant).SendSMS(Sms(text, "+15551234567"), Tenant));
 
             var line = standIns.Sms().Single(l => l.Contains(text));
             Assert.Contains("\"gateway\": \"" + gateway + "\"", line);
             Assert.Contains("\"to\": \"+15551234567\"", line);
         }
 
+        [Theory]
+        [InlineData("ClickATellSms")]
+        [InlineData("SMSCountrySMS")]
+        [InlineData("TwilioSMS")]
+        public void SmsRefusedByABusyGatewayIsResentOnlyToTheNumbersNotDelivered(string setting)
+        {
+            ConfigureDelivery(setting, StandIns.SmtpPort, StandIns.SmtpPort, greylisted: true);
+            var numbers = Enumerable.Range(0, 3).Select(n => "+1555" + new Random().Next(1000000, 9999999) + n).ToArray();
+            var warmUp = "Warm-up " + Guid.NewGuid();
+            var text = "Order 42 shipped " + Guid.NewGuid();
+
+            // The gateway is busy for the first request to each number: the retry delivers it.
+            Assert.True(new DeliveryManager(Tenant).SendSMS(Sms(warmUp, numbers[0]), Tenant));
+            Assert.True(new DeliveryManager(Tenant).SendSMS(Sms(warmUp, numbers[2]), Tenant));
+            Assert.True(new DeliveryManager(Tenant).SendSMS(Sms(text, numbers), Tenant));
+
+            Assert.Equal(2, standIns.Sms().Count(l => l.Contains(warmUp)));
+            foreach (var number in numbers)
+                Assert.Single(standIns.Sms().Where(l => l.Contains(text) && l.Contains(number)));
+        }
+
         [Fact]
         public void SmsFailuresBecomeTheDeliveryExceptions()
         {
             ConfigureDelivery("SMSCountrySMS", StandIns.SmtpPort, StandIns.SmtpPort, countryPassword: "wrong");
-            Assert.Throws<SMSDeliveryFailureException>(() => new DeliveryManager(Tenant).SendSMS(Sms("15551234567", "x"), Tenant));
+            Assert.Throws<SMSDeliveryFailureException>(() => new DeliveryManager(Tenant).SendSMS(Sms("x", "15551234567"), Tenant));
 
             ConfigureDelivery("TwilioSMS", StandIns.SmtpPort, StandIns.SmtpPort, twilioToken: "wrong");
-            Assert.Throws<SMSGatewayUnreachableException>(() => new DeliveryManager(Tenant).SendSMS(Sms("15551234567", "x"), Tenant));
+            Assert.Throws<SMSGatewayUnreachableException>(() => new DeliveryManager(Tenant).SendSMS(Sms("x", "15551234567"), Tenant));
 
             ConfigureDelivery("Pigeon", StandIns.SmtpPort, StandIns.SmtpPort);
-            Assert.Throws<ResolutionFailedException>(() => new DeliveryManager(Tenant).SendSMS(Sms("15551234567", "x"), Tenant));
+            Assert.Throws<ResolutionFailedException>(() => new DeliveryManager(Tenant).SendSMS(Sms("x", "15551234567"), Tenant));
             Assert.Empty(standIns.Sms().Where(l => l.Contains("\"x\"")));
         }
     }

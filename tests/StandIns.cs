@@ -30,7 +30,7 @@ namespace Backend.Tests
             Directory.CreateDirectory(root);
             Start(SmtpPort, "-m aiosmtpd -n -l 127.0.0.1:" + SmtpPort + " -c aiosmtpd.handlers.Mailbox " + Path.Combine(root, "mail"), null);
             Start(GreylistingPort, "-m aiosmtpd -n -l 127.0.0.1:" + GreylistingPort + " -c greylisting.Greylisting " + Path.Combine(root, "greylisted"), Path.Combine(Repository, "stubs", "SmtpServer"));
-            Start("8025", Path.Combine(Repository, "stubs", "SmsGateway", "sms_gateway.py") + " 8025 " + Path.Combine(root, "sms.jsonl") + " clickuser:clickpass countryuser:countrypass AC951:token AC1:token", null);
+            Start("8025", Path.Combine(Repository, "stubs", "SmsGateway", "sms_gateway.py") + " 8025 " + Path.Combine(root, "sms.jsonl") + " clickuser:clickpass countryuser:countrypass AC951:token AC1:token greylisted:greypass:greylist ACgreylisted:greypass:greylist", null);
         }
 
         /// <summary>The mails the server on the given port has stored, as text.</summary>

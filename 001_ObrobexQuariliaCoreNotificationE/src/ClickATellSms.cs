@@ -5,7 +5,8 @@
  * SendingSMSNotification to issue the requests. The credentials must be added before the inner
  * methods run, because those methods set only "to" and "text". Each of the two outer levels
  * catches its own failure exception and retries, sleeping RetryTime milliseconds for up to
- * MaximumRetryAttempts passes read from app settings.
+ * MaximumRetryAttempts passes read from app settings, until a pass succeeds. A pass requests only
+ * the numbers that no earlier pass delivered.
  */
 using Obrobex.Quarilia.Core.NotificationEngine;
 using System;
@@ -26,6 +27,10 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         System.Net.WebClient client = new System.Net.WebClient();
         Obrobex.Quarilia.Framework.Core.ConfigurationManager.SqlConfigurationManager configManager = new Framework.Core.ConfigurationManager.SqlConfigurationManager();
         Helper helper = new Helper();
+        /// <summary>
+        /// The numbers this instance has delivered, which a retry pass does not request again.
+        /// </summary>
+        System.Collections.Generic.List<string> deliveredNumbers = new System.Collections.Generic.List<string>();
 
         /// <summary>
         /// This method intially tries to send message.
@@ -54,7 +59,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             catch (SMSDeliveryFailureException)
             {
                 //Retry logic
-                for (int retryAttempt = 0; retryAttempt < Convert.ToInt16(ConfigurationManager.AppSettings["MaximumRetryAttempts"]); retryAttempt++)
+                for (int retryAttempt = 0; !result && retryAttempt < Convert.ToInt16(ConfigurationManager.AppSettings["MaximumRetryAttempts"]); retryAttempt++)
                 {
                     // Both settings come from app settings, not tenant configuration.
                     // Convert.ToInt16 turns a missing key into 0, so no retry runs. RetryTime
@@ -63,8 +68,11 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                     System.Threading.Thread.Sleep(Convert.ToInt16(ConfigurationManager.AppSettings["RetryTime"]));
                     result = SendSMSNotification(message, tenantId);
                 }
-                DeliveryManagerEventSource.Log.SMSDeliveryFailureExceptionLog(System.Threading.Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
-                throw new SMSDeliveryFailureException(tenantId);
+                if (!result)
+                {
+                    DeliveryManagerEventSource.Log.SMSDeliveryFailureExceptionLog(System.Threading.Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                    throw new SMSDeliveryFailureException(tenantId);
+                }
             }
             // Reached only when no exception escaped, so the client is disposed after a completed
             // send.
@@ -80,7 +88,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             {
                
                 // Any exception from the send other than SMSGatewayUnreachableException goes
-                // straight to SendSMS. True means every number was requested without an exception.
+                // straight to SendSMS. True means every number was delivered without an exception.
                 SendingSMSNotification(message, tenantId);
                 result = true;
                 DeliveryManagerEventSource.Log.SendSMSNotificationCompletedLog(System.Threading.Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());    
@@ -88,15 +96,25 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             catch(SMSGatewayUnreachableException)
             {
                 //Retry logic
-                for (int retryAttempt = 0; retryAttempt < Convert.ToInt16(ConfigurationManager.AppSettings["MaximumRetryAttempts"]); retryAttempt++)
+                for (int retryAttempt = 0; !result && retryAttempt < Convert.ToInt16(ConfigurationManager.AppSettings["MaximumRetryAttempts"]); retryAttempt++)
                 {
-                    // Each resend covers every number of every recipient again, not only the one
-                    // that failed.
+                    // Each resend covers the numbers that are not delivered yet; the first pass
+                    // that delivers them all ends the retries.
                     System.Threading.Thread.Sleep(Convert.ToInt16(ConfigurationManager.AppSettings["RetryTime"]));
-                    SendingSMSNotification(message, tenantId);
+                    try
+                    {
+                        SendingSMSNotification(message, tenantId);
+                        result = true;
+                    }
+                    catch (SMSGatewayUnreachableException)
+                    {
+                    }
                 }
-                DeliveryManagerEventSource.Log.SMSGatewayUnreachableExceptionLog(System.Threading.Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
-                throw;
+                if (!result)
+                {
+                    DeliveryManagerEventSource.Log.SMSGatewayUnreachableExceptionLog(System.Threading.Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                    throw;
+                }
             }
             return result;
         }
@@ -113,7 +131,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 {
                     // Each entry of the recipient's MobileNumber collection gets its own request.
                     var arrayNumbers = userDetails.MobileNumber.ToArray();
-                    foreach(var toPhoneNumber in arrayNumbers)
+                    foreach(var toPhoneNumber in arrayNumbers.Except(deliveredNumbers))
                     {
                         // The indexer replaces the value instead of appending, so each request
                         // carries only the current number and text, alongside the credentials
@@ -125,19 +143,22 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                         // OpenRead sends a GET with the query string attached. The response body
                         // is read to the end and discarded, so success means only that no
                         // exception was raised.
-                        var data = client.OpenRead(apiUrl);
-                        var reader = new System.IO.StreamReader(data);
-                        reader.ReadToEnd();
-                        data.Close();
+                        using (var data = client.OpenRead(apiUrl))
+                        using (var reader = new System.IO.StreamReader(data))
+                        {
+                            reader.ReadToEnd();
+                        }
+                        deliveredNumbers.Add(toPhoneNumber);
                         // Logged once per number, on top of the completed event that
                         // SendSMSNotification logs after the loop.
                         DeliveryManagerEventSource.Log.SendSMSNotificationCompletedLog(System.Threading.Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString()); 
                     }
                 }
             }
-            catch (SMSGatewayUnreachableException)
+            catch (System.Net.WebException)
             {
-                throw;
+                // A gateway that is down, times out or answers with an HTTP error status.
+                throw new SMSGatewayUnreachableException(tenantId);
             }
         }
 

@@ -15,7 +15,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         
         //Email Event Names
         public const string SENDEMAILNOTIFICATIONINITIATED = "SendEmailNotificationInitiated";
-        public const string SENDEMAILNOTIFICATIONCOMPLETED = "SendEmailNotificationInitiated";
+        public const string SENDEMAILNOTIFICATIONCOMPLETED = "SendEmailNotificationCompleted";
         public const string EMAILDELIVERYFAILUREEXCEPTION = "EmailDeliveryFailureException";
         public const string EMAILSERVERUNREACHABLEEXCEPTION = "EmailServerUnreachableException";
         public const string INVALIDUSEREMAILEXCEPTION = "InvalidUserEmailException";

@@ -37,7 +37,8 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager
         string fromEmailId;
         string accountName;
         /// <summary>
-        /// Holds the SMS provider registration made by SendSMS; Dispose releases it.
+        /// Holds the SMS provider registration made by SendSMS; a successful SendSMS and Dispose
+        /// release it.
         /// </summary>
         UnityContainer container = new UnityContainer();
         SqlConfigurationManager configManager = new SqlConfigurationManager();
@@ -144,7 +145,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager
                 if (resolveSMS.SendSMS(message, tenantId))
                 {
                     result = true;
-                    DeliveryManagerEventSource.Log.SendEmailNotificationCompletedLog(System.Threading.Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
+                    DeliveryManagerEventSource.Log.SendSMSNotificationCompletedLog(System.Threading.Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
                 }
                 else
                 {
@@ -157,8 +158,10 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager
                 DeliveryManagerEventSource.Log.SMSDeliveryFailureExceptionLog(System.Threading.Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
                 throw;
             }
-            // Runs only after a successful send; any exception leaves before this line.
+            // Runs only after a successful send; any exception leaves before this line. The next
+            // SendSMS registers its provider in a new container.
             Dispose();
+            container = new UnityContainer();
             return result;
         }
 
@@ -320,7 +323,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager
             {
                 throw new InvalidUserCredentialsException(tenantId);
             }
-            //Throws for all the exceptions which are unable to get exceptional handled is thrown as General Exception
+            //Any other SMTP failure is rethrown as it is, with its status and message
             catch (SmtpException ex)
            {
                // The status code's enum name is compared as text. MustIssueStartTlsFirst, the
@@ -333,7 +336,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager
                }
                else
                {
-                   throw new System.Exception();
+                   throw;
                }
             }
             catch (Exception)

@@ -3,9 +3,9 @@
  * gateway URL and reading the gateway's plain-text reply. The user, password, message type, DR
  * flag and URL come from the tenant's "SMSCountrySMS" configuration. The public SendSMS calls the
  * private overload once per number, then maps the reply text to success logging or to one of two
- * exceptions. Each exception is caught by a retry handler that sleeps RetryTime between
- * MaximumRetryAttempts rounds, builds the sends from app settings instead of tenant configuration,
- * and ends by throwing the same exception type again.
+ * exceptions. Each exception is caught by a retry handler that sleeps RetryTime between up to
+ * MaximumRetryAttempts rounds, sends to the numbers not delivered yet with the same tenant values,
+ * and throws the same exception type again unless a round delivers to every number.
  */
 using Obrobex.Quarilia.Core.NotificationEngine.Message;
 using System;
@@ -34,11 +34,13 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         {
             bool isSuccess = false;
             string[] strsubMobileNo;
-            string _user;
-            string _password;
-            string _mtype;
-            string _DR;
+            string _user = null;
+            string _password = null;
+            string _mtype = null;
+            string _DR = null;
             string _finalResult;
+            string _reply;
+            System.Collections.Generic.List<string> delivered = new System.Collections.Generic.List<string>();
             try
             {
                 // Each item is looked up by key, tenant and section "SMSCountrySMS", and converted
@@ -57,10 +59,12 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                     strsubMobileNo = rec.MobileNumber.ToArray();
                     foreach (string mobileNumber in strsubMobileNo)
                     {
-                        // Each call overwrites _finalResult, so after both loops it holds only the
-                        // reply for the last number; with three numbers, the third reply decides
-                        // the outcome.
-                        _finalResult = SendSMS(_user, _password, mobileNumber, message.MessageBody, _mtype, _DR, tenantId);
+                        // _finalResult keeps the first reply that is not a success, so after both
+                        // loops any failed number decides the outcome; the delivered numbers are
+                        // not sent again by the retry rounds.
+                        _reply = SendSMS(_user, _password, mobileNumber, message.MessageBody, _mtype, _DR, tenantId);
+                        if (_reply.Equals("Delivery Report Received Successfully.")) delivered.Add(mobileNumber);
+                        if (_finalResult.Length == 0 || _finalResult.Equals("Delivery Report Received Successfully.")) _finalResult = _reply;
                     }
                 }
                 // This is an exact, case-sensitive match on the gateway's reply text, so any extra
@@ -93,22 +97,23 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 DeliveryManagerEventSource.Log.SendSMSNotificationInitiatedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
                 // The bound is re-read and converted on every pass: a missing setting converts to
                 // 0, giving no retries, and a non-numeric value throws FormatException.
-                for (int i = 0; i < Convert.ToInt16(ConfigurationManager.AppSettings["MaximumRetryAttempts"]); i++)
+                for (int i = 0; !isSuccess && i < Convert.ToInt16(ConfigurationManager.AppSettings["MaximumRetryAttempts"]); i++)
                 {
                     // This is a pause in milliseconds; because the value is converted to Int16, a
                     // setting above 32767 throws OverflowException.
                     Thread.Sleep(Convert.ToInt16(ConfigurationManager.AppSettings["RetryTime"]));
                     foreach (Recipient rec in message.Recipients)
                     {
-                        strsubMobileNo = rec.MobileNumber.ToArray();
+                        strsubMobileNo = rec.MobileNumber.Except(delivered).ToArray();
                         foreach (string mobileNumber in strsubMobileNo)
                         {
-                            // Retries take the credentials and flags from app settings keys rather
-                            // than the tenant configuration used for the first attempt.
-                            _result = SendSMS(ConfigurationManager.AppSettings["SMSCountryUser"], ConfigurationManager.AppSettings["SMSCountryPassword"], mobileNumber, message.MessageBody, ConfigurationManager.AppSettings["SMSCountryMtype"], ConfigurationManager.AppSettings["SMSCountryDR"], tenantId);
+                            // Retries take the credentials and flags of the tenant configuration
+                            // used for the first attempt.
+                            _result = SendSMS(_user, _password, mobileNumber, message.MessageBody, _mtype, _DR, tenantId);
+                            if (_result.Equals("Delivery Report Received Successfully.")) delivered.Add(mobileNumber);
                         }
-                        int value = _result.CompareTo("Delivery Report Received Successfully.");
-                        if (value.Equals(true))
+                        // The round ends the retries once every number of every recipient is delivered.
+                        if (message.Recipients.All(recipient => recipient.MobileNumber.All(delivered.Contains)))
                         {
                             isSuccess = true;
                             DeliveryManagerEventSource.Log.SendSMSNotificationCompletedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
@@ -116,27 +121,27 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                         }
                     }
                 }
-                // Once the rounds finish, the handler throws again, so the caller receives the
-                // exception after the retries.
-                throw new SMSGatewayUnreachableException(tenantId);
+                // When the rounds finish without delivering to every number, the handler throws
+                // again, so the caller receives the exception after the retries.
+                if (!isSuccess) throw new SMSGatewayUnreachableException(tenantId);
             }
             catch (SMSDeliveryFailureException)
             {
                 // This mirrors the unreachable handler for delivery failures, but it does not
                 // write the initiation log first.
                 string _result = string.Empty;
-                for (int i = 0; i < Convert.ToInt16(ConfigurationManager.AppSettings["MaximumRetryAttempts"]); i++)
+                for (int i = 0; !isSuccess && i < Convert.ToInt16(ConfigurationManager.AppSettings["MaximumRetryAttempts"]); i++)
                 {
                     Thread.Sleep(Convert.ToInt16(ConfigurationManager.AppSettings["RetryTime"]));
                     foreach (Recipient rec in message.Recipients)
                     {
-                        strsubMobileNo = rec.MobileNumber.ToArray();
+                        strsubMobileNo = rec.MobileNumber.Except(delivered).ToArray();
                         foreach (string mobileNumber in strsubMobileNo)
                         {
-                            _result = SendSMS(ConfigurationManager.AppSettings["SMSCountryUser"], ConfigurationManager.AppSettings["SMSCountryPassword"], mobileNumber, message.MessageBody, ConfigurationManager.AppSettings["SMSCountryMtype"], ConfigurationManager.AppSettings["SMSCountryDR"], tenantId);
+                            _result = SendSMS(_user, _password, mobileNumber, message.MessageBody, _mtype, _DR, tenantId);
+                            if (_result.Equals("Delivery Report Received Successfully.")) delivered.Add(mobileNumber);
                         }
-                        int value = _result.CompareTo("Delivery Report Received Successfully.");
-                        if (value.Equals(true))
+                        if (message.Recipients.All(recipient => recipient.MobileNumber.All(delivered.Contains)))
                         {
                             isSuccess = true;
                             DeliveryManagerEventSource.Log.SendSMSNotificationCompletedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
@@ -144,10 +149,10 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                         }
                     }
                 }
-                throw new SMSDeliveryFailureException(tenantId);
+                if (!isSuccess) throw new SMSDeliveryFailureException(tenantId);
             }
             // This line is reached only when no exception was thrown: the value is true for the
-            // success reply and false for any unrecognised reply.
+            // success reply, also after a retry, and false for any unrecognised reply.
             return isSuccess;
         }
 
@@ -182,8 +187,8 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 objWWriter.Flush();
                 objWWriter.Close();
 
-                // A non-success HTTP status makes GetResponse throw WebException, which is not
-                // caught here and propagates to the caller.
+                // A gateway that is down or answers with a non-success HTTP status makes
+                // GetResponse throw WebException, which is raised as the gateway being unreachable.
                 objWebResp = (HttpWebResponse)objWebReq.GetResponse();
                 objWResp = new System.IO.StreamReader(objWebResp.GetResponseStream());
                 // The whole body is read as the gateway's reply text.
@@ -192,9 +197,13 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
                 return wResp;
             }
-            catch (SMSGatewayUnreachableException)
+            catch (WebException)
             {
                 throw new SMSGatewayUnreachableException(tenantId);
+            }
+            finally
+            {
+                if (objWebResp != null) objWebResp.Close();
             }
         }
 

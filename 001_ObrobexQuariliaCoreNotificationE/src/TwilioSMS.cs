@@ -2,15 +2,17 @@
  * Sends a message body to every mobile number of each recipient through the Twilio REST client,
  * using the tenant's "Twilio" settings for account SID, auth token and sender number. The public
  * SendSMS logs the start, calls SendSMSNotification, and turns a false result into
- * SMSDeliveryFailureException. That exception is caught locally and retried MaximumRetryAttempts
- * times, RetryTime milliseconds apart, and is then thrown again. In SendSMSNotification, any error
- * response leads to resending every number for each round, and the method then throws
+ * SMSDeliveryFailureException. That exception is caught locally and retried up to
+ * MaximumRetryAttempts times, RetryTime milliseconds apart, and is thrown again unless a retry
+ * succeeds. In SendSMSNotification, an error response leads to rounds that resend the numbers not
+ * delivered yet until one round delivers them all; otherwise the method throws
  * SMSGatewayUnreachableException. The public method does not catch that exception, so it
  * propagates out.
  */
 using Obrobex.Quarilia.Core.NotificationEngine.Message;
 using System;
 using System.Linq;
+using System.Collections.Generic;
 using Obrobex.Quarilia.Core.NotificationEngine;
 using Twilio;
 using System.Configuration;
@@ -41,16 +43,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             }
             catch (SMSDeliveryFailureException)
             {
-                for (int i = 0; i < Convert.ToInt16(ConfigurationManager.AppSettings["MaximumRetryAttempts"]); i++)
+                for (int i = 0; !isSuccess && i < Convert.ToInt16(ConfigurationManager.AppSettings["MaximumRetryAttempts"]); i++)
                 {
                     Thread.Sleep(Convert.ToInt16(ConfigurationManager.AppSettings["RetryTime"]));
                     DeliveryManagerEventSource.Log.SendSMSNotificationInitiatedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
-                    // Each round overwrites isSuccess, and the loop keeps going even after a round
-                    // succeeds.
+                    // Each round overwrites isSuccess, and the first round that succeeds ends the
+                    // loop.
                     isSuccess = SendSMSNotification(message, tenantId);
                 }
-                // After the rounds finish, the exception is thrown again to the caller.
-                throw new SMSDeliveryFailureException(tenantId);
+                // When no round succeeded, the exception is thrown again to the caller.
+                if (!isSuccess) throw new SMSDeliveryFailureException(tenantId);
             }
             return isSuccess;
         }
@@ -64,6 +66,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             string authToken = configManager.GetConfigurationItem("TwilioAuthToken",tenantId,"Twilio").ToString();
             string fromMobileNumber = configManager.GetConfigurationItem("TwilioFrom",tenantId,"Twilio").ToString();
             string[] strsubMobileNo;
+            List<string> delivered = new List<string>();
             // A single client serves every number and every retry in this call.
             var twilio = new TwilioRestClient(accountSid, authToken);
 
@@ -88,6 +91,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                         else
                         {
                             isSuccess = true;
+                            delivered.Add(mobileNumber);
                             DeliveryManagerEventSource.Log.SendSMSNotificationCompletedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
                         }
                     }
@@ -95,15 +99,17 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             }
             catch (SMSGatewayUnreachableException)
             {
-                for (int i = 0; i < Convert.ToInt16(ConfigurationManager.AppSettings["MaximumRetryAttempts"]); i++)
+                isSuccess = false;
+                for (int i = 0; !isSuccess && i < Convert.ToInt16(ConfigurationManager.AppSettings["MaximumRetryAttempts"]); i++)
                 {
                     Thread.Sleep(Convert.ToInt16(ConfigurationManager.AppSettings["RetryTime"]));
                     ConfigurationManager.GetSection("Twilio");
-                    // Each round resends to every number, including numbers that were already
-                    // delivered before the error.
+                    // Each round resends to the numbers not delivered yet, and a round in which
+                    // none fails ends the retries.
+                    isSuccess = true;
                     foreach (Recipient rec in message.Recipients)
                     {
-                        strsubMobileNo = rec.MobileNumber.ToArray();
+                        strsubMobileNo = rec.MobileNumber.Except(delivered).ToArray();
                         foreach (string mobileNumber in strsubMobileNo)
                         {
                             DeliveryManagerEventSource.Log.SendSMSNotificationInitiatedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
@@ -116,15 +122,15 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                             }
                             else
                             {
-                                isSuccess = true;
+                                delivered.Add(mobileNumber);
                                 DeliveryManagerEventSource.Log.SendSMSNotificationCompletedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
                             }
                         }
                     }
                 }
-                // After all rounds finish, the method throws, and the public SendSMS does not
-                // catch this exception type.
-                throw new SMSGatewayUnreachableException(tenantId);
+                // When the rounds end with a number still failing, the method throws, and the
+                // public SendSMS does not catch this exception type.
+                if (!isSuccess) throw new SMSGatewayUnreachableException(tenantId);
             }
 
             return isSuccess;

@@ -2,9 +2,11 @@
 """Stand-in for the ClickATell, SMSCountry and Twilio SMS gateways, on a loopback HTTP port.
 
 Each accepted message is appended to OUTFILE as one JSON line {"gateway", "to", "text"}.
-Accounts are given as USER:PASSWORD (for Twilio: account SID and auth token).
+Accounts are given as USER:PASSWORD (for Twilio: account SID and auth token). An account given as
+USER:PASSWORD:greylist is busy for the first request to each number, as a loaded gateway is:
+ClickATell and Twilio answer 503, SMSCountry "SMS message(s) not sent".
 
-    sms_gateway.py PORT OUTFILE USER:PASSWORD...
+    sms_gateway.py PORT OUTFILE USER:PASSWORD[:greylist]...
 
   GET  /clickatell?user=&password=&api_id=&to=&text=      -> "ID: n" or "ERR: 001, Authentication failed"
   POST /smscountry  User, passwd, mobilenumber, message   -> "Delivery Report Received Successfully." or the gateway's error text
@@ -18,9 +20,20 @@ from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import parse_qs, urlsplit
 
 PORT, OUTFILE = int(sys.argv[1]), sys.argv[2]
-ACCOUNTS = dict(account.split(":", 1) for account in sys.argv[3:])
+ACCOUNTS = {account.split(":")[0]: account.split(":")[1] for account in sys.argv[3:]}
+GREYLISTED = {account.split(":")[0] for account in sys.argv[3:] if account.endswith(":greylist")}
 lock = threading.Lock()
 count = 0
+seen = set()
+
+
+def busy(user, to):
+    """True for the first request of a greylisted account to a number."""
+    with lock:
+        if user not in GREYLISTED or (user, to) in seen:
+            return False
+        seen.add((user, to))
+        return True
 
 
 def deliver(gateway, to, text):
@@ -55,6 +68,8 @@ class Gateway(BaseHTTPRequestHandler):
             return self.reply(200, "ERR: 001, Authentication failed")
         if not query.get("to"):
             return self.reply(200, "ERR: 105, Invalid Destination Address")
+        if busy(query["user"], query["to"]):
+            return self.reply(503, "Service Unavailable")
         self.reply(200, "ID: %d" % deliver("clickatell", query["to"], query.get("text", "")))
 
     def do_POST(self):
@@ -67,6 +82,8 @@ class Gateway(BaseHTTPRequestHandler):
                 return self.reply(200, "Invalid Password!!")
             if not fields.get("mobilenumber"):
                 return self.reply(200, "Invalid mobile number(s) given")
+            if busy(fields["User"], fields["mobilenumber"]):
+                return self.reply(200, "SMS message(s) not sent")
             deliver("smscountry", fields["mobilenumber"], fields.get("message", ""))
             return self.reply(200, "Delivery Report Received Successfully.")
         parts = path.strip("/").split("/")
@@ -77,6 +94,8 @@ class Gateway(BaseHTTPRequestHandler):
                 return self.reply(401, json.dumps({"code": 20003, "message": "Authenticate"}), "application/json")
             if not fields.get("To") or not fields.get("From"):
                 return self.reply(400, json.dumps({"code": 21604, "message": "A 'To' and 'From' phone number is required."}), "application/json")
+            if busy(sid, fields["To"]):
+                return self.reply(503, json.dumps({"code": 20503, "message": "Service Unavailable"}), "application/json")
             n = deliver("twilio", fields["To"], fields.get("Body", ""))
             return self.reply(201, json.dumps({"sid": "SM%032d" % n, "to": fields["To"], "status": "queued"}), "application/json")
         self.reply(404, "Not found")
