@@ -20,7 +20,7 @@ namespace Backend.Tests
             this.standIns = standIns;
         }
 
-        private static void ConfigureDelivery(string gateway, string primaryPort, string secondaryPort, string countryPassword = "countrypass", string twilioToken = "token", string maximumRetryAttempts = "1", bool greylisted = false)
+        internal static void ConfigureDelivery(string gateway, string primaryPort, string secondaryPort, string countryPassword = "countrypass", string twilioToken = "token", string maximumRetryAttempts = "1", bool greylisted = false)
         {
             string user = greylisted ? "greylisted" : null;
             TestTenant.Configure(Tenant, "DeliveryManager",

@@ -72,6 +72,21 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void SubscriptionCancelledAndAddedAgainIsUpdatedAndCancelledAgain()
+        {
+            var eve = Subscriber(5, "eve", DeliveryMode.SMS, "eve@example.com", "555");
+            var manager = NewSubscriptionManager(eve);
+
+            Assert.True(manager.AddSubscription(eve));
+            Assert.True(manager.CancelSubscription(eve));
+            Assert.True(manager.AddSubscription(eve));
+            eve.MobileNumber = new List<string> { "556" };
+            Assert.True(manager.UpdateSubscription(eve));
+            Assert.Equal(new[] { "556" }, manager.RetrieveSubscriptions(Shipped()).Single(s => s.UserID == 5).MobileNumber);
+            Assert.True(manager.CancelSubscription(eve));
+        }
+
+        [Fact]
         public void InvalidDuplicateAndUnknownSubscriptionsAreRefused()
         {
             var ann = Subscriber(1, "ann", DeliveryMode.SMS, "ann@example.com", "111");

@@ -21,9 +21,9 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
     {
         public void ProcessNotification(EventContext eventContext)
         {
-            // Fixed tenant id passed to every manager and to both log events; the event search
-            // below uses the context's own TenantId instead.
-            long tenantId = 1;
+            // The context's tenant is passed to every manager and to both log events; a null
+            // context is logged under tenant 1.
+            long tenantId = eventContext != null ? eventContext.TenantId : 1;
             try
             {
                 // Logged before the null check, so a null context still produces a start event

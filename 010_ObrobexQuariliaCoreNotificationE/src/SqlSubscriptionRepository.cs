@@ -114,11 +114,12 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                         catch (SqlException sqlException)
                         {
                             // Only these four error numbers are turned into
-                            // SubscriptionRepositoryNotAccessibleException.
+                            // SubscriptionRepositoryNotAccessibleException; other errors are rethrown.
                             if ((sqlException.Number == 4060) || (sqlException.Number == 53) || (sqlException.Number == 5) || (sqlException.Number == 18456))
                             {
                                 throw new SubscriptionRepositoryNotAccessibleException(tenantId);
                             }
+                            throw;
                         }
                     }
                 }
@@ -184,10 +185,9 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                         }
 
                         // Unlike SearchSubscription, this lookup also requires the same delivery
-                        // mode and does not filter on IsDeleted; Single throws
-                        // InvalidOperationException unless exactly one row matches, and that
-                        // exception leaves through the general catch.
-                        record = ctx.SubscriptionRecords.Single(c => (c.DeliveryMode.Equals((int)subscription.DeliveryMethod)) && (c.UserID.Equals(subscription.UserID)) && (c.EventID.Equals(subscription.EventID)) && (c.TenantId.Equals(tenantId)));
+                        // mode; Single throws InvalidOperationException unless exactly one undeleted
+                        // row matches, and that exception leaves through the general catch.
+                        record = ctx.SubscriptionRecords.Single(c => (c.DeliveryMode.Equals((int)subscription.DeliveryMethod)) && (c.UserID.Equals(subscription.UserID)) && (c.EventID.Equals(subscription.EventID)) && (c.IsDeleted.Equals(false)) && (c.TenantId.Equals(tenantId)));
                         // A soft delete keeps the row, but SearchSubscription no longer sees it,
                         // so AddSubscription can later insert a new one for the same event and
                         // user.
@@ -204,6 +204,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                         {
                             throw new SubscriptionRepositoryNotAccessibleException(tenantId);
                         }
+                        throw;
                     }
                 }
             }
@@ -252,8 +253,8 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
                             // Matched by user, event and tenant only, so the delivery mode can
                             // change here; Single throws InvalidOperationException if zero rows or
-                            // several rows share these keys, counting soft-deleted ones.
-                            record = ctx.SubscriptionRecords.Single(c => (c.UserID.Equals(subscription.UserID)) && (c.EventID.Equals(subscription.EventID)) && (c.TenantId.Equals(tenantId)));
+                            // several undeleted rows share these keys.
+                            record = ctx.SubscriptionRecords.Single(c => (c.UserID.Equals(subscription.UserID)) && (c.EventID.Equals(subscription.EventID)) && (c.IsDeleted.Equals(false)) && (c.TenantId.Equals(tenantId)));
                             record.DeliveryMode = (int)subscription.DeliveryMethod;
                             // The same contact mapping as AddSubscription: portal display keeps
                             // the mobile numbers, and the mail modes keep the email addresses,
@@ -278,12 +279,13 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                             {
                                 throw new SubscriptionRepositoryNotAccessibleException(tenantId);
                             }
+                            throw;
                         }
                     }
                 }
 
                 // Reached whenever no exception escapes, and the method then returns true at its
-                // end.
+                // end; SQL errors other than the four numbers are rethrown.
                 SubscriptionRepositoryEventSource.Log.UpdateSubscriptionCompletedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(subscription), tenantId.ToString());
             }
             catch (SubscriptionNotFoundException)
@@ -407,6 +409,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                         {
                             throw new SubscriptionRepositoryNotAccessibleException(tenantId);
                         }
+                        throw;
                     }
                 }
                 SubscriptionRepositoryEventSource.Log.RetrieveSubscriptionsCompletedLog(Thread.CurrentPrincipal.Identity.Name, eventContext.ToString(), (retrievedSubscriptions == null) ? "0" : retrievedSubscriptions.Count.ToString(), tenantId.ToString());
@@ -501,11 +504,12 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                         {
                             throw new SubscriptionRepositoryNotAccessibleException(tenantId);
                         }
+                        throw;
                     }
                 }
                 // Unlike RetrieveSubscriptions, an empty result is returned as an empty list
                 // rather than null.
-                SubscriptionRepositoryEventSource.Log.RetrieveSubscriptionCompletedLog(Thread.CurrentPrincipal.Identity.Name, eventContext.ToString(), retrievedSubscriptions.ToString(), tenantId.ToString());
+                SubscriptionRepositoryEventSource.Log.RetrieveSubscriptionCompletedLog(Thread.CurrentPrincipal.Identity.Name, eventContext.ToString(), retrievedSubscriptions.Count.ToString(), tenantId.ToString());
                 return retrievedSubscriptions;
             }
             catch (SubscriptionNotFoundException)
@@ -672,6 +676,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                         {
                             throw new SubscriptionRepositoryNotAccessibleException(tenantId);
                         }
+                        throw;
                     }
                 }
                 return searchResult;

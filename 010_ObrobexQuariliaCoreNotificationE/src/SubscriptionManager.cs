@@ -317,8 +317,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.SubscriptionManager
         /// </summary>
         public bool ActivateSubscriptions(List<EventContext> eventContextList)
         {
-            // Stays false unless the repository call completes, so any swallowed exception leads
-            // to a false result.
+            // Stays false unless the repository call completes and reports activation.
             bool isActivated = false;
             try
             {
@@ -350,11 +349,10 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.SubscriptionManager
             }
             catch (Exception)
             {
-                
+                throw;
             }
-            // Exceptions other than the three rethrown above, including one thrown by the loop
-            // over a null list, end in the empty handler, so the caller gets false instead of an
-            // exception.
+            // Any exception, including one thrown by the loop over a null list, reaches the
+            // caller, so false comes only from the repository's answer.
             return isActivated; 
         }
 
@@ -363,8 +361,8 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.SubscriptionManager
         /// </summary>
         public bool DeactivateSubscriptions(List<EventContext> eventContextList)
         {
-            // Deactivation mirrors activation: the same per-context tenant check, the same
-            // rethrown exceptions, and a false result for any other exception.
+            // Deactivation mirrors activation: the same per-context tenant check and the same
+            // rethrown exceptions.
             bool isDeactivated = false ;
             try
             {
@@ -393,7 +391,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.SubscriptionManager
             }
             catch (Exception)
             {
-                
+                throw;
             }
             return isDeactivated ; 
         }
