@@ -49,7 +49,9 @@ namespace Backend.Tests
             alert.TemplateAttachments.Add(new TemplateAttachment { AttachmentFileName = "terms.txt", AttachmentExtension = ".txt", AttachmentContent = new byte[] { 65, 66 }, AttachmentSize = 2 });
             alert.TemplateImages.Add(new TemplateImage { ImageName = "logo.png", ImageExtension = ".png", ImageContent = new byte[] { 1, 2, 3 }, ImageSize = 3 });
             var sms = NewTemplate("Shipped sms", 31, DeliveryMode.SMS, "Order |Order| shipped", "Order");
-            var manager = NewTemplateManager(alert, sms);
+            var logo = NewTemplate("Shipped logo", 33, DeliveryMode.AlertMessage, "<img src=\"cid:logo.png\"/>");
+            logo.TemplateImages.Add(new TemplateImage { ImageName = "logo.png", ImageExtension = ".png", ImageContent = new byte[] { 1, 2, 3 }, ImageSize = 3 });
+            var manager = NewTemplateManager(alert, sms, logo);
 
             Assert.True(manager.AddTemplate(alert));
             Assert.True(manager.AddTemplate(sms));
@@ -64,8 +66,28 @@ namespace Backend.Tests
             Assert.Equal("logo.png", message.Email.AlternateViews.Single().LinkedResources.Single().ContentId);
             Assert.Equal("Order 42 shipped", manager.ConstructMessage(Context(31, "Order", "42"), DeliveryMode.SMS, false).MessageBody);
 
+            // Images without attachments, and a body without placeholders.
+            Assert.True(manager.AddTemplate(logo));
+            message = manager.ConstructMessage(Context(33), DeliveryMode.AlertMessage, true);
+            Assert.Equal("<img src=\"cid:logo.png\"/>", message.MessageBody);
+            Assert.Equal("logo.png", message.Email.AlternateViews.Single().LinkedResources.Single().ContentId);
+
             Assert.True(manager.DeleteTemplate(sms));
-            Assert.Throws<TemplateNotFoundException>(() => manager.RetrieveTemplate(31, DeliveryMode.SMS, false));
+            var notFound = Assert.Throws<TemplateNotFoundException>(() => manager.RetrieveTemplate(31, DeliveryMode.SMS, false));
+            var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            using (var stream = new System.IO.MemoryStream())
+            {
+                formatter.Serialize(stream, notFound);
+                stream.Position = 0;
+                Assert.Equal("Template not found.", ((Exception)formatter.Deserialize(stream)).Message);
+            }
+            // An update restores the deleted template as active.
+            Assert.True(manager.UpdateTemplate(sms));
+            Assert.Equal("Order |Order| shipped", manager.RetrieveTemplate(31, DeliveryMode.SMS, false).TemplateBody);
+
+            // Removal by name takes the stored attachments with it.
+            manager.RemoveTemplate(NewTemplate("Shipped alert", 31, DeliveryMode.AlertMessage, "x"));
+            Assert.Throws<TemplateNotFoundException>(() => manager.RetrieveTemplate(31, DeliveryMode.AlertMessage, true));
         }
     
 

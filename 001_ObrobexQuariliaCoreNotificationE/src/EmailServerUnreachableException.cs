@@ -21,6 +21,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             this.tenant = tenant;
         }
 
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected EmailServerUnreachableException(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
         public override string Message
         {
             get
@@ -30,10 +40,11 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         }
 
         /// <summary>
-        /// Only base state is serialized; the tenant and provider fields are not included.
+        /// Writes the tenant beside the base data, so a restored copy makes its provider again.
         /// </summary>
         public override void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }

@@ -163,8 +163,9 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                                 // read back below to get its Id.
                                 templateDataContext.SubmitChanges();
 
-                                // Holds the row read back after the insert; attachment and image
-                                // rows take their TemplateId from it.
+                                // Holds the row read back after the insert; attachment rows take
+                                // their TemplateId from it, image rows from insertTemplate, whose
+                                // Id the insert filled in.
                                 TemplateRecord newTemplate = new TemplateRecord();
 
                                 // Checking for the attachment count in the attachment collection and if it is of a valid delivery mode
@@ -289,7 +290,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                                         {
                                             ImageRecord newInsertionImage = new ImageRecord()
                                             {
-                                                TemplateId = newTemplate.Id,
+                                                TemplateId = insertTemplate.Id,
                                                 RowId = Guid.NewGuid(),
                                                 ImageName = newImage.ImageName,
                                                 ImageExtension = newImage.ImageExtension,
@@ -331,6 +332,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                                     // Throwing exception if the database cannot be accessed
                                     throw new TemplateRepositoryNotAccessibleException(tenantId);
                                 }
+                                throw;
                             }
                             catch (UnableToAddTemplateAttachmentsException)
                             {
@@ -554,7 +556,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                                     #endregion
 
                                     TemplateRepositoryEventSource.Log.DeleteTemplateImagesCompletedLog(Thread.CurrentPrincipal.Identity.Name,
-                                      this.helper.GetListToJsonString(template), template.TemplateAttachments.Count.ToString(), this.tenantId.ToString());
+                                      this.helper.GetListToJsonString(template), deleteImages.Count.ToString(), this.tenantId.ToString());
                                 }
                                 catch (UnableToDeleteTemplateImagesException)
                                 {
@@ -583,6 +585,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                                 // outer handler, and the uncompleted scope rolls the flags back.
                                 throw new TemplateRepositoryNotAccessibleException(tenantId);
                             }
+                            throw;
                         }
                         catch (UnableToDeleteTemplateAttachmentsException)
                         {
@@ -695,8 +698,10 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                                 updatedTemplate.DeliveryMode = (int)template.DeliveryMethod;
                                 updatedTemplate.TemplateBody = template.TemplateBody;
                                 // The lookup above does not filter on IsDeleted, so updating a
-                                // soft-deleted template clears its deleted flag.
+                                // soft-deleted template clears its deleted flag and takes the
+                                // caller's Active flag.
                                 updatedTemplate.IsDeleted = false;
+                                updatedTemplate.IsActive = template.Active;
                                 updatedTemplate.TenantId = tenantId;
                                 // Same comma-joined format as AddTemplate, e.g. ["A","B"] becomes
                                 // "A,B".
@@ -902,6 +907,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                                 {
                                     throw new TemplateRepositoryNotAccessibleException(tenantId);
                                 }
+                                throw;
                             }
                             catch (UnableToUpdateTemplateAttachmentsException)
                             {
@@ -1064,7 +1070,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
                                     TemplateSubject = template.TemplateSubject,
 
-                                    AttributeList = (template.AttributeList.Split(',')).ToList()
+                                    AttributeList = (template.AttributeList.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries)).ToList()
                                 }).FirstOrDefault();
 
                                 // A null result skips this block and goes to the not-found path
@@ -1185,7 +1191,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                                                     }
 
                                                     TemplateRepositoryEventSource.Log.RetireveTemplateImagesCompletedLog(Thread.CurrentPrincipal.Identity.Name,
-                                                          this.helper.GetListToJsonString(retrievedTemplate), retrievedTemplate.TemplateAttachments.Count.ToString(),
+                                                          this.helper.GetListToJsonString(retrievedTemplate), retrievedTemplate.TemplateImages.Count.ToString(),
                                                           this.tenantId.ToString());
                                                 }
                                                 catch (UnableToRetrieveTemplateImagesException)
@@ -1255,6 +1261,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                                     // DeleteTemplate and UpdateTemplate check only 4060.
                                     throw new TemplateRepositoryNotAccessibleException(tenantId);
                                 }
+                                throw;
                             }
                             catch (TemplateNotFoundException)
                             {
@@ -1335,8 +1342,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                         if (templateRecord.ImageRecords.Count > 0)
                         {
                             // Whether this branch runs depends on the stored rows reached through
-                            // templateRecord. The attachment branch below instead depends on the
-                            // caller's template object.
+                            // templateRecord, as does the attachment branch below.
                             TemplateRepositoryEventSource.Log.RemoveTemplateImagesInitiatedLog(Thread.CurrentPrincipal.Identity.Name,
                                         this.helper.GetListToJsonString(template), this.tenantId.ToString());
                             try
@@ -1366,11 +1372,10 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                         }
 
                         // Check for attachments corresponding to the template
-                        if (template.TemplateAttachments.Count > 0)
+                        if (templateRecord.AttachmentRecords.Count > 0)
                         {
-                            // Attachment rows are removed only when the caller's template lists
-                            // attachments. The rows selected are all of the template's attachment
-                            // rows, whatever that list holds.
+                            // As with images, the stored rows decide: all of the template's
+                            // attachment rows are removed, whatever the caller's list holds.
                             try
                             {
                                 TemplateRepositoryEventSource.Log.RemoveTemplateAttachmentsInitiatedLog(Thread.CurrentPrincipal.Identity.Name,
@@ -1464,6 +1469,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                             // try; it leaves through the general handler there.
                             throw new TemplateRepositoryNotAccessibleException(this.tenantId);
                         }
+                        throw;
                     }
                 }
                 TemplateRepositoryEventSource.Log.SearchTemplateCompletedLog(Thread.CurrentPrincipal.Identity.Name,

@@ -13,8 +13,7 @@ using System.Runtime.Serialization;
 namespace Obrobex.Quarilia.Core.NotificationEngine
 {
     /// <summary>
-    /// Signals a failed attachment add. It is marked serializable, but serialization writes only
-    /// what the base Exception stores.
+    /// Signals a failed attachment add. It is serializable with its tenant.
     /// </summary>
     [Serializable]
     public class UnableToAddTemplateAttachmentsException : Exception, ISerializable
@@ -38,6 +37,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         }
 
         /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected UnableToAddTemplateAttachmentsException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
+        /// <summary>
         /// Nothing is cached, so reading Message twice queries the provider twice. A thread whose
         /// UI culture is fr-FR asks for the "fr-FR" entry. The lookup result is turned into text
         /// with ToString, so GetResource must return a non-null object for Message to give text.
@@ -51,11 +60,11 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         }
 
         /// <summary>
-        /// Passes straight to Exception's implementation, so the tenant and provider fields are not
-        /// written into the SerializationInfo.
+        /// Writes the tenant beside the base data, so a restored copy makes its provider again.
         /// </summary>
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }
@@ -78,6 +87,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             this.tenant = tenant;
         }
 
+       /// <summary>
+       /// Restores a serialized exception with its tenant, and the provider for that tenant.
+       /// </summary>
+       protected UnableToAddTemplateException(SerializationInfo info, StreamingContext context)
+           : base(info, context)
+       {
+           this.tenant = info.GetInt64("Tenant");
+           resourceProvider = new SqlResourceProvider(this.tenant);
+       }
+
        public override string Message
         {
             get
@@ -88,6 +107,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
        public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }
@@ -109,6 +129,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             this.tenant = tenant;
         }
 
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected UnableToAddTemplateImagesException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
         public override string Message
         {
             get
@@ -119,6 +149,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }
@@ -140,6 +171,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             this.tenant = tenant;
         }
 
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected UnableToDeleteTemplateAttachmentsException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
         public override string Message
         {
             get
@@ -150,6 +191,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }
@@ -171,6 +213,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             this.tenant = tenant;
         }
 
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected UnableToDeleteTemplateException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
         public override string Message
         {
             get
@@ -181,6 +233,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }
@@ -202,6 +255,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             this.tenant = tenant;
         }
 
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected UnableToDeleteTemplateImagesException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
         public override string Message
         {
             get
@@ -212,6 +275,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }
@@ -233,6 +297,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             this.tenant = tenant;
         }
 
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected UnableToFetchAttachmentContentException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
         public override string Message
         {
             get
@@ -243,6 +317,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }
@@ -264,6 +339,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             this.tenant = tenant;
         }
 
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected UnableToRetrieveTemplateAttachmentsException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
         public override string Message
         {
             get
@@ -274,6 +359,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }
@@ -295,6 +381,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             this.tenant = tenant;
         }
 
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected UnableToRetrieveTemplateException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
         public override string Message
         {
             get
@@ -305,6 +401,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }
@@ -326,6 +423,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             this.tenant = tenant;
         }
 
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected UnableToRetrieveTemplateImagesException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
         public override string Message
         {
             get
@@ -336,6 +443,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }
@@ -357,6 +465,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             this.tenant = tenant;
         }
 
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected UnableToUpdateTemplateAttachmentsException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
         public override string Message
         {
             get
@@ -367,6 +485,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }
@@ -388,6 +507,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             this.tenant = tenant;
         }
 
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected UnableToUpdateTemplateException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
         public override string Message
         {
             get
@@ -398,6 +527,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }
@@ -419,6 +549,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             this.tenant = tenant;
         }
 
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected UnableToUpdateTemplateImagesException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
         public override string Message
         {
             get
@@ -429,6 +569,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }

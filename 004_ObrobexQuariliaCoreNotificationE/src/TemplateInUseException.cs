@@ -35,6 +35,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         }
 
         /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected TemplateInUseException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
+        /// <summary>
         /// Represents message of this Exception
         /// </summary>
         public override string Message
@@ -56,6 +66,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         /// <param name="context">Serialization Context.</param>
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
 

@@ -322,7 +322,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.TemplateManager
                 }
                 // The message type comes from the stored template's DeliveryMethod, not from the
                 // deliveryMode argument; the two enumerations share their numbers.
-                Message.Message message = new Message.Message() { MsgType = (MessageType)template.DeliveryMethod };
+                Message.Message message = new Message.Message() { MsgType = (MessageType)template.DeliveryMethod, MessageBody = template.TemplateBody };
 
                 if(template.AttributeList.Count > 0 && template.AttributeList != null)
                 {
@@ -336,8 +336,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.TemplateManager
                             template.TemplateBody = template.TemplateBody.Replace("|" + attribute + "|", eventdataDictionary[attribute].ToString());
                         }
                     }
-                    // MessageBody is assigned only inside this block, that is, when the template
-                    // has at least one attribute.
+                    // A template without attributes keeps the body it was created with above.
                     message.MessageBody = template.TemplateBody;
                 }
                 
@@ -375,13 +374,10 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.TemplateManager
                                 // Throws IOException when the stored file name would resolve
                                 // outside the working folder; the catch below turns that into
                                 // MessageConstructionException.
-                                string attachmentPath = ResolvePathInside(path, templateAttachment.AttachmentFileName);
-                                // An existing file is reused, not overwritten, so a second
-                                // attachment with the same file name gets the first one's bytes.
-                                if (!File.Exists(attachmentPath))
-                                {
-                                    File.WriteAllBytes(attachmentPath, templateAttachment.AttachmentContent);
-                                }
+                                string attachmentPath = ResolvePathInside(attachmentDirectory, templateAttachment.AttachmentFileName);
+                                // Written on every message, so a file left by an earlier message
+                                // does not stand in for this template's bytes.
+                                File.WriteAllBytes(attachmentPath, templateAttachment.AttachmentContent);
                                 // System.Net.Mail reads the attachment from the file just written,
                                 // so the file must exist at this point.
                                 System.Net.Mail.Attachment attachment = new System.Net.Mail.Attachment(attachmentPath);
@@ -410,13 +406,10 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.TemplateManager
                                 {
                                     Directory.CreateDirectory(imageDirectory);
                                 }
-                                // Images, unlike attachments, are resolved against the Images
-                                // subfolder.
+                                // Images are resolved against the Images subfolder, as
+                                // attachments are against the Attachments one.
                                 string imagePath = ResolvePathInside(imageDirectory, templateImages.ImageName);
-                                if (!File.Exists(imagePath))
-                                {
-                                    File.WriteAllBytes(imagePath, templateImages.ImageContent);
-                                }
+                                File.WriteAllBytes(imagePath, templateImages.ImageContent);
                                 LinkedResource resource = new LinkedResource(imagePath);
                                 // The content id is the image name, so the HTML body refers to
                                 // each image as cid: followed by its ImageName.

@@ -22,6 +22,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             this.tenant = tenant;
         }
 
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected TemplateSizeLimitExceededException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
         public override string Message
         {
             get
@@ -32,6 +42,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }

@@ -22,6 +22,16 @@ namespace Obrobex.Quarilia.Core.EventManager
             resourceProvider = new SqlResourceProvider(tenant);
             this.tenant = tenant;
         }
+
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected DuplicateEventException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
         public override string Message
         {
             get
@@ -32,8 +42,8 @@ namespace Obrobex.Quarilia.Core.EventManager
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
-           // Only the base data is written, so the tenant and provider fields are not part of the
-           // serialized form.
+           // Writes the tenant beside the base data, so a restored copy makes its provider again.
+           info.AddValue("Tenant", tenant);
            base.GetObjectData(info, context);
         }
 

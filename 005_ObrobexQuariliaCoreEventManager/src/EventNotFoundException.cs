@@ -23,6 +23,16 @@ namespace Obrobex.Quarilia.Core.EventManager
             resourceProvider = new SqlResourceProvider(tenant);
             this.tenant = tenant;
         }
+
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected EventNotFoundException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
         public override string Message
         {
             get
@@ -33,6 +43,7 @@ namespace Obrobex.Quarilia.Core.EventManager
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+           info.AddValue("Tenant", tenant);
            base.GetObjectData(info, context);
         }
     }

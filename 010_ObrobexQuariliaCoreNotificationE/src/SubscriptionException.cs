@@ -28,6 +28,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             this.tenant = tenant;
         }
 
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected DuplicateSubscriptionException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
         public override string Message
         {
             // The key equals Constants.DUPLICATESUBSCRIPTIONEXCEPTION and the category equals
@@ -37,11 +47,11 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         }
 
         /// <summary>
-        /// Writes only the base data, so tenant and resourceProvider are not carried when the
-        /// exception is serialized.
+        /// Writes the tenant beside the base data, so a restored copy makes its provider again.
         /// </summary>
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }
@@ -57,6 +67,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             this.tenant = tenant;
         }
 
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected InvalidDeliveryModeException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
         public override string Message
         {
             // Thrown by Subscription.Validate for a delivery mode outside 0 to 4; the lookup
@@ -66,6 +86,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }
@@ -81,6 +102,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             this.tenant = tenant;
         }
 
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected InvalidEmailAddressException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
         public override string Message
         {
             // Thrown by Subscription.Validate when the e-mail list is empty or any address fails
@@ -90,6 +121,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }
@@ -105,6 +137,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             this.tenant = tenant;
         }
 
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected InvalidMobileNumberException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
         public override string Message
         {
             get { return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name, "Exception", "InvalidMobileNumberException").ToString(); }
@@ -112,6 +154,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }
@@ -127,6 +170,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             this.tenant = tenant;
         }
 
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected InvalidSubscriptionException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
         public override string Message
         {
             // Thrown by Subscription.Validate when an id is zero or a name is null or empty.
@@ -135,6 +188,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }
@@ -149,6 +203,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             this.tenant = tenant;
         }
 
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected InvalidTenantException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
         public override string Message
         {
             // The tenant passed in is also the tenant whose resources are read, so the text for an
@@ -158,6 +222,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }
@@ -172,6 +237,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             this.tenant = tenant;
         }
 
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected SubscriptionNotFoundException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
         public override string Message
         {
             get { return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name, "Exception", "SubscriptionNotFoundException").ToString(); }
@@ -179,6 +254,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }
@@ -193,6 +269,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             this.tenant = tenant;
         }
 
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected SubscriptionRepositoryNotAccessibleException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
         public override string Message
         {
             // The key matches Constants.SUBSCRIPTIONREPOSITORYNOTACCESSIBLEEXCEPTION; keep both in
@@ -202,6 +288,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }
@@ -216,6 +303,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             this.tenant = tenant;
         }
 
+        /// <summary>
+        /// Restores a serialized exception with its tenant, and the provider for that tenant.
+        /// </summary>
+        protected UserNotFoundException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            this.tenant = info.GetInt64("Tenant");
+            resourceProvider = new SqlResourceProvider(this.tenant);
+        }
+
         public override string Message
         {
             // Same pattern as the classes above; the key matches Constants.USERNOTFOUNDEXCEPTION.
@@ -224,6 +321,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
         {
+            info.AddValue("Tenant", tenant);
             base.GetObjectData(info, context);
         }
     }
