@@ -59,6 +59,11 @@ namespace Backend.Tests
             Assert.Throws<ArgumentNullOrEmptyException>(() => manager.GetConfigurationItem("", 903, "Dup"));
             Assert.Throws<ConfigurationItemNotFoundException>(() => manager.GetConfigurationItem("Missing", 903, "Dup"));
             Assert.Throws<DuplicateKeyException>(() => manager.AddConfigurationItem(item));
+            // Only the first of the keys is present: the add refuses it, the update finds "New" missing.
+            item.ConfigurationItems.Add(new ConfigurationItem { Key = "New", Value = "2" });
+            Assert.Throws<DuplicateKeyException>(() => manager.AddConfigurationItems(item));
+            item.ConfigurationItems = new List<ConfigurationItem> { item.ConfigurationItems[1], item.ConfigurationItems[0] };
+            Assert.Throws<ConfigurationItemNotFoundException>(() => manager.UpdateConfigurationItems(item));
             Assert.Throws<SectionNotFoundException>(() => manager.GetConfigurationSection("Other", 903));
         }
 
@@ -70,6 +75,11 @@ namespace Backend.Tests
             Assert.Equal("localhost", manager.GetConfigurationItem("Host", 1, "Mail"));
             Assert.Equal("2525", manager.GetConfigurationSection("Mail", 1)["Port"]);
             Assert.Throws<ConfigurationItemNotFoundException>(() => manager.GetConfigurationItem("Nope", 1, "Mail"));
+
+            var sections = manager.GetConfigurationSections(new List<string> { "Push", "Mail", "Sms" }, 1);
+            Assert.Equal(new[] { "2525", "ClickATellSms", "true" }, new[] { sections["Mail"]["Port"], sections["Sms"]["Gateway"], sections["Push"]["Enabled"] });
+            Assert.Equal("true", manager.GetConfigurationSections(new List<string> { "Push" }, 1)["Push"]["Enabled"]);
+            Assert.Throws<SectionNotFoundException>(() => manager.GetConfigurationSections(new List<string> { "Mail", "Sms", "Push", "Fax" }, 1));
         }
     }
 

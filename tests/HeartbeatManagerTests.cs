@@ -38,6 +38,8 @@ namespace Backend.Tests
             Assert.Equal("host-b", secondPage.Single().Host);
             Assert.Equal(new[] { "host-a", "host-b" }, manager.GetHostName(Tenant).Cast<string>());
             Assert.Equal(new[] { "Mailer" }, manager.GetServiceName(Tenant).Cast<string>());
+            Assert.Empty(manager.GetHostName(Tenant + 2));
+            Assert.Empty(manager.GetServiceName(Tenant + 2));
 
             Assert.True(manager.SetStatus((int)HeartbeatStatus.Running, Beat("Mailer", "host-b"), Tenant));
             Assert.Equal("host-b", manager.GetHeartbeats(new HeartbeatSearchParameter { Status = HeartbeatStatus.Running }).Single().Host);

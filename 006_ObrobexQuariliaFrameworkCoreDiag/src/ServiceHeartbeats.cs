@@ -115,7 +115,7 @@ namespace Obrobex.Quarilia.Framework.Core.Diagnostics
                 return false;
             }
 
-            if (this.TimeStamp < DateTime.MinValue)
+            if (this.TimeStamp <= DateTime.MinValue)
             {
                 return false;
             }

@@ -141,7 +141,7 @@ namespace Obrobex.Quarilia.Framework.Core.Diagnostics
             try
             {
                 HeartbeatManagerEventSource.Log.GetHostNameInitialized(Thread.CurrentPrincipal.Identity.Name, tenantId.ToString());
-                hostName = heartbeatRepository.GetHostName(tenantId);
+                hostName = heartbeatRepository.GetHostName(tenantID);
             }
             catch (SqlRepositoryNotAccessibleException)
             {
@@ -164,7 +164,7 @@ namespace Obrobex.Quarilia.Framework.Core.Diagnostics
             try
             {
                 HeartbeatManagerEventSource.Log.GetServiceNameInitialized(Thread.CurrentPrincipal.Identity.Name, tenantId.ToString());
-                serviceName = heartbeatRepository.GetServiceName(tenantId);
+                serviceName = heartbeatRepository.GetServiceName(tenantID);
             }
             catch (SqlRepositoryNotAccessibleException)
             {

@@ -81,28 +81,28 @@ namespace Obrobex.Quarilia.Framework.Core.Diagnostics
         /// Unlike the heartbeat start events, the host and service start events are Informational
         /// and carry only the user and tenant ids, with no details argument.
         /// </summary>
-        [Event(90071, Level = EventLevel.Informational, Message = "GetHostNameInitialized")]
+        [Event(9007, Level = EventLevel.Informational, Message = "GetHostNameInitialized")]
         public void GetHostNameInitialized(string userId, string tenantId)
         {
-            WriteEvent(90071, userId, tenantId);
+            WriteEvent(9007, userId, tenantId);
         }
 
-        [Event(90081, Level = EventLevel.Informational, Message = "GetHostNameCompleted")]
+        [Event(9008, Level = EventLevel.Informational, Message = "GetHostNameCompleted")]
         public void GetHostNameCompleted(string userId, string heartbeatDetails, string tenantId)
         {
-            WriteEvent(90081, userId, heartbeatDetails, tenantId);
+            WriteEvent(9008, userId, heartbeatDetails, tenantId);
         }
 
-        [Event(90091, Level = EventLevel.Informational, Message = "GetServiceNameInitialized")]
+        [Event(9009, Level = EventLevel.Informational, Message = "GetServiceNameInitialized")]
         public void GetServiceNameInitialized(string userId, string tenantId)
         {
-            WriteEvent(90091, userId, tenantId);
+            WriteEvent(9009, userId, tenantId);
         }
 
-        [Event(90100, Level = EventLevel.Informational, Message = "GetServiceNameCompleted")]
+        [Event(9010, Level = EventLevel.Informational, Message = "GetServiceNameCompleted")]
         public void GetServiceNameCompleted(string userId, string heartbeatDetails, string tenantId)
         {
-            WriteEvent(90100, userId, heartbeatDetails, tenantId);
+            WriteEvent(9010, userId, heartbeatDetails, tenantId);
         }
     }
 }

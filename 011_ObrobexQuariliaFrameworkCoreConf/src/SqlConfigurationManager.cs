@@ -43,7 +43,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
         public SqlConfigurationManager()
         {
             // Reads the connection string named QuariliaConfigurationManagerConnectionStringKey
-            // from the application's configuration file. An entry that is present but empty
+            // from the application's configuration file. An entry that is missing or empty
             // becomes UnavailableConfigurationValueStoreException, so a constructed instance
             // always holds a non-empty connection string.
             try
@@ -52,7 +52,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                 //facilitate overridding of app.config value by other wrapper libraries
                 this.connectionString = System.Configuration.ConfigurationManager
                                                             .ConnectionStrings
-                                                            ["QuariliaConfigurationManagerConnectionStringKey"].ConnectionString;
+                                                            ["QuariliaConfigurationManagerConnectionStringKey"]?.ConnectionString;
 
                 if (string.IsNullOrEmpty(this.connectionString))
                 {
@@ -575,7 +575,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                    rVal.Single(store => store.ConfigurationKey.Equals(configurationSection.ConfigurationItems[0].Key))
                                .ConfigurationValue = configurationSection.ConfigurationItems[0].Value.ToString();
 
-                   updatedValue = rVal;
+                   updatedValue = configurationSection.ConfigurationItems[0].Value;
                     //Save the changes to db
                     dataContext.SubmitChanges();
                 }
@@ -907,8 +907,8 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
 
         /// <summary>
         /// Shared check for adds, where isUpdateCalled is false, and updates, where it is true.
-        /// Callers read a true result as the keys being present and a false result as the keys
-        /// being absent.
+        /// For an add, true means some key is already present; for an update, true means every
+        /// key is present.
         /// </summary>
         private bool IsValid(ConfigurationSection configurationSection, ConfiguartionManagerDataDataContext dataContext, bool isUpdateCalled)
         {
@@ -978,7 +978,9 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                         {
                             ConfigurationManagerEventSource.Log.ConfigurationItemNotFoundException(String.Join(",", keysNotPresent));
                         }
-                        return keyFound;
+                        // An add may go ahead only when no key is present, an update only when
+                        // every key is; keyFound alone tells of the last item only.
+                        return isUpdateCalled ? keysNotPresent.Count == 0 : keysPresent.Count > 0;
                     }
                     else
                     {

@@ -324,18 +324,18 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                             {
                                 foreach (ConfigurationSectionElement sectionelement in tenant.Elements)
                                 {
-                                    // On the first pass only, section names are collected in
-                                    // document order until the list holds sectionNames.Count
-                                    // names. continue skips the checks below until then.
-                                    if (sectList.Count <= sectionNames.Count && !isaddopinner)
+                                    // On the first pass only, the names of all the tenant's
+                                    // sections are collected in document order. continue skips
+                                    // the checks below until the last one is in the list.
+                                    if (sectList.Count < tenant.Elements.Count && !isaddopinner)
                                     {
                                         sectList.Add(sectionelement.SectionName);
-                                        if ((sectionNames.Count - sectList.Count) >= 1)
+                                        if ((tenant.Elements.Count - sectList.Count) >= 1)
                                             continue;
                                     }
                                     // Compares the collected names with the requested ones. For
                                     // distinct requested names, this check fails unless all of
-                                    // them are among the names collected on the first pass.
+                                    // them are among the tenant's sections.
                                     if (sectList.Intersect(sectionNames).Count() != sectionNames.Count)
                                     {
                                         sectionfound = false;
@@ -344,19 +344,19 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                                     }
                                     else
                                     {
-                                        // For example, with requested [A, B] and tenant sections A
-                                        // then B: the first pass copies B, where collecting
-                                        // stopped; the second pass restarts and copies A; the
-                                        // third finds two results and sets completed, giving B
-                                        // then A.
+                                        // Each pass copies the first requested section not copied
+                                        // yet. For example, with requested [B, A] and tenant
+                                        // sections A, B and C: the first pass copies A, the second
+                                        // B, and the third finds two results and sets completed.
                                         if (configurationsectionvalues.Count < sectionNames.Count)
                                         {
+                                            ConfigurationSectionElement requested = tenant.Elements.Cast<ConfigurationSectionElement>().First(element => sectionNames.Contains(element.SectionName) && !configurationsectionvalues.ContainsKey(element.SectionName));
                                             IDictionary<string, object> configurationvalues = new Dictionary<string, object>();
-                                            foreach (ConfigurationItemElement valueelement in sectionelement.Elements)
+                                            foreach (ConfigurationItemElement valueelement in requested.Elements)
                                             {
                                                 configurationvalues.Add(valueelement.Key, valueelement.Value);
                                             }
-                                            configurationsectionvalues.Add(sectionelement.SectionName, configurationvalues);
+                                            configurationsectionvalues.Add(requested.SectionName, configurationvalues);
                                             isaddopinner = true;
                                             break;
                                         }
@@ -459,10 +459,10 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
             }
             catch
             {
-                // Any exception from the directory walk is reported as no file. This includes a
-                // current directory too close to the drive root to have a grandparent, and denied
-                // access.
-                return false;
+                // When the directory walk fails, for example on a current directory too close to
+                // the drive root to have a grandparent or on denied access, the answer is whether
+                // the application's own configuration file, which the sections are read from, exists.
+                return File.Exists(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
             }
         }
         #endregion
