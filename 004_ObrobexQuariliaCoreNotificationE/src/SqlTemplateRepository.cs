@@ -1307,7 +1307,6 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             {
                 throw;
             }
-            return null;
         }
 
         /// <summary>

@@ -220,8 +220,6 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             {
                 throw;
             }
-            SubscriptionRepositoryEventSource.Log.CancelSubscriptionCompletedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(subscription), tenantId.ToString());
-            return true;
         }
 
         /// <summary>

@@ -914,7 +914,6 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
         {
             try
             {
-                Boolean keyFound = false;
                 IList<string> keysPresent = new List<string>();
                 IList<string> keysNotPresent = new List<string>();
                 if (dataContext == null)
@@ -955,13 +954,10 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                             if (!IsKeyPresent(item.Key, configurationSection.Name, configurationSection.TenantId, dataContext))
                             {
                                 keysNotPresent.Add(item.Key);
-                                keyFound = false;
-
                             }
                             else
                             {
                                 keysPresent.Add(item.Key);
-                                keyFound = true;
                             }
                         }
 
@@ -979,7 +975,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                             ConfigurationManagerEventSource.Log.ConfigurationItemNotFoundException(String.Join(",", keysNotPresent));
                         }
                         // An add may go ahead only when no key is present, an update only when
-                        // every key is; keyFound alone tells of the last item only.
+                        // every key is.
                         return isUpdateCalled ? keysNotPresent.Count == 0 : keysPresent.Count > 0;
                     }
                     else
