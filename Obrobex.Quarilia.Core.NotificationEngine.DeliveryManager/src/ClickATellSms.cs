@@ -8,7 +8,6 @@
  * MaximumRetryAttempts passes read from app settings, until a pass succeeds. A pass requests only
  * the numbers that no earlier pass delivered.
  */
-using Obrobex.Quarilia.Core.NotificationEngine;
 using System;
 using System.Configuration;
 namespace Obrobex.Quarilia.Core.NotificationEngine
@@ -130,8 +129,8 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 foreach (var userDetails in message.Recipients)
                 {
                     // Each entry of the recipient's MobileNumber collection gets its own request.
-                    var arrayNumbers = userDetails.MobileNumber.ToArray();
-                    foreach(var toPhoneNumber in arrayNumbers.Except(deliveredNumbers))
+                    var mobileNumbers = userDetails.MobileNumber.ToArray();
+                    foreach(var toPhoneNumber in mobileNumbers.Except(deliveredNumbers))
                     {
                         // The indexer replaces the value instead of appending, so each request
                         // carries only the current number and text, alongside the credentials
@@ -139,11 +138,10 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                         client.QueryString["to"] = Uri.EscapeDataString(toPhoneNumber);
                         client.QueryString["text"] = Uri.EscapeDataString(message.MessageBody);
 
-                        string apiUrl = smsApiURL;
                         // OpenRead sends a GET with the query string attached. The response body
                         // is read to the end and discarded, so success means only that no
                         // exception was raised.
-                        using (var data = client.OpenRead(apiUrl))
+                        using (var data = client.OpenRead(smsApiURL))
                         using (var reader = new System.IO.StreamReader(data))
                         {
                             reader.ReadToEnd();

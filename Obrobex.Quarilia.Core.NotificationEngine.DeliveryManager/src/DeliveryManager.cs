@@ -78,7 +78,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager
                 // without trying the secondary server.
                 if(!result)
                 {
-                    //If not delievered , it changes to secondary Server for delivering the Email.
+                    //If not delivered, it changes to secondary Server for delivering the Email.
                     
                     secondaryManager.port = configManager.GetConfigurationItem("SecondaryPort", tenantId, "DeliveryManager").ToString();
                     secondaryManager.smtpServer = configManager.GetConfigurationItem("SecondarySmtpServer", tenantId, "DeliveryManager").ToString();
@@ -136,13 +136,13 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager
                 }
 
                 //Resolver to resolve which SMS to invoke 
-                ISMSNotificationProvider resolveSMS = container.Resolve<ISMSNotificationProvider>();
+                ISMSNotificationProvider smsProvider = container.Resolve<ISMSNotificationProvider>();
             
 
                 // The provider's bool decides the outcome. False becomes
                 // SMSDeliveryFailureException, which the catch below logs and rethrows, so callers
                 // get either true or an exception.
-                if (resolveSMS.SendSMS(message, tenantId))
+                if (smsProvider.SendSMS(message, tenantId))
                 {
                     result = true;
                     DeliveryManagerEventSource.Log.SendSMSNotificationCompletedLog(System.Threading.Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
@@ -166,7 +166,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager
         }
 
         /// <summary>
-        /// Sennding Email Notification 
+        /// Sending Email Notification
         /// </summary>
         private bool SendEmailNotification(Message.Message message,long tenantId)
         {
@@ -180,7 +180,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager
             {
                 // Convert.ToInt16 caps the port at 32767: "587" becomes 587, while "40000" throws
                 // OverflowException, which the last catch rethrows.
-                smtp.Port = (int)Convert.ToInt16(port);
+                smtp.Port = Convert.ToInt16(port);
                 smtp.Host = smtpServer;
                 
                 // The reachability test runs before credentials and addresses are handled, so an
@@ -213,8 +213,8 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager
                     // Each recipient may hold several addresses. All of them go into one To list
                     // and one message, so every address is visible to every recipient, and the
                     // first invalid address stops the whole send.
-                    var toPhoneNumbers = userDetails.EmailAddress.ToArray();
-                    foreach(var toMailID in toPhoneNumbers)
+                    var toMailIds = userDetails.EmailAddress.ToArray();
+                    foreach(var toMailID in toMailIds)
                     {
                         if (!IsValidEmail(toMailID))
                         {
@@ -252,7 +252,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager
                 smtp.Send(msg);
 
                 // Checking Delivery Status Notification
-                if(msg.DeliveryNotificationOptions.Equals(DeliveryNotificationOptions.OnFailure).Equals(true))
+                if(msg.DeliveryNotificationOptions == DeliveryNotificationOptions.OnFailure)
                 { 
                 
                     DeliveryManagerEventSource.Log.InvalidUserEmailExceptionLog(System.Threading.Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
@@ -284,7 +284,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager
                        
                         // RetryTime is in milliseconds: "5000" sleeps this thread five seconds
                         // before each resend. Int16 limits it to 32767 ms.
-                        System.Threading.Thread.Sleep((int)Convert.ToInt16(configManager.GetConfigurationItem("RetryTime", tenantId,"DeliveryManager").ToString()));
+                        System.Threading.Thread.Sleep(Convert.ToInt16(configManager.GetConfigurationItem("RetryTime", tenantId,"DeliveryManager").ToString()));
                         smtp.Send(msg);
                         result = true;
                         break;
@@ -326,11 +326,9 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager
             //Any other SMTP failure is rethrown as it is, with its status and message
             catch (SmtpException ex)
            {
-               // The status code's enum name is compared as text. MustIssueStartTlsFirst, the
-               // status for a server that requires STARTTLS before the client continues, is
-               // reported as a credentials problem.
-               string message1=ex.StatusCode.ToString();
-               if (message1.Equals("MustIssueStartTlsFirst"))
+               // MustIssueStartTlsFirst, the status for a server that requires STARTTLS before the
+               // client continues, is reported as a credentials problem.
+               if (ex.StatusCode == SmtpStatusCode.MustIssueStartTlsFirst)
                {
                    throw new InvalidUserCredentialsException(tenantId);
                }
@@ -351,42 +349,33 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.DeliveryManager
             // Sends one ICMP echo with a 2000 ms timeout. Only IPStatus.Success counts, so a
             // timeout, or a host that drops echo requests, returns false even when its SMTP port
             // answers.
-            bool PingStatus = false;
+            bool pingStatus = false;
             using (Ping pingSender = new Ping())
             {
                 try
                 {
-                    PingReply reply = pingSender.Send(smtpServer, 2000);
+                    PingReply reply = pingSender.Send(smtpserver, 2000);
                     if (reply.Status.Equals(IPStatus.Success))
-                        PingStatus = true;
+                        pingStatus = true;
                 }
                 catch (PingException)
                 {
                     // Ping wraps failures such as an unresolvable host name in PingException, and
                     // these count as unreachable; other exceptions from Send still propagate.
-                    PingStatus = false;
+                    pingStatus = false;
                 }
             }
-            return PingStatus;
+            return pingStatus;
         }
         /// <summary>
         /// To check if the email is valid or not
         /// </summary>
         private bool IsValidEmail(string emailAddress)
         {
-            bool validation = false;
             try
             {
-                MailAddress m = new MailAddress(emailAddress);
-                validation = true;
-                if (!validation)
-                {
-                    return false;
-                }
-                else
-                {
-                    return validation;
-                }
+                new MailAddress(emailAddress);
+                return true;
             }
             catch
             {

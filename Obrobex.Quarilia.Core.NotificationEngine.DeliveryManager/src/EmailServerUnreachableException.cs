@@ -35,7 +35,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         {
             get
             {
-                return resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "EmailServerUnreachableException").ToString();
+                return resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.EMAILSERVERUNREACHABLEEXCEPTION).ToString();
             }
         }
 

@@ -19,9 +19,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
             var jsSerializer = new JavaScriptSerializer();
             jsSerializer.MaxJsonLength = Int32.MaxValue;
-            var jsonString = jsSerializer.Serialize(entityToSerialize);
-
-            return jsonString;
+            return jsSerializer.Serialize(entityToSerialize);
         }
     }
 }

@@ -34,7 +34,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         {
             get
             {
-                return resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "InvalidUserCredentialsException").ToString();
+                return resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.INVALIDUSERCREDENTIALSEXCEPTION).ToString();
             }
         }
 

@@ -35,7 +35,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         {
             get
             {
-                return resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name,"Exception", "InvalidUserEmailException").ToString();
+                return resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name,Constants.EXCEPTION, Constants.INVALIDUSEREMAILEXCEPTION).ToString();
             }
         }
 

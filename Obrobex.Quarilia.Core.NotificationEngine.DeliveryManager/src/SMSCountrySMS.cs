@@ -13,8 +13,6 @@ using System.Linq;
 using System.Net;
 using System.IO;
 
-using Obrobex.Quarilia.Core.NotificationEngine;
-
 using Obrobex.Quarilia.Framework.Core.ConfigurationManager;
 using System.Configuration;
 using System.Threading;
@@ -29,59 +27,59 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         /// </summary>
         SqlConfigurationManager configManager = new SqlConfigurationManager();
         Helper helper = new Helper();
-        WebProxy objProxy1;
+        WebProxy proxy;
         public bool SendSMS(Message.Message message, long tenantId)
         {
             bool isSuccess = false;
-            string[] strsubMobileNo;
-            string _user = null;
-            string _password = null;
-            string _mtype = null;
-            string _DR = null;
-            string _finalResult;
-            string _reply;
+            string[] mobileNumbers;
+            string user = null;
+            string password = null;
+            string mtype = null;
+            string dr = null;
+            string finalResult;
+            string reply;
             System.Collections.Generic.List<string> delivered = new System.Collections.Generic.List<string>();
             try
             {
                 // Each item is looked up by key, tenant and section "SMSCountrySMS", and converted
                 // with ToString.
-                _user = configManager.GetConfigurationItem("SMSCountryUser", tenantId, "SMSCountrySMS").ToString();
-                _password = configManager.GetConfigurationItem("SMSCountryPassword", tenantId, "SMSCountrySMS").ToString();
-                _mtype = configManager.GetConfigurationItem("SMSCountryMtype", tenantId, "SMSCountrySMS").ToString();
-                _DR = configManager.GetConfigurationItem("SMSCountryDR", tenantId, "SMSCountrySMS").ToString();
+                user = configManager.GetConfigurationItem("SMSCountryUser", tenantId, "SMSCountrySMS").ToString();
+                password = configManager.GetConfigurationItem("SMSCountryPassword", tenantId, "SMSCountrySMS").ToString();
+                mtype = configManager.GetConfigurationItem("SMSCountryMtype", tenantId, "SMSCountrySMS").ToString();
+                dr = configManager.GetConfigurationItem("SMSCountryDR", tenantId, "SMSCountrySMS").ToString();
 
                 // Starting empty means that when there are no recipients or no numbers, none of
                 // the reply checks below match, so nothing is thrown and the method returns false.
-                _finalResult = string.Empty;
+                finalResult = string.Empty;
                 foreach (Recipient rec in message.Recipients)
                 {
                     // The numbers are copied into an array before they are iterated.
-                    strsubMobileNo = rec.MobileNumber.ToArray();
-                    foreach (string mobileNumber in strsubMobileNo)
+                    mobileNumbers = rec.MobileNumber.ToArray();
+                    foreach (string mobileNumber in mobileNumbers)
                     {
-                        // _finalResult keeps the first reply that is not a success, so after both
+                        // finalResult keeps the first reply that is not a success, so after both
                         // loops any failed number decides the outcome; the delivered numbers are
                         // not sent again by the retry rounds.
-                        _reply = SendSMS(_user, _password, mobileNumber, message.MessageBody, _mtype, _DR, tenantId);
-                        if (_reply.Equals("Delivery Report Received Successfully.")) delivered.Add(mobileNumber);
-                        if (_finalResult.Length == 0 || _finalResult.Equals("Delivery Report Received Successfully.")) _finalResult = _reply;
+                        reply = SendSMS(user, password, mobileNumber, message.MessageBody, mtype, dr, tenantId);
+                        if (reply.Equals("Delivery Report Received Successfully.")) delivered.Add(mobileNumber);
+                        if (finalResult.Length == 0 || finalResult.Equals("Delivery Report Received Successfully.")) finalResult = reply;
                     }
                 }
                 // This is an exact, case-sensitive match on the gateway's reply text, so any extra
                 // whitespace or different wording falls through to the next checks.
-                if (_finalResult.Equals("Delivery Report Received Successfully."))
+                if (finalResult.Equals("Delivery Report Received Successfully."))
                 {
                     isSuccess = true;
                     DeliveryManagerEventSource.Log.SendSMSNotificationCompletedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
                 }
-                else if (_finalResult.Equals("No ACCESS Permission."))
+                else if (finalResult.Equals("No ACCESS Permission."))
                 {
                     // A permission-denied reply is logged as gateway unreachable and thrown, so
                     // control passes to the first catch block below.
                     DeliveryManagerEventSource.Log.SMSGatewayUnreachableExceptionLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
                     throw new SMSGatewayUnreachableException(tenantId);
                 }
-                else if (_finalResult.Equals("Invalid User Name") || _finalResult.Equals("Your Account not activated. Please contact Webmaster!!") || _finalResult.Equals("Invalid Password!!") || _finalResult.Equals("Invalid Data") || _finalResult.Equals("Insufficient Balance!!! Please Buy SMS Credits") || _finalResult.Equals("Invalid mobile number(s) given") || _finalResult.Equals("SMS message(s) not sent") || _finalResult.Equals("Mobile number has opted not to receive any sms"))
+                else if (finalResult.Equals("Invalid User Name") || finalResult.Equals("Your Account not activated. Please contact Webmaster!!") || finalResult.Equals("Invalid Password!!") || finalResult.Equals("Invalid Data") || finalResult.Equals("Insufficient Balance!!! Please Buy SMS Credits") || finalResult.Equals("Invalid mobile number(s) given") || finalResult.Equals("SMS message(s) not sent") || finalResult.Equals("Mobile number has opted not to receive any sms"))
                 {
                     // These account, balance, data and number errors are logged as delivery
                     // failures and retried by the second catch block; any reply not listed
@@ -92,7 +90,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             }
             catch (SMSGatewayUnreachableException)
             {
-                string _result = string.Empty;
+                string result = string.Empty;
                 // Logs a new initiation before the retry rounds begin.
                 DeliveryManagerEventSource.Log.SendSMSNotificationInitiatedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
                 // The bound is re-read and converted on every pass: a missing setting converts to
@@ -104,13 +102,13 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                     Thread.Sleep(Convert.ToInt16(ConfigurationManager.AppSettings["RetryTime"]));
                     foreach (Recipient rec in message.Recipients)
                     {
-                        strsubMobileNo = rec.MobileNumber.Except(delivered).ToArray();
-                        foreach (string mobileNumber in strsubMobileNo)
+                        mobileNumbers = rec.MobileNumber.Except(delivered).ToArray();
+                        foreach (string mobileNumber in mobileNumbers)
                         {
                             // Retries take the credentials and flags of the tenant configuration
                             // used for the first attempt.
-                            _result = SendSMS(_user, _password, mobileNumber, message.MessageBody, _mtype, _DR, tenantId);
-                            if (_result.Equals("Delivery Report Received Successfully.")) delivered.Add(mobileNumber);
+                            result = SendSMS(user, password, mobileNumber, message.MessageBody, mtype, dr, tenantId);
+                            if (result.Equals("Delivery Report Received Successfully.")) delivered.Add(mobileNumber);
                         }
                         // The round ends the retries once every number of every recipient is delivered.
                         if (message.Recipients.All(recipient => recipient.MobileNumber.All(delivered.Contains)))
@@ -129,17 +127,17 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             {
                 // This mirrors the unreachable handler for delivery failures, but it does not
                 // write the initiation log first.
-                string _result = string.Empty;
+                string result = string.Empty;
                 for (int i = 0; !isSuccess && i < Convert.ToInt16(ConfigurationManager.AppSettings["MaximumRetryAttempts"]); i++)
                 {
                     Thread.Sleep(Convert.ToInt16(ConfigurationManager.AppSettings["RetryTime"]));
                     foreach (Recipient rec in message.Recipients)
                     {
-                        strsubMobileNo = rec.MobileNumber.Except(delivered).ToArray();
-                        foreach (string mobileNumber in strsubMobileNo)
+                        mobileNumbers = rec.MobileNumber.Except(delivered).ToArray();
+                        foreach (string mobileNumber in mobileNumbers)
                         {
-                            _result = SendSMS(_user, _password, mobileNumber, message.MessageBody, _mtype, _DR, tenantId);
-                            if (_result.Equals("Delivery Report Received Successfully.")) delivered.Add(mobileNumber);
+                            result = SendSMS(user, password, mobileNumber, message.MessageBody, mtype, dr, tenantId);
+                            if (result.Equals("Delivery Report Received Successfully.")) delivered.Add(mobileNumber);
                         }
                         if (message.Recipients.All(recipient => recipient.MobileNumber.All(delivered.Contains)))
                         {
@@ -160,11 +158,11 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         /// Performs one synchronous form POST per number and returns the raw response body, which
         /// the caller compares against known reply strings.
         /// </summary>
-        private string SendSMS(string user, string password, string mobile_Number, string msg, string mtype, string dR, long tenantId)
+        private string SendSMS(string user, string password, string mobileNumber, string msg, string mtype, string dR, long tenantId)
         {
             // Each field is percent-encoded so that characters such as "&" or "=" in the message
             // cannot split fields; for example, the user "a b" is sent as "User=a%20b".
-            object strPOSTData = "User=" + EncodeValue(user) + "&passwd=" + EncodeValue(password) + "&mobilenumber=" + EncodeValue(mobile_Number) + "&message=" + EncodeValue(msg) + "&MType=" + EncodeValue(mtype) + "&DR=" + EncodeValue(dR) + "";
+            string postData = "User=" + EncodeValue(user) + "&passwd=" + EncodeValue(password) + "&mobilenumber=" + EncodeValue(mobileNumber) + "&message=" + EncodeValue(msg) + "&MType=" + EncodeValue(mtype) + "&DR=" + EncodeValue(dR);
             HttpWebRequest objWebReq = null;
             HttpWebResponse objWebResp = null;
             StreamWriter objWWriter = null;
@@ -175,15 +173,15 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 string wResp = null;
                 objWebReq = (HttpWebRequest)WebRequest.Create(strURL);
                 objWebReq.Method = "POST";
-                if (objProxy1 != null)
+                if (proxy != null)
                 {
-                    objWebReq.Proxy = objProxy1;
+                    objWebReq.Proxy = proxy;
                 }
                 objWebReq.ContentType = "application/x-www-form-urlencoded";
                 // The body has to be written and the stream closed before GetResponse is called,
                 // or the request is not complete.
                 objWWriter = new StreamWriter(objWebReq.GetRequestStream());
-                objWWriter.Write(strPOSTData);
+                objWWriter.Write(postData);
                 objWWriter.Flush();
                 objWWriter.Close();
 

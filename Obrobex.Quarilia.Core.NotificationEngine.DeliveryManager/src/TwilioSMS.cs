@@ -13,7 +13,6 @@ using Obrobex.Quarilia.Core.NotificationEngine.Message;
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using Obrobex.Quarilia.Core.NotificationEngine;
 using Twilio;
 using System.Configuration;
 using System.Threading;
@@ -65,7 +64,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             string accountSid = configManager.GetConfigurationItem("TwilioAccountSid",tenantId,"Twilio").ToString();
             string authToken = configManager.GetConfigurationItem("TwilioAuthToken",tenantId,"Twilio").ToString();
             string fromMobileNumber = configManager.GetConfigurationItem("TwilioFrom",tenantId,"Twilio").ToString();
-            string[] strsubMobileNo;
+            string[] mobileNumbers;
             List<string> delivered = new List<string>();
             // A single client serves every number and every retry in this call.
             var twilio = new TwilioRestClient(accountSid, authToken);
@@ -74,16 +73,16 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             {
                 foreach (Recipient rec in message.Recipients)
                 {
-                    strsubMobileNo = rec.MobileNumber.ToArray();
-                    foreach (string mobileNumber in strsubMobileNo)
+                    mobileNumbers = rec.MobileNumber.ToArray();
+                    foreach (string mobileNumber in mobileNumbers)
                     {
                         // Sends one message from the configured sender to this number; an API
                         // error is reported through RestException on the returned message.
-                        var reponse = twilio.SendSmsMessage(fromMobileNumber, mobileNumber, message.MessageBody);
+                        var response = twilio.SendSmsMessage(fromMobileNumber, mobileNumber, message.MessageBody);
 
                         // The first error stops the loop: numbers before it were already sent and
                         // logged, and numbers after it were not yet tried.
-                        if (reponse.RestException != null)
+                        if (response.RestException != null)
                         {
                             DeliveryManagerEventSource.Log.SMSGatewayUnreachableExceptionLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
                             throw new SMSGatewayUnreachableException(tenantId);
@@ -109,12 +108,12 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                     isSuccess = true;
                     foreach (Recipient rec in message.Recipients)
                     {
-                        strsubMobileNo = rec.MobileNumber.Except(delivered).ToArray();
-                        foreach (string mobileNumber in strsubMobileNo)
+                        mobileNumbers = rec.MobileNumber.Except(delivered).ToArray();
+                        foreach (string mobileNumber in mobileNumbers)
                         {
                             DeliveryManagerEventSource.Log.SendSMSNotificationInitiatedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(message), tenantId.ToString());
-                            var reponse = twilio.SendSmsMessage(fromMobileNumber, mobileNumber, message.MessageBody);
-                            if (reponse.RestException != null)
+                            var response = twilio.SendSmsMessage(fromMobileNumber, mobileNumber, message.MessageBody);
+                            if (response.RestException != null)
                             {
                                 // A failed number is only recorded here, and the round continues
                                 // with the remaining numbers.
