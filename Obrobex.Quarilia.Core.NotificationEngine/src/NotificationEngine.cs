@@ -63,14 +63,13 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                     // RetrieveSubscriptions gives null for an event without subscriptions; nothing
                     // is then sent.
                     subscriptions = subscriptions ?? new List<Subscription>();
-                    List<Recipient> recipients = new List<Recipient>();
+                    List<Recipient> recipients;
 
                     #region SMS Message
 
                     //get cell numbers from users and construct a recipient object with deliveryMode = static mobileNo
                     if (subscriptions.Exists(subscription => subscription.DeliveryMethod.Equals(DeliveryMode.SMS)))
                     {                                                                           
-                        recipients = null;
                         try
                         {
                             recipients = GetRecipients(subscriptions, DeliveryMode.SMS);
@@ -96,12 +95,11 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
                     #endregion
 
-                    #region Email Message 1
+                    #region Email Message
 
                     //get email addresses from users and construct a recipient object with deliveryMode = static emailAddress
                     if (subscriptions.Exists(subscription => subscription.DeliveryMethod.Equals(DeliveryMode.Email)))
                     {
-                       recipients = null;
                        try
                         {
                             recipients = GetRecipients(subscriptions, DeliveryMode.Email);
@@ -123,13 +121,12 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                     }
                     #endregion
 
-                    #region Email Message 2
+                    #region Dynamic Email Message
 
                     // Runs after the SMS and fixed-email passes, so a failure in either of them
                     // means dynamic-email subscribers receive nothing.
                     if (subscriptions.Exists(subscription => subscription.DeliveryMethod.Equals(DeliveryMode.DynamicEmail)))
                     {
-                        recipients = null;
                         try
                         {
                             recipients = GetRecipients(subscriptions, DeliveryMode.DynamicEmail);
@@ -167,7 +164,6 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         private static List<Recipient> GetRecipients(List<Subscription> subscriptions, DeliveryMode deliveryMode)
         {
             List<Recipient> recipients = new List<Recipient>();
-            Recipient recipient;
             try
             {               
                 foreach (Subscription subscription in subscriptions)
@@ -177,8 +173,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                         // All three contact fields are copied whatever the mode; an SMS
                         // subscription with both a mobile number and an email address yields a
                         // recipient carrying both.
-                        recipient = new Recipient { UserName = subscription.UserName, MobileNumber = subscription.MobileNumber, EmailAddress = subscription.EmailAddress };                    
-                        recipients.Add(recipient);
+                        recipients.Add(new Recipient { UserName = subscription.UserName, MobileNumber = subscription.MobileNumber, EmailAddress = subscription.EmailAddress });
                     }
                 }
                 // Subscriptions for the same user are not merged, so that user appears once per
