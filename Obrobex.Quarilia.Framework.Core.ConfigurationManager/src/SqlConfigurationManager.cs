@@ -49,7 +49,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
             try
             {
                 //Private variable is initialized on constructor in order to
-                //facilitate overridding of app.config value by other wrapper libraries
+                //facilitate overriding of app.config value by other wrapper libraries
                 this.connectionString = System.Configuration.ConfigurationManager
                                                             .ConnectionStrings
                                                             ["QuariliaConfigurationManagerConnectionStringKey"]?.ConnectionString;
@@ -59,7 +59,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                     throw new UnavailableConfigurationValueStoreException();
                 }
             }
-            catch (Exception Ex)
+            catch (Exception)
             {
                 // A bare throw rethrows the caught exception with its original stack trace. The
                 // same pattern closes every method here, so callers see the original exception
@@ -105,7 +105,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                 }
 
                 //Data context to connect with the database
-                ConfiguartionManagerDataDataContext dataContext = new ConfiguartionManagerDataDataContext(this.connectionString);
+                ConfigurationManagerDataDataContext dataContext = new ConfigurationManagerDataDataContext(this.connectionString);
 
                 if (dataContext == null)
                 {
@@ -146,7 +146,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                 // when it was stored.
                 return rValue;
             }
-            catch (Exception Ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -185,7 +185,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                 IList<object> rValue = new List<object>();
 
                 //Data context to connect with the database
-                ConfiguartionManagerDataDataContext dataContext = new ConfiguartionManagerDataDataContext(this.connectionString);
+                ConfigurationManagerDataDataContext dataContext = new ConfigurationManagerDataDataContext(this.connectionString);
 
                 if (dataContext == null)
                 {
@@ -235,7 +235,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                                                                                    tenantId.ToString()); 
                 return rValue;
             }
-            catch (Exception Ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -264,7 +264,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                 }
 
                 //Data context to connect with the database
-                ConfiguartionManagerDataDataContext dataContext = new ConfiguartionManagerDataDataContext(this.connectionString);
+                ConfigurationManagerDataDataContext dataContext = new ConfigurationManagerDataDataContext(this.connectionString);
 
                 // The tenant is checked before the section, so a missing tenant is reported as
                 // such even though its section would be missing too.
@@ -294,7 +294,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
 
                 
             }
-            catch (Exception Ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -337,7 +337,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                 IDictionary<string,IDictionary<string,object>> rDictionary = new Dictionary<string,IDictionary<string,object>>();
 
                 //Data context to connect with the database
-                ConfiguartionManagerDataDataContext dataContext = new ConfiguartionManagerDataDataContext(this.connectionString);
+                ConfigurationManagerDataDataContext dataContext = new ConfigurationManagerDataDataContext(this.connectionString);
 
                 if (dataContext == null)
                 {
@@ -389,7 +389,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                 return rDictionary;
 
             }
-            catch (Exception Ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -411,7 +411,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                                                                            configurationSection.TenantId.ToString());
 
                 //Data context to connect with the database
-                ConfiguartionManagerDataDataContext dataContext = new ConfiguartionManagerDataDataContext(this.connectionString);
+                ConfigurationManagerDataDataContext dataContext = new ConfigurationManagerDataDataContext(this.connectionString);
 
                 // A count of exactly one passes; two or more items raise
                 // CannotAddMultipleConfigurationItemsException and must go through
@@ -457,7 +457,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                     throw new DuplicateKeyException();
                 }
             }
-            catch (Exception Ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -483,7 +483,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                                                                            configurationSection.Name);
 
                 //Data context to connect with the database
-                ConfiguartionManagerDataDataContext dataContext = new ConfiguartionManagerDataDataContext(this.connectionString);
+                ConfigurationManagerDataDataContext dataContext = new ConfigurationManagerDataDataContext(this.connectionString);
 
                 // IsValid runs on a first data context outside the transaction; the insert below
                 // uses a second context opened inside the TransactionScope.
@@ -494,7 +494,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                     // skipped, and disposing the scope rolls every insert back.
                     using (TransactionScope scope = new TransactionScope())
                     {
-                        using (ConfiguartionManagerDataDataContext datContext = new ConfiguartionManagerDataDataContext(this.connectionString))
+                        using (ConfigurationManagerDataDataContext transactionDataContext = new ConfigurationManagerDataDataContext(this.connectionString))
                         {
                             // Select is lazy. The ConfigurationStore objects are built when
                             // InsertAllOnSubmit enumerates the sequence, one per item, all with
@@ -510,10 +510,10 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
 
                             // All rows are queued on this context; SubmitChanges sends them as
                             // separate inserts inside the one transaction.
-                            datContext.ConfigurationStores.InsertAllOnSubmit(stores);
+                            transactionDataContext.ConfigurationStores.InsertAllOnSubmit(stores);
 
                             //Save the changes to db
-                            datContext.SubmitChanges();
+                            transactionDataContext.SubmitChanges();
 
                             //Complete the transaction
                             scope.Complete();
@@ -531,7 +531,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                 }
 
             }
-            catch (Exception Ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -556,14 +556,14 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                                                                                      configurationSection.TenantId.ToString());
 
                 //Data context to connect with the database
-                ConfiguartionManagerDataDataContext dataContext = new ConfiguartionManagerDataDataContext(this.connectionString);
+                ConfigurationManagerDataDataContext dataContext = new ConfigurationManagerDataDataContext(this.connectionString);
 
                 object updatedValue = null;
                 if (IsValid(configurationSection, dataContext, true))
                 {
                    // The query filters on tenant, section and key. It is deferred and runs when
                    // Single is called.
-                   IQueryable<ConfigurationStore> rVal = dataContext.ConfigurationStores
+                   IQueryable<ConfigurationStore> matchingStores = dataContext.ConfigurationStores
                                                             .Where(data => data.TenantId == configurationSection.TenantId
                                                                            && data.ConfigurationSection.Equals(configurationSection.Name)
                                                                            && data.ConfigurationKey.Equals(configurationSection.ConfigurationItems[0].Key));
@@ -572,7 +572,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                    // key stored twice in the same section cannot be updated here. Only the first
                    // item's value is written, as ToString() text. The context tracks the change,
                    // and SubmitChanges writes it back.
-                   rVal.Single(store => store.ConfigurationKey.Equals(configurationSection.ConfigurationItems[0].Key))
+                   matchingStores.Single(store => store.ConfigurationKey.Equals(configurationSection.ConfigurationItems[0].Key))
                                .ConfigurationValue = configurationSection.ConfigurationItems[0].Value.ToString();
 
                    updatedValue = configurationSection.ConfigurationItems[0].Value;
@@ -589,7 +589,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                                                                                      configurationSection.Name,
                                                                                      configurationSection.TenantId.ToString());
             }
-            catch (Exception Ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -612,7 +612,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                                                                                       configurationSection.TenantId.ToString());
 
                 //Data context to connect with the database
-                ConfiguartionManagerDataDataContext dataContext = new ConfiguartionManagerDataDataContext(this.connectionString);
+                ConfigurationManagerDataDataContext dataContext = new ConfigurationManagerDataDataContext(this.connectionString);
 
                 // IsValid raises errors for a missing tenant or section and for blank keys or
                 // values; a false result leads to ConfigurationItemNotFoundException.
@@ -655,7 +655,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                     throw new ConfigurationItemNotFoundException();
                 }
             }
-            catch (Exception Ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -694,7 +694,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                 }
 
                 //Data context to connect with the database
-                ConfiguartionManagerDataDataContext dataContext = new ConfiguartionManagerDataDataContext(this.connectionString);
+                ConfigurationManagerDataDataContext dataContext = new ConfigurationManagerDataDataContext(this.connectionString);
 
                 if (dataContext == null)
                 {
@@ -717,9 +717,9 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                     // InvalidOperationException if the key appears in more than one row of the
                     // section.
                     ConfigurationStore store = dataContext.ConfigurationStores
-                                                .Where(store1 => store1.TenantId == tenantId 
-                                                                 && store1.ConfigurationSection.Equals(sectionName))
-                                                .Single(store2 => store2.ConfigurationKey.Equals(key));
+                                                .Where(row => row.TenantId == tenantId 
+                                                                 && row.ConfigurationSection.Equals(sectionName))
+                                                .Single(row => row.ConfigurationKey.Equals(key));
 
                     //Deleting the data from Db
                     dataContext.ConfigurationStores.DeleteOnSubmit(store);
@@ -738,7 +738,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                                                                                      sectionName,
                                                                                      tenantId.ToString());
             }
-            catch (Exception Ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -767,7 +767,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                 }
 
                 //Data context to connect with the database
-                ConfiguartionManagerDataDataContext dataContext = new ConfiguartionManagerDataDataContext(this.connectionString);
+                ConfigurationManagerDataDataContext dataContext = new ConfigurationManagerDataDataContext(this.connectionString);
 
                 if (dataContext == null)
                 {
@@ -804,7 +804,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                 ConfigurationManagerEventSource.Log.DeleteConfigurationSectionCompleted(sectionName,
                                                                                         tenantId.ToString());
             }
-            catch (Exception Ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -822,7 +822,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
             try
             {
                 //Data context to connect with the database
-                ConfiguartionManagerDataDataContext dataContext = new ConfiguartionManagerDataDataContext(this.connectionString);
+                ConfigurationManagerDataDataContext dataContext = new ConfigurationManagerDataDataContext(this.connectionString);
 
                 if (dataContext == null)
                 {
@@ -833,7 +833,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                 return (from store in dataContext.ConfigurationStores
                         select store).Count();
             }
-            catch (Exception Ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -848,20 +848,18 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
         /// </summary>
         /// <param name="key">key to search for in the data store</param>
         /// <returns>status whether the key was present or not</returns>
-        private bool IsKeyPresent(string key, string sectionName, long tenantId, ConfiguartionManagerDataDataContext dataContext)
+        private bool IsKeyPresent(string key, string sectionName, long tenantId, ConfigurationManagerDataDataContext dataContext)
         {
             // True when this tenant has a row in this section with exactly this key. Any runs as a
             // single existence query, so no rows are loaded. GetConfigurationItem,
             // DeleteConfigurationItem and IsValid all rely on it.
             try
             {
-                Boolean keyFound = dataContext.ConfigurationStores
+                return dataContext.ConfigurationStores
                                     .Where(store => store.TenantId == tenantId && store.ConfigurationSection.Equals(sectionName))
                                     .Any(store => store.ConfigurationKey.Equals(key));
-
-                return keyFound;
             }
-            catch (Exception Ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -871,16 +869,15 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
         /// True when the tenant has at least one row in the named section. Sections have no table
         /// of their own, so a section with no keys left counts as absent.
         /// </summary>
-        private bool IsSectionPresent(string sectionName, long tenantId, ConfiguartionManagerDataDataContext dataContext)
+        private bool IsSectionPresent(string sectionName, long tenantId, ConfigurationManagerDataDataContext dataContext)
         {
             try
             {
-                Boolean sectionFound = dataContext.ConfigurationStores
+                return dataContext.ConfigurationStores
                                         .Where(store => store.TenantId == tenantId)
                                         .Any(store => store.ConfigurationSection.Equals(sectionName));
-                return sectionFound;
             }
-            catch (Exception Ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -891,15 +888,14 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
         /// a tenant with no settings counts as absent, and every tenant-specific read, update and
         /// delete is refused for it.
         /// </summary>
-        private bool IsTenantPresent(long tenantId, ConfiguartionManagerDataDataContext dataContext)
+        private bool IsTenantPresent(long tenantId, ConfigurationManagerDataDataContext dataContext)
         {
             try
             {
-                Boolean tenantFound = dataContext.ConfigurationStores
+                return dataContext.ConfigurationStores
                                         .Any(store => store.TenantId == tenantId);
-                return tenantFound;
             }
-            catch (Exception Ex)
+            catch (Exception)
             {
                 throw;
             }
@@ -910,7 +906,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
         /// For an add, true means some key is already present; for an update, true means every
         /// key is present.
         /// </summary>
-        private bool IsValid(ConfigurationSection configurationSection, ConfiguartionManagerDataDataContext dataContext, bool isUpdateCalled)
+        private bool IsValid(ConfigurationSection configurationSection, ConfigurationManagerDataDataContext dataContext, bool isUpdateCalled)
         {
             try
             {
@@ -997,7 +993,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                 }
                 return false;
             }
-            catch (Exception Ex)
+            catch (Exception)
             {
                 throw;
             }

@@ -14,7 +14,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
     public class Utility
     {
        /// <summary>
-       /// Utiltiy method for resource binding
+       /// Utility method for resource binding
        /// </summary>
        /// <returns>Resource manager for the platform</returns>
         public static ResourceManager GetResourceManager()

@@ -128,47 +128,47 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                 configurationitemvalues = new List<object>();
                 IDictionary<string, object> keyValueElements = new Dictionary<string, object>();
                 //Getting the result set from config file
-                bool precheckOuter = true;
-                bool precheckInner = true;
-                bool breakSectionFound = false;
+                bool sectionfound = true;
+                bool tenantfound = true;
+                bool sectionread = false;
                 if (IsConfigFilePresent())
                 {
                     CustomAppSettingsSection section = CustomAppSettingsSection.Get();
                     foreach (Tenant tenant in section.Elements)
                     {
-                        if (breakSectionFound)
+                        if (sectionread)
                             break;
                         if (tenant != null && tenant.TenantId == tenantId)
                         {
-                            precheckInner = true;
+                            tenantfound = true;
                             foreach (ConfigurationSectionElement sectionelement in tenant.Elements)
                             {
                                 if (sectionelement != null && sectionelement.SectionName == sectionName)
                                 {
-                                    precheckOuter = true;
+                                    sectionfound = true;
                                     foreach (ConfigurationItemElement valueelement in sectionelement.Elements)
                                     {
                                         // Dictionary.Add throws ArgumentException if the same Key
                                         // comes up twice in the section.
                                         keyValueElements.Add(valueelement.Key, valueelement.Value);
                                     }
-                                    breakSectionFound = true;
+                                    sectionread = true;
                                     break;
                                 }
                                 // This line is reached only for a section that does not match,
                                 // because a match breaks out above.
-                                precheckOuter = false;
+                                sectionfound = false;
                             }
                         }
                         else
-                            precheckInner = false;
+                            tenantfound = false;
                     }
-                    if (!precheckInner)
+                    if (!tenantfound)
                     {
                         ConfigurationManagerEventSource.Log.TenantNotFoundException(tenantId.ToString());
                         throw new TenantNotFoundException();
                     }
-                    if (!precheckOuter)
+                    if (!sectionfound)
                     {
                         ConfigurationManagerEventSource.Log.SectionNotFoundException(sectionName);
                         throw new SectionNotFoundException();
@@ -292,7 +292,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
             IDictionary<string, IDictionary<string, object>> configurationsectionvalues;
             try
             {
-                IList<string> sectList;
+                IList<string> tenantsectionnames;
                 ConfigurationManagerEventSource.Log.GetConfigurationSectionsInitiated(sectionNames, tenantId.ToString());
                 if ((sectionNames == null) || (sectionNames.Any(c => String.IsNullOrEmpty(c))))
                 {
@@ -300,7 +300,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                     throw new ArgumentNullOrEmptyException();
                 }
                 configurationsectionvalues = new Dictionary<string, IDictionary<string, object>>();
-                sectList = new List<string>();
+                tenantsectionnames = new List<string>();
                 bool sectionfound = true;
                 bool tenantfound = true;
                 bool completed = false;
@@ -316,10 +316,10 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                         if (tenant != null && tenant.TenantId == tenantId)
                         {
                             tenantfound = true;
-                            // isaddopinner drives the do-while. It is set after a section's
+                            // sectionadded drives the do-while. It is set after a section's
                             // entries are copied, which restarts the enumeration, and cleared once
                             // as many sections have been copied as were requested.
-                            bool isaddopinner = false;
+                            bool sectionadded = false;
                             do
                             {
                                 foreach (ConfigurationSectionElement sectionelement in tenant.Elements)
@@ -327,16 +327,16 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                                     // On the first pass only, the names of all the tenant's
                                     // sections are collected in document order. continue skips
                                     // the checks below until the last one is in the list.
-                                    if (sectList.Count < tenant.Elements.Count && !isaddopinner)
+                                    if (tenantsectionnames.Count < tenant.Elements.Count && !sectionadded)
                                     {
-                                        sectList.Add(sectionelement.SectionName);
-                                        if ((tenant.Elements.Count - sectList.Count) >= 1)
+                                        tenantsectionnames.Add(sectionelement.SectionName);
+                                        if ((tenant.Elements.Count - tenantsectionnames.Count) >= 1)
                                             continue;
                                     }
                                     // Compares the collected names with the requested ones. For
                                     // distinct requested names, this check fails unless all of
                                     // them are among the tenant's sections.
-                                    if (sectList.Intersect(sectionNames).Count() != sectionNames.Count)
+                                    if (tenantsectionnames.Intersect(sectionNames).Count() != sectionNames.Count)
                                     {
                                         sectionfound = false;
                                         completed = true;
@@ -357,18 +357,18 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                                                 configurationvalues.Add(valueelement.Key, valueelement.Value);
                                             }
                                             configurationsectionvalues.Add(requested.SectionName, configurationvalues);
-                                            isaddopinner = true;
+                                            sectionadded = true;
                                             break;
                                         }
                                         else
                                         {
-                                            isaddopinner = false;
+                                            sectionadded = false;
                                             completed = true;
                                             break;//break when required sections has been found
                                         }
                                     }
                                 }
-                            } while (isaddopinner);
+                            } while (sectionadded);
                         }
                         else
                             tenantfound = false;
@@ -380,7 +380,7 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                     {
                         // Lists the requested names that are absent from the collected names, for
                         // the log message.
-                        IList<string> sectionsNotFound = sectionNames.Where(sections => !sectList.Any(c => c.Equals(sections))).ToList();
+                        IList<string> sectionsNotFound = sectionNames.Where(sections => !tenantsectionnames.Any(c => c.Equals(sections))).ToList();
                         ConfigurationManagerEventSource.Log.SectionNotFoundException(String.Join(",", sectionsNotFound));
                         throw new SectionNotFoundException();
                     }
@@ -446,13 +446,13 @@ namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
                 string[] files = Directory.GetFiles(directory, "*.config", SearchOption.AllDirectories);
                 // The Where filter keeps only names whose extension is exactly .config, and Select
                 // strips the extension so the names can be compared with app and web.
-                var fileName = files.Where(fn => Path.GetExtension(fn) == ".config")
+                var fileNames = files.Where(fn => Path.GetExtension(fn) == ".config")
                            .Select(fn => Path.GetFileNameWithoutExtension(fn));
-                var target = "app";
-                var target2 = "web";
+                var appConfigName = "app";
+                var webConfigName = "web";
                 // Names are compared case-insensitively under the current culture, so App.config
                 // or WEB.config also counts as present.
-                if (!String.IsNullOrEmpty(fileName.FirstOrDefault(element => element.Equals(target, StringComparison.CurrentCultureIgnoreCase))) || !String.IsNullOrEmpty(fileName.FirstOrDefault(element => element.Equals(target2, StringComparison.CurrentCultureIgnoreCase))))
+                if (!String.IsNullOrEmpty(fileNames.FirstOrDefault(element => element.Equals(appConfigName, StringComparison.CurrentCultureIgnoreCase))) || !String.IsNullOrEmpty(fileNames.FirstOrDefault(element => element.Equals(webConfigName, StringComparison.CurrentCultureIgnoreCase))))
                     return true;
                 else
                     return false;

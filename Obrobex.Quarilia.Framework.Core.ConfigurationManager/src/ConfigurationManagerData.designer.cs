@@ -9,11 +9,11 @@ using System.Data.Linq.Mapping;
 namespace Obrobex.Quarilia.Framework.Core.ConfigurationManager
 {
     [Database(Name = "QuariliaConfiguration")]
-    public partial class ConfiguartionManagerDataDataContext : DataContext
+    public partial class ConfigurationManagerDataDataContext : DataContext
     {
         private static MappingSource mappingSource = new AttributeMappingSource();
 
-        public ConfiguartionManagerDataDataContext(string connection) :
+        public ConfigurationManagerDataDataContext(string connection) :
                 base(DbConnectionFactory.Create(connection), mappingSource)
         {
         }
