@@ -56,7 +56,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 // handler running under fr-FR gets fr-FR text even if the exception was thrown
                 // under en-US, and nothing is cached.
                 return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name,
-                    "Exception", "CorruptImageException").ToString();
+                    Constants.EXCEPTION, Constants.CORRUPTIMAGEEXCEPTION).ToString();
             }
         }
 

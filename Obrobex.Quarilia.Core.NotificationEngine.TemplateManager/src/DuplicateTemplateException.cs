@@ -52,7 +52,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 // Each read queries the provider again. The culture name, such as en-US, comes
                 // from the reading thread and not from the throwing thread.
                 return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name,
-                    "Exception", "DuplicateTemplateException").ToString();
+                    Constants.EXCEPTION, Constants.DUPLICATETEMPLATEEXCEPTION).ToString();
             }
         }
 

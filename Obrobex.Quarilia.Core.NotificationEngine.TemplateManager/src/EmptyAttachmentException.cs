@@ -55,7 +55,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 // different UI cultures, such as de-DE and en-US, can see different text. The
                 // result is not stored.
                 return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name,
-                    "Exception", "EmptyAttachmentException").ToString();
+                    Constants.EXCEPTION, Constants.EMPTYATTACHMENTEXCEPTION).ToString();
             }
         }
 

@@ -52,7 +52,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 // The text depends on the reading thread's UI culture at the moment of the read. A
                 // thread under es-ES asks for es-ES, and every read repeats the lookup.
                 return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name,
-                   "Exception", "InvalidDeliveryModeException").ToString();
+                   Constants.EXCEPTION, Constants.INVALIDDELIVERYMODEEXCEPTION).ToString();
             }
         }
 

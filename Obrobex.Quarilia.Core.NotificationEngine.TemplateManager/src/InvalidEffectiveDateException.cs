@@ -53,7 +53,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 // Message. A reader under it-IT therefore asks for it-IT even if the exception was
                 // raised under en-US.
                 return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name,
-                    "Exception", "InvalidEffectiveDateException").ToString();
+                    Constants.EXCEPTION, Constants.INVALIDEFFECTIVEDATEEXCEPTION).ToString();
             }
         }
 

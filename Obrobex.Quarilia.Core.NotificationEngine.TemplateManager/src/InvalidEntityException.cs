@@ -53,7 +53,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 // The key passed here is InvalidIdentityException. The text is resolved per read
                 // with the reader's UI culture, for example nl-NL, and it is not cached.
                 return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name,
-                    "Exception", "InvalidIdentityException").ToString(); 
+                    Constants.EXCEPTION, Constants.INVALIDENTITYEXCEPTION).ToString(); 
             }
         }
 

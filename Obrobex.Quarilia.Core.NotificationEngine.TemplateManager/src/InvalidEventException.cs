@@ -54,7 +54,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 // thread under pt-BR therefore gets pt-BR text whichever thread threw the
                 // exception.
                 return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name,
-                    "Exception", "InvalidEventException").ToString();
+                    Constants.EXCEPTION, Constants.INVALIDEVENTEXCEPTION).ToString();
             }
         }
 

@@ -52,7 +52,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 // Resolved at read time and never stored. Reading Message twice, once under en-GB
                 // and once under fr-CA, can return two different strings.
                 return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name,
-                    "Exception", "InvalidTemplateBodyException").ToString();
+                    Constants.EXCEPTION, Constants.INVALIDTEMPLATEBODYEXCEPTION).ToString();
             }
         }
 

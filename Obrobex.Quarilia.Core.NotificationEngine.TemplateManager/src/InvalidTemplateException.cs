@@ -53,7 +53,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 // example ja-JP, rather than the culture that was active when the exception was
                 // thrown.
                 return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name,
-                    "Exception", "InvalidTemplateException").ToString();
+                    Constants.EXCEPTION, Constants.INVALIDTEMPLATEEXCEPTION).ToString();
             }
         }
 

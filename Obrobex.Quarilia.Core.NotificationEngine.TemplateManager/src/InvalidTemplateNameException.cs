@@ -53,7 +53,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 // The text follows the reading thread's UI culture at the time of access, for
                 // example sv-SE, and every access triggers a new lookup.
                 return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name,
-                    "Exception", "InvalidTemplateNameException").ToString();
+                    Constants.EXCEPTION, Constants.INVALIDTEMPLATENAMEEXCEPTION).ToString();
             }
         }
 

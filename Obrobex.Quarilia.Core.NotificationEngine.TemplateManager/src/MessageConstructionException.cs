@@ -55,7 +55,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 // from the thread doing the read, for example pl-PL, not from the thread that
                 // threw.
                 return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name,
-                    "Exception", "MessageConstructionException").ToString();
+                    Constants.EXCEPTION, Constants.MESSAGECONSTRUCTIONEXCEPTION).ToString();
             }
         }
 

@@ -477,7 +477,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                                 throw new TemplateNotFoundException(tenantId);
                             }
 
-                            // Retrival of row corresponding to the template to be deleted
+                            // Retrieval of row corresponding to the template to be deleted
                             deleteTemplate = templateDataContext.TemplateRecords.Single(t => t.TemplateName.Equals
                                 (template.TemplateName) && t.TenantId.Equals(this.tenantId));
 
@@ -724,8 +724,8 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                                 {
                                     // Only live attachment rows are considered; rows flagged by
                                     // earlier updates or deletes are ignored.
-                                    List<AttachmentRecord> allAttachments = templateDataContext.AttachmentRecords.Where(newAttachment =>
-                                        newAttachment.TemplateId.Equals(updatedTemplate.Id) && newAttachment.IsDelete.Equals(false)).ToList();
+                                    List<AttachmentRecord> allAttachments = templateDataContext.AttachmentRecords.Where(a =>
+                                        a.TemplateId.Equals(updatedTemplate.Id) && a.IsDelete.Equals(false)).ToList();
 
                                     // Replacement semantics: every live attachment is flagged as
                                     // deleted, and the caller's list is inserted fresh. An update
@@ -820,8 +820,8 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                                 {
                                     // Applies the same replacement rule as for attachments, this
                                     // time to live image rows.
-                                    List<ImageRecord> allImages = templateDataContext.ImageRecords.Where(newImage =>
-                                        newImage.TemplateId.Equals(updatedTemplate.Id) && newImage.IsDelete.Equals(false)).ToList();
+                                    List<ImageRecord> allImages = templateDataContext.ImageRecords.Where(i =>
+                                        i.TemplateId.Equals(updatedTemplate.Id) && i.IsDelete.Equals(false)).ToList();
 
 
                                     if (allImages != null && allImages.Count > 0)
@@ -1096,8 +1096,8 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                                             // Only live attachment rows are read; those flagged by
                                             // UpdateTemplate or DeleteTemplate stay hidden.
                                             List<AttachmentRecord> attachmentRecords = templateDataContext.AttachmentRecords.Where
-                                                (newAttachment => newAttachment.TemplateId.Equals(retrievedTemplate.TemplateID) 
-                                                && newAttachment.IsDelete.Equals(false)).ToList();
+                                                (a => a.TemplateId.Equals(retrievedTemplate.TemplateID) 
+                                                && a.IsDelete.Equals(false)).ToList();
 
                                             if (attachmentRecords.Count > 0)
                                             {
@@ -1156,8 +1156,8 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                                             }
 
                                             // Checking for images in records table
-                                            List<ImageRecord> imageRecords = templateDataContext.ImageRecords.Where(newImage => newImage.TemplateId.Equals
-                                                (retrievedTemplate.TemplateID) && newImage.IsDelete.Equals(false)).ToList();
+                                            List<ImageRecord> imageRecords = templateDataContext.ImageRecords.Where(i => i.TemplateId.Equals
+                                                (retrievedTemplate.TemplateID) && i.IsDelete.Equals(false)).ToList();
 
                                             // Images are read in the same pass. Unlike
                                             // attachments, each image here carries its bytes,
@@ -1171,7 +1171,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
                                                     foreach (ImageRecord imageRecord in imageRecords)
                                                     {
-                                                        TemplateImage newInsertionImage = new TemplateImage()
+                                                        TemplateImage retrievedImage = new TemplateImage()
                                                         {
                                                             TemplateID = imageRecord.TemplateId,
 
@@ -1187,7 +1187,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                                                         };
 
 
-                                                        retrievedTemplate.TemplateImages.Add(newInsertionImage);
+                                                        retrievedTemplate.TemplateImages.Add(retrievedImage);
                                                     }
 
                                                     TemplateRepositoryEventSource.Log.RetireveTemplateImagesCompletedLog(Thread.CurrentPrincipal.Identity.Name,
@@ -1334,9 +1334,6 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                         TemplateRecord templateRecord = templateDataContext.TemplateRecords.Single(t => t.TemplateName.Equals
                             (template.TemplateName) && t.TenantId.Equals(this.tenantId));
 
-                        // Placeholder, replaced by the second lookup before the row is deleted.
-                        TemplateRecord template1 = new TemplateRecord();
-
                         // Checking if there is any images corresponding to the template
                         if (templateRecord.ImageRecords.Count > 0)
                         {
@@ -1348,7 +1345,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                             {
                                 // Selects every image row of the template, flagged or not, so rows
                                 // soft-deleted earlier are removed as well.
-                                List<ImageRecord> imageRecords = templateDataContext.ImageRecords.Where(newImage => newImage.TemplateId.Equals
+                                List<ImageRecord> imageRecords = templateDataContext.ImageRecords.Where(i => i.TemplateId.Equals
                                 (templateRecord.Id)).ToList();
 
                                 if (imageRecords != null)
@@ -1380,7 +1377,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                                 TemplateRepositoryEventSource.Log.RemoveTemplateAttachmentsInitiatedLog(Thread.CurrentPrincipal.Identity.Name,
                                                       this.helper.GetListToJsonString(template), this.tenantId.ToString());
 
-                                List<AttachmentRecord> attachmentRecords = templateDataContext.AttachmentRecords.Where(newAttachment => newAttachment.TemplateId.Equals
+                                List<AttachmentRecord> attachmentRecords = templateDataContext.AttachmentRecords.Where(a => a.TemplateId.Equals
                                 (templateRecord.Id)).ToList();
 
                                 if(attachmentRecords != null)
@@ -1401,13 +1398,13 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                         }
 
                         // Retrieving template to delete
-                        template1 = templateDataContext.TemplateRecords.Single(t => t.TemplateName.Equals(template.TemplateName) 
+                        TemplateRecord templateToDelete = templateDataContext.TemplateRecords.Single(t => t.TemplateName.Equals(template.TemplateName) 
                             && t.TenantId.Equals(this.tenantId));
 
                         // Deleting the row corresponding to template to be deleted
-                        templateDataContext.TemplateRecords.DeleteOnSubmit(template1);
+                        templateDataContext.TemplateRecords.DeleteOnSubmit(templateToDelete);
 
-                        // Final submit, which removes the template row. template1 comes from a
+                        // Final submit, which removes the template row. templateToDelete comes from a
                         // second query, but under the context's object tracking it is the same
                         // instance as templateRecord.
                         templateDataContext.SubmitChanges();
@@ -1448,8 +1445,8 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                     {
                         // Loads every matching row; two rows with the same name, such as a live
                         // one and a soft-deleted one, still give true.
-                        List<TemplateRecord> searchResults = templateDataContext.TemplateRecords.Where(searchTemplate => searchTemplate.TemplateName.Equals(template.TemplateName) 
-                                                            && searchTemplate.TenantId.Equals(this.tenantId)).ToList();
+                        List<TemplateRecord> searchResults = templateDataContext.TemplateRecords.Where(t => t.TemplateName.Equals(template.TemplateName) 
+                                                            && t.TenantId.Equals(this.tenantId)).ToList();
                         if (searchResults.Count > 0)
                         {
                             // The same completion event is logged whether or not the name was
@@ -1503,8 +1500,8 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 {
                     // An id whose row is flagged as deleted is treated the same as an id with no
                     // row.
-                    var attachment = templateDataContext.AttachmentRecords.Where(newAttachment => newAttachment.Id.Equals(attachmentID)
-                        && newAttachment.IsDelete.Equals(false)).FirstOrDefault();
+                    var attachment = templateDataContext.AttachmentRecords.Where(a => a.Id.Equals(attachmentID)
+                        && a.IsDelete.Equals(false)).FirstOrDefault();
 
                     if (attachment != null)
                     {

@@ -21,7 +21,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
          /// size-limit catch logs it.
          /// </summary>
          long size;
-         Obrobex.Quarilia.Core.NotificationEngine.DeliveryMode deliveryMode;
+         DeliveryMode deliveryMode;
          long templateID;
          String templateName;
          String templateDescription;
@@ -163,7 +163,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         /// </summary>
         public bool Validate(long tenantId)
         {
-            Helper helperobj =new Helper();
+            Helper helper =new Helper();
             bool isValid=false;
             try
             {
@@ -212,17 +212,17 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                     }
                     if (TemplateImages != null && TemplateImages.Count > 0)
                     {
-                        foreach (TemplateImage images in TemplateImages)
+                        foreach (TemplateImage image in TemplateImages)
                         {
                             // A zero-size image is logged with its own JSON before the throw. The
                             // CorruptImageException catch only rethrows, so this log entry is its
                             // only record.
-                            if (images.ImageSize == 0)
+                            if (image.ImageSize == 0)
                             {
-                                TemplateRepositoryEventSource.Log.CorruptImageExceptionLog(Thread.CurrentPrincipal.Identity.Name, helperobj.GetListToJsonString(images), tenantId.ToString());
+                                TemplateRepositoryEventSource.Log.CorruptImageExceptionLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(image), tenantId.ToString());
                                 throw new CorruptImageException(tenantId);
                             }
-                            size += images.ImageSize;
+                            size += image.ImageSize;
                         }
                     }
                     if (size > maxSize)
@@ -241,7 +241,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                             if (attachment.AttachmentSize == 0) {
                                 // An empty SMS attachment is logged with the attachment's JSON
                                 // before the throw, since its catch clause only rethrows.
-                                TemplateRepositoryEventSource.Log.EmptyAttachmentExceptionLog(Thread.CurrentPrincipal.Identity.Name, helperobj.GetListToJsonString(attachment), tenantId.ToString());
+                                TemplateRepositoryEventSource.Log.EmptyAttachmentExceptionLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(attachment), tenantId.ToString());
                                 throw new EmptyAttachmentException(tenantId);
                             }
                             size += attachment.AttachmentSize;
@@ -260,37 +260,37 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 // Each catch logs the current principal's identity name, the whole template as
                 // JSON and the tenant ID. It then rethrows with throw;, which keeps the original
                 // stack trace.
-                TemplateRepositoryEventSource.Log.InvalidTemplateExceptionLog(Thread.CurrentPrincipal.Identity.Name, helperobj.GetListToJsonString(this), tenantId.ToString());
+                TemplateRepositoryEventSource.Log.InvalidTemplateExceptionLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(this), tenantId.ToString());
                 throw;
             }
             catch (InvalidTemplateNameException)
             {
-                TemplateRepositoryEventSource.Log.InvalidTemplateNameExceptionLog(Thread.CurrentPrincipal.Identity.Name, helperobj.GetListToJsonString(this), tenantId.ToString());
+                TemplateRepositoryEventSource.Log.InvalidTemplateNameExceptionLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(this), tenantId.ToString());
                 throw;
             }
             catch (InvalidEventException)
             {
-                TemplateRepositoryEventSource.Log.InvalidEventExceptionLog(Thread.CurrentPrincipal.Identity.Name, helperobj.GetListToJsonString(this), tenantId.ToString());
+                TemplateRepositoryEventSource.Log.InvalidEventExceptionLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(this), tenantId.ToString());
                 throw;
             }
             catch (InvalidDeliveryModeException)
             {
-                TemplateRepositoryEventSource.Log.InvalidDeliveryModeExceptionLog(Thread.CurrentPrincipal.Identity.Name, helperobj.GetListToJsonString(this), tenantId.ToString());
+                TemplateRepositoryEventSource.Log.InvalidDeliveryModeExceptionLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(this), tenantId.ToString());
                 throw;
             }
             catch (InvalidEntityException)
             {
-                TemplateRepositoryEventSource.Log.InvalidEntityExceptionLog(Thread.CurrentPrincipal.Identity.Name, helperobj.GetListToJsonString(this), tenantId.ToString());
+                TemplateRepositoryEventSource.Log.InvalidEntityExceptionLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(this), tenantId.ToString());
                 throw;
             }
             catch (InvalidTemplateBodyException)
             {
-                TemplateRepositoryEventSource.Log.InvalidTemplateBodyExceptionLog(Thread.CurrentPrincipal.Identity.Name, helperobj.GetListToJsonString(this), tenantId.ToString());
+                TemplateRepositoryEventSource.Log.InvalidTemplateBodyExceptionLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(this), tenantId.ToString());
                 throw;
             }
             catch (InvalidEffectiveDateException)
             {
-                TemplateRepositoryEventSource.Log.InvalidEffectiveDateExceptionLog(Thread.CurrentPrincipal.Identity.Name, helperobj.GetListToJsonString(this), tenantId.ToString());
+                TemplateRepositoryEventSource.Log.InvalidEffectiveDateExceptionLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(this), tenantId.ToString());
                 throw;
             }
             catch (TemplateSizeLimitExceededException)

@@ -55,7 +55,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 // Each access repeats the lookup with the accessing thread's culture. A logger
                 // running under ko-KR therefore requests ko-KR text.
                 return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name,
-                    "Exception", "TemplateInUseException").ToString();
+                    Constants.EXCEPTION, Constants.TEMPLATEINUSEEXCEPTION).ToString();
             }
         }
 

@@ -396,11 +396,10 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.TemplateManager
                     {
                         try
                         {
-                            AlternateView alternateView = null;
                             // The HTML view is built from the already substituted body, so linked
                             // images sit alongside the final text.
-                            alternateView = AlternateView.CreateAlternateViewFromString(template.TemplateBody, null, System.Net.Mime.MediaTypeNames.Text.Html);
-                            foreach (TemplateImage templateImages in template.TemplateImages)
+                            AlternateView alternateView = AlternateView.CreateAlternateViewFromString(template.TemplateBody, null, System.Net.Mime.MediaTypeNames.Text.Html);
+                            foreach (TemplateImage templateImage in template.TemplateImages)
                             {
                                 if (!Directory.Exists(imageDirectory))
                                 {
@@ -408,12 +407,12 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.TemplateManager
                                 }
                                 // Images are resolved against the Images subfolder, as
                                 // attachments are against the Attachments one.
-                                string imagePath = ResolvePathInside(imageDirectory, templateImages.ImageName);
-                                File.WriteAllBytes(imagePath, templateImages.ImageContent);
+                                string imagePath = ResolvePathInside(imageDirectory, templateImage.ImageName);
+                                File.WriteAllBytes(imagePath, templateImage.ImageContent);
                                 LinkedResource resource = new LinkedResource(imagePath);
                                 // The content id is the image name, so the HTML body refers to
                                 // each image as cid: followed by its ImageName.
-                                resource.ContentId = templateImages.ImageName;
+                                resource.ContentId = templateImage.ImageName;
                                 resource.TransferEncoding = System.Net.Mime.TransferEncoding.Base64;
 
                                 alternateView.LinkedResources.Add(resource);

@@ -55,7 +55,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 // Reading the message under en-US and then under zh-CN can therefore yield two
                 // different strings.
                 return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name,
-                    "Exception", "TemplateNotFoundException").ToString();
+                    Constants.EXCEPTION, Constants.TEMPLATENOTFOUNDEXCEPTION).ToString();
             }
         }
 

@@ -56,7 +56,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 // the reading thread, so a reader under ru-RU requests ru-RU even if the exception
                 // was thrown elsewhere.
                 return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name,
-                    "Exception", "TemplateRepositoryNotAccessibleException").ToString();
+                    Constants.EXCEPTION, Constants.TEMPLATEREPOSITORYNOTACCESSIBLEEXCEPTION).ToString();
             }
         }
 

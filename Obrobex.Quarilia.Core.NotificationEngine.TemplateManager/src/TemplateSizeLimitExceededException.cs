@@ -36,7 +36,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         {
             get
             {
-                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "TemplateSizeLimitExceededException").ToString();
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.TEMPLATESIZELIMITEXCEEDEDEXCEPTION).ToString();
             }
         }
 

@@ -55,7 +55,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         {
             get
             {
-                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToAddTemplateAttachmentsException").ToString();
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.UNABLETOADDTEMPLATEATTACHMENTSEXCEPTION).ToString();
             }
         }
 
@@ -71,7 +71,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
     /// <summary>
     /// Signals that adding the template itself failed, as opposed to its images or attachments. Its
-    /// key "UnableToAddTemplateException" is a string literal, so renaming the class does not
+    /// key "UnableToAddTemplateException" is the constant UNABLETOADDTEMPLATEEXCEPTION, so renaming the class does not
     /// change it.
     /// </summary>
     [Serializable]
@@ -101,7 +101,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         {
             get
             {
-                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToAddTemplateException").ToString();
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.UNABLETOADDTEMPLATEEXCEPTION).ToString();
             }
         }
 
@@ -143,7 +143,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         {
             get
             {
-                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToAddTemplateImagesException").ToString();
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.UNABLETOADDTEMPLATEIMAGESEXCEPTION).ToString();
             }
         }
 
@@ -185,7 +185,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         {
             get
             {
-                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToDeleteTemplateAttachmentsException").ToString();
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.UNABLETODELETETEMPLATEATTACHMENTSEXCEPTION).ToString();
             }
         }
 
@@ -227,7 +227,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         {
             get
             {
-                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToDeleteTemplateException").ToString();
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.UNABLETODELETETEMPLATEEXCEPTION).ToString();
             }
         }
 
@@ -269,7 +269,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         {
             get
             {
-                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToDeleteTemplateImagesException").ToString();
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.UNABLETODELETETEMPLATEIMAGESEXCEPTION).ToString();
             }
         }
 
@@ -311,7 +311,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         {
             get
             {
-                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToFetchAttachmentContentException").ToString();
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.UNABLETOFETCHATTACHMENTCONTENTEXCEPTION).ToString();
             }
         }
 
@@ -353,7 +353,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         {
             get
             {
-                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToRetrieveTemplateAttachmentsException").ToString();
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.UNABLETORETRIEVETEMPLATEATTACHMENTSEXCEPTION).ToString();
             }
         }
 
@@ -395,7 +395,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         {
             get
             {
-                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToRetrieveTemplateException").ToString();
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.UNABLETORETRIEVETEMPLATEEXCEPTION).ToString();
             }
         }
 
@@ -437,7 +437,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         {
             get
             {
-                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToRetrieveTemplateImagesException").ToString();
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.UNABLETORETRIEVETEMPLATEIMAGESEXCEPTION).ToString();
             }
         }
 
@@ -479,7 +479,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         {
             get
             {
-                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToUpdateTemplateAttachmentsException").ToString();
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.UNABLETOUPDATETEMPLATEATTACHMENTSEXCEPTION).ToString();
             }
         }
 
@@ -521,7 +521,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         {
             get
             {
-                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToUpdateTemplateException").ToString();
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.UNABLETOUPDATETEMPLATEEXCEPTION).ToString();
             }
         }
 
@@ -563,7 +563,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         {
             get
             {
-                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UnableToUpdateTemplateImagesException").ToString();
+                return this.resourceProvider.GetResource(tenant, System.Threading.Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.UNABLETOUPDATETEMPLATEIMAGESEXCEPTION).ToString();
             }
         }
 
