@@ -31,9 +31,9 @@ namespace Obrobex.Quarilia.Core.EventManager
         /// </summary>
         public EventManager(long tenantId)
         {
-            DependencyResolver dependancyResolver = new DependencyResolver(tenantId);
-            dependancyResolver.RegisterObject();
-            eventRepository = (IEventRepository)dependancyResolver.Resolve(typeof(IEventRepository));
+            DependencyResolver dependencyResolver = new DependencyResolver(tenantId);
+            dependencyResolver.RegisterObject();
+            eventRepository = (IEventRepository)dependencyResolver.Resolve(typeof(IEventRepository));
             helper = new Helper();
         }
 
@@ -121,12 +121,10 @@ namespace Obrobex.Quarilia.Core.EventManager
 
         public IList<EventDetails> GetEvents(EventSearchParameters eventSearchParameters, long tenantId)
         {
-            // This empty list is replaced by the repository's result before it is read.
-            IList<EventDetails> events = new List<EventDetails>();
             try
             {
                 EventManagerEventSource.Log.GetEventInitiatedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(eventSearchParameters), tenantId.ToString());
-                events = eventRepository.GetEvent(eventSearchParameters, tenantId);
+                IList<EventDetails> events = eventRepository.GetEvent(eventSearchParameters, tenantId);
                 // An empty result counts as a miss: with 0 matches the method throws
                 // EventNotFoundException instead of returning an empty list, so callers must catch
                 // it rather than test Count.
@@ -161,8 +159,7 @@ namespace Obrobex.Quarilia.Core.EventManager
             try
             {
                 EventManagerEventSource.Log.GetNotificationEnabledEventInitiatedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(eventSearchParameters), tenantId.ToString());
-                IList<EventDetails> events = new List<EventDetails>();
-                events = eventRepository.GetNotificationEnabledEvent(eventSearchParameters, tenantId);
+                IList<EventDetails> events = eventRepository.GetNotificationEnabledEvent(eventSearchParameters, tenantId);
                 if (events.Count > 0)
                 {
                     EventManagerEventSource.Log.GetNotificationEnabledEventCompletedLog(Thread.CurrentPrincipal.Identity.Name, helper.GetListToJsonString(events), events.Count.ToString(), tenantId.ToString());
@@ -213,9 +210,7 @@ namespace Obrobex.Quarilia.Core.EventManager
         {
             try
             {
-                int eventCount = 0;
-                eventCount = eventRepository.GetEventCount(tenantId, searchParameters);
-                return eventCount;
+                return eventRepository.GetEventCount(tenantId, searchParameters);
             }
             catch (EventRepositoryNotAccessibleException)
             {
@@ -235,9 +230,7 @@ namespace Obrobex.Quarilia.Core.EventManager
         {
             try
             {
-                int eventCount = 0;
-                eventCount = eventRepository.GetNotificationEnabledEventCount(tenantId, searchParameters);
-                return eventCount;
+                return eventRepository.GetNotificationEnabledEventCount(tenantId, searchParameters);
             }
             catch (EventRepositoryNotAccessibleException)
             {
