@@ -109,14 +109,12 @@ namespace Obrobex.Quarilia.Framework.Core.Diagnostics
         /// Deserialize
         /// </summary>
         /// <returns>Heartbeat object</returns>
-        public Heartbeat Deserialize(string strJson)
+        public Heartbeat Deserialize(string json)
         {
             // Deserialize neither reads nor changes the instance it is called on. It returns a new
             // Heartbeat filled through the public setters, and any property missing from the JSON
             // keeps its default, such as Status 1.
-            var heartbeat = JsonConvert.DeserializeObject<Heartbeat>(strJson);
-
-            return heartbeat;
+            return JsonConvert.DeserializeObject<Heartbeat>(json);
         }
 
         /// <summary>
