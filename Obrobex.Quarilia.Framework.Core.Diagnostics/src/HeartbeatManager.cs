@@ -83,12 +83,12 @@ namespace Obrobex.Quarilia.Framework.Core.Diagnostics
             // A null search parameter throws NullReferenceException here, before the repository is
             // queried.
             HeartbeatManagerEventSource.Log.GetHeartbeatsInitialized(Thread.CurrentPrincipal.Identity.Name, heartbeatSearchParameters.ToString(), tenantId.ToString());
-            IList<Heartbeat> getHeartbeats = new List<Heartbeat>();
+            IList<Heartbeat> heartbeats = new List<Heartbeat>();
             try
             {
                 // Whatever the repository returns, including null, replaces the empty list and is
                 // passed back unchanged.
-                getHeartbeats = heartbeatRepository.GetHeartbeats(heartbeatSearchParameters);
+                heartbeats = heartbeatRepository.GetHeartbeats(heartbeatSearchParameters);
                 HeartbeatManagerEventSource.Log.GetHeartbeatsCompleted(Thread.CurrentPrincipal.Identity.Name, heartbeatSearchParameters.ToString(), tenantId.ToString());
             }
             catch (SqlRepositoryNotAccessibleException)
@@ -99,7 +99,7 @@ namespace Obrobex.Quarilia.Framework.Core.Diagnostics
             {
                 throw;
             }
-            return getHeartbeats;
+            return heartbeats;
         }
 
         public bool RemoveHeartbeat(Heartbeat heartbeat)

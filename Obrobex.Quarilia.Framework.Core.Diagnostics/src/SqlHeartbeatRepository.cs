@@ -93,7 +93,7 @@ namespace Obrobex.Quarilia.Framework.Core.Diagnostics
                 {
                     records = records.Skip(paging.PageIndex * paging.RecordCount).Take(paging.RecordCount);
                 }
-                return (IList<Heartbeat>)records.ToList().Select(record => new Heartbeat
+                return records.ToList().Select(record => new Heartbeat
                 {
                     ServiceID = record.ServiceID,
                     ServiceName = record.ServiceName,
