@@ -162,7 +162,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         }
 
         /// <summary>
-        /// <para>Deletes approriate subscription from the repository</para>
+        /// <para>Deletes appropriate subscription from the repository</para>
         /// </summary>
         /// <param name="subscription">subscription to be deleted</param>
         /// <returns>result of deletion</returns>
@@ -223,7 +223,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         }
 
         /// <summary>
-        /// <para> To update details of appropriate subscrption</para>
+        /// <para> To update details of appropriate subscription</para>
         /// </summary>
         /// <param name="subscription">subscription to be updated</param>
         /// <returns>result of updation</returns>
@@ -327,7 +327,6 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             // Local value hides the field, so EventManager and every query here use the tenant
             // carried by the context rather than the one given to the constructor.
             long tenantId = eventContext.TenantId;
-            SubscriptionRecord subscriptionRecord = new SubscriptionRecord();
             List<Subscription> retrievedSubscriptions = null;
             Subscription subscription = new Subscription();
             try
@@ -353,14 +352,13 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                             // records exist for them.
                             if (eventDetails.NotificationEnabled)
                             {
-                                List<SubscriptionRecord> objReturned = new List<SubscriptionRecord>();
                                 // Only active, undeleted records of this event and tenant are
                                 // returned, and this query runs once per enabled event.
-                                objReturned = ctx.SubscriptionRecords.Where(retrievedSubscription => (retrievedSubscription.EventID.Equals(eventDetails.EventId)) && (retrievedSubscription.IsActive.Equals(true)) && (retrievedSubscription.IsDeleted.Equals(false)) && (retrievedSubscription.TenantId.Equals(tenantId))).ToList();
+                                List<SubscriptionRecord> subscriptionRecords = ctx.SubscriptionRecords.Where(retrievedSubscription => (retrievedSubscription.EventID.Equals(eventDetails.EventId)) && (retrievedSubscription.IsActive.Equals(true)) && (retrievedSubscription.IsDeleted.Equals(false)) && (retrievedSubscription.TenantId.Equals(tenantId))).ToList();
 
-                                if (objReturned != null)
+                                if (subscriptionRecords != null)
                                 {
-                                    foreach (SubscriptionRecord record in objReturned)
+                                    foreach (SubscriptionRecord record in subscriptionRecords)
                                     {
                                         // SubscriptionID carries the row Id so a caller can point
                                         // back to this record.
@@ -380,13 +378,13 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                                         // the same way from the email column.
                                         if (record.DeliveryMode.Equals(0))
                                         {
-                                            subscription.MobileNumber = record.MobileNumber.Split(Convert.ToChar(",")).ToList();
+                                            subscription.MobileNumber = record.MobileNumber.Split(',').ToList();
                                             subscription.EmailAddress = null;
                                         }
                                         else if (subscription.DeliveryMethod.Equals(DeliveryMode.SendMail) || subscription.DeliveryMethod.Equals(DeliveryMode.SendMailAndDisplayOnPortal))
                                         {
                                             subscription.MobileNumber = null;
-                                            subscription.EmailAddress = record.EmailAddress.Split(Convert.ToChar(",")).ToList();
+                                            subscription.EmailAddress = record.EmailAddress.Split(',').ToList();
                                         }
                                         retrievedSubscriptions.Add(subscription);
                                     }
@@ -483,13 +481,13 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                                 // same way as in RetrieveSubscriptions.
                                 if (subscriptionRecord.DeliveryMode.Equals(0))
                                 {
-                                    subscription.MobileNumber = subscriptionRecord.MobileNumber.Split(Convert.ToChar(",")).ToList();
+                                    subscription.MobileNumber = subscriptionRecord.MobileNumber.Split(',').ToList();
                                     subscription.EmailAddress = null;
                                 }
                                 else if (subscription.DeliveryMethod.Equals(DeliveryMode.SendMail) || subscription.DeliveryMethod.Equals(DeliveryMode.SendMailAndDisplayOnPortal))
                                 {
                                     subscription.MobileNumber = null;
-                                    subscription.EmailAddress = subscriptionRecord.EmailAddress.Split(Convert.ToChar(",")).ToList();
+                                    subscription.EmailAddress = subscriptionRecord.EmailAddress.Split(',').ToList();
                                 }
 
                                 retrievedSubscriptions.Add(subscription);
@@ -544,7 +542,6 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                         List<SubscriptionRecord> retrievedSubscriptions;
                         foreach (EventContext eventContext in eventContextList)
                         {
-                            retrievedSubscriptions = null;
                             List<object> whereParameters = new List<object>();
                             // WhereClauseGenerator runs before whereParameters.ToArray() because
                             // C# evaluates arguments from left to right, so the @n placeholders it
@@ -605,7 +602,6 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                         List<SubscriptionRecord> retrievedSubscriptions;
                         foreach (EventContext eventContext in eventContextList)
                         {
-                            retrievedSubscriptions = null;
                             List<object> whereParameters = new List<object>();
                             // Built the same way as in ActivateSubscriptions: the filter string is
                             // made first, then its parameter array.
@@ -661,7 +657,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                     try
                     {
                         // searching for subscription entered earlier, result in error if it is already entered
-                        List<SubscriptionRecord> result = ctx.SubscriptionRecords.Where(newSubscription => (newSubscription.EventID.Equals(subscription.EventID)) && (newSubscription.UserID.Equals(subscription.UserID)) && (newSubscription.IsDeleted.Equals(false)) && (newSubscription.TenantId.Equals(tenantId))).ToList();
+                        List<SubscriptionRecord> result = ctx.SubscriptionRecords.Where(c => (c.EventID.Equals(subscription.EventID)) && (c.UserID.Equals(subscription.UserID)) && (c.IsDeleted.Equals(false)) && (c.TenantId.Equals(tenantId))).ToList();
 
                         if (result.Count > 0)
                         {
@@ -701,11 +697,10 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
                 using (SubscriptionDataContext ctx = new SubscriptionDataContext(connectionString))
                 {
 
-                    SubscriptionRecord subscriptionRecord = new SubscriptionRecord();
                     // Uses the same criteria as CancelSubscription, but the row is physically
                     // deleted; Single throws unless exactly one row matches, and SQL errors are
                     // not translated here.
-                    subscriptionRecord = ctx.SubscriptionRecords.Single(c => (c.DeliveryMode.Equals((int)subscription.DeliveryMethod)) && (c.UserID.Equals(subscription.UserID)) && (c.EventID.Equals(subscription.EventID)) && (c.TenantId.Equals(tenantId)));
+                    SubscriptionRecord subscriptionRecord = ctx.SubscriptionRecords.Single(c => (c.DeliveryMode.Equals((int)subscription.DeliveryMethod)) && (c.UserID.Equals(subscription.UserID)) && (c.EventID.Equals(subscription.EventID)) && (c.TenantId.Equals(tenantId)));
                     ctx.SubscriptionRecords.DeleteOnSubmit(subscriptionRecord);
                     ctx.SubmitChanges();
                 }

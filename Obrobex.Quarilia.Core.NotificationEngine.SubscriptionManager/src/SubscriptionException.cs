@@ -40,10 +40,8 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
         public override string Message
         {
-            // The key equals Constants.DUPLICATESUBSCRIPTIONEXCEPTION and the category equals
-            // Constants.EXCEPTION, but both are written as literals here, so a rename must change
-            // both places.
-            get { return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name, "Exception", "DuplicateSubscriptionException").ToString(); }
+            // The key and the category are read from Constants, as in every exception here.
+            get { return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.DUPLICATESUBSCRIPTIONEXCEPTION).ToString(); }
         }
 
         /// <summary>
@@ -81,7 +79,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         {
             // Thrown by Subscription.Validate for a delivery mode outside 0 to 4; the lookup
             // differs from the one above only in its key.
-            get { return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name, "Exception", "InvalidDeliveryModeException").ToString(); }
+            get { return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.INVALIDDELIVERYMODEEXCEPTION).ToString(); }
         }
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -116,7 +114,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         {
             // Thrown by Subscription.Validate when the e-mail list is empty or any address fails
             // to parse.
-            get { return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name, "Exception", "InvalidEmailAddressException").ToString(); }
+            get { return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.INVALIDEMAILADDRESSEXCEPTION).ToString(); }
         }
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -149,7 +147,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
         public override string Message
         {
-            get { return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name, "Exception", "InvalidMobileNumberException").ToString(); }
+            get { return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.INVALIDMOBILENUMBEREXCEPTION).ToString(); }
         }
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -183,7 +181,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         public override string Message
         {
             // Thrown by Subscription.Validate when an id is zero or a name is null or empty.
-            get { return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name, "Exception", "InvalidSubscriptionException").ToString(); }
+            get { return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.INVALIDSUBSCRIPTIONEXCEPTION).ToString(); }
         }
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -217,7 +215,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         {
             // The tenant passed in is also the tenant whose resources are read, so the text for an
             // invalid tenant comes from that same tenant's resources.
-            get { return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name, "Exception", "InvalidTenantException").ToString(); }
+            get { return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.INVALIDTENANTEXCEPTION).ToString(); }
         }
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -249,7 +247,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
 
         public override string Message
         {
-            get { return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name, "Exception", "SubscriptionNotFoundException").ToString(); }
+            get { return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.SUBSCRIPTIONNOTFOUNDEXCEPTION).ToString(); }
         }
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -283,7 +281,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         {
             // The key matches Constants.SUBSCRIPTIONREPOSITORYNOTACCESSIBLEEXCEPTION; keep both in
             // step when renaming.
-            get { return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name, "Exception", "SubscriptionRepositoryNotAccessibleException").ToString(); }
+            get { return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.SUBSCRIPTIONREPOSITORYNOTACCESSIBLEEXCEPTION).ToString(); }
         }
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -316,7 +314,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
         public override string Message
         {
             // Same pattern as the classes above; the key matches Constants.USERNOTFOUNDEXCEPTION.
-            get { return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name, "Exception", "UserNotFoundException").ToString(); }
+            get { return resourceProvider.GetResource(tenant, Thread.CurrentThread.CurrentUICulture.Name, Constants.EXCEPTION, Constants.USERNOTFOUNDEXCEPTION).ToString(); }
         }
 
         public override void GetObjectData(SerializationInfo info, StreamingContext context)

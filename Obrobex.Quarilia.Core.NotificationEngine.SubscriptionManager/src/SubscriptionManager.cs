@@ -20,7 +20,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.SubscriptionManager
     /// </summary>
     public class SubscriptionManager
     {
-        #region private Variable Declration
+        #region private Variable Declaration
 
         /// <summary>
         /// Resolved once in the constructor and used by every operation; this class never replaces
@@ -38,7 +38,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.SubscriptionManager
         /// </summary>
         long tenantId;
 
-        #endregion private Variable Declration
+        #endregion private Variable Declaration
 
         #region Constructors
 
@@ -63,7 +63,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.SubscriptionManager
         #region Add Subscription
 
         /// <summary>
-        /// AddSubscription Method calls SubscriptionRepository add subscription mehtod
+        /// AddSubscription Method calls SubscriptionRepository add subscription method
         /// </summary>
         /// <param name="subscription">Subscription object</param>
         public bool AddSubscription( Subscription subscription)
@@ -124,7 +124,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.SubscriptionManager
         #region Cancel Subscription
 
         /// <summary>
-        /// CancelSubscription Method calls SubscriptionRepository cancel subscription mehtod
+        /// CancelSubscription Method calls SubscriptionRepository cancel subscription method
         /// </summary>
         public bool CancelSubscription(Subscription subscription)
         {
@@ -163,7 +163,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.SubscriptionManager
         #region Update Subscription
 
         /// <summary>
-        /// UpdateSubscription Method calls SubscriptionRepository Update subscription mehtod
+        /// UpdateSubscription Method calls SubscriptionRepository Update subscription method
         /// </summary>
         public bool UpdateSubscription(Subscription subscription)
         {
@@ -215,7 +215,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.SubscriptionManager
         #region Retrieve Subscription
 
         /// <summary>
-        /// RetrieveSubscription Method calls SubscriptionRepository RetrieveSubscription mehtod
+        /// RetrieveSubscription Method calls SubscriptionRepository RetrieveSubscription method
         /// </summary>
         public List<Subscription> RetrieveSubscriptions(EventContext eventContext)
         {
@@ -224,7 +224,6 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.SubscriptionManager
             // with.
             long tenantId = eventContext.TenantId;
             SubscriptionManagerEventSource.Log.RetrieveSubscriptionsInitiatedLog(Thread.CurrentPrincipal.Identity.Name, eventContext.ToString(), tenantId.ToString());
-            List<Subscription> subscriptions = new List<Subscription>();
             try
             {
                 // Zero and negative tenants are rejected before the repository is called; for
@@ -232,7 +231,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.SubscriptionManager
                 // completion event is written.
                 if (tenantId > 0)
                 {
-                    subscriptions = subscriptionRepository.RetrieveSubscriptions(eventContext);
+                    List<Subscription> subscriptions = subscriptionRepository.RetrieveSubscriptions(eventContext);
                     // The count is logged as text, with "0" when the repository returns null; five
                     // subscriptions give "5".
                     SubscriptionManagerEventSource.Log.RetrieveSubscriptionsCompletedLog(Thread.CurrentPrincipal.Identity.Name, eventContext.ToString(), (subscriptions != null ? subscriptions.Count.ToString() : "0"), tenantId.ToString());
@@ -265,7 +264,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.SubscriptionManager
         }
 
         /// <summary>
-        /// RetrieveSubscription Method calls SubscriptionRepository RetrieveSubscription mehtod
+        /// RetrieveSubscription Method calls SubscriptionRepository RetrieveSubscription method
         /// </summary>
         public List<Subscription> RetrieveSubscription(EventContext eventContext)
         {
@@ -274,14 +273,13 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.SubscriptionManager
             // result list instead of a count.
             long tenantId = eventContext.TenantId;
             SubscriptionManagerEventSource.Log.RetrieveSubscriptionInitiatedLog(Thread.CurrentPrincipal.Identity.Name, eventContext.ToString(), tenantId.ToString());
-            List<Subscription> subscription = new List<Subscription>();
             try
             {
                 if (tenantId > 0)
                 {
-                    subscription = subscriptionRepository.RetrieveSubscription(eventContext);
-                    SubscriptionManagerEventSource.Log.RetrieveSubscriptionCompletedLog(Thread.CurrentPrincipal.Identity.Name, eventContext.ToString(), subscription.ToString(), tenantId.ToString());
-                    return subscription;
+                    List<Subscription> subscriptions = subscriptionRepository.RetrieveSubscription(eventContext);
+                    SubscriptionManagerEventSource.Log.RetrieveSubscriptionCompletedLog(Thread.CurrentPrincipal.Identity.Name, eventContext.ToString(), subscriptions.ToString(), tenantId.ToString());
+                    return subscriptions;
                 }
                 else
                 {
@@ -313,7 +311,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.SubscriptionManager
         #region Activate And Deactivate subscriptions 
 
         /// <summary>
-        /// ActivateSubscription Method calls SubscriptionRepository ActivateSubscription mehtod
+        /// ActivateSubscription Method calls SubscriptionRepository ActivateSubscription method
         /// </summary>
         public bool ActivateSubscriptions(List<EventContext> eventContextList)
         {
@@ -357,7 +355,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.SubscriptionManager
         }
 
         /// <summary>
-        /// DeactivateSubscription Method calls SubscriptionRepository DeactivateSubscription mehtod
+        /// DeactivateSubscription Method calls SubscriptionRepository DeactivateSubscription method
         /// </summary>
         public bool DeactivateSubscriptions(List<EventContext> eventContextList)
         {
@@ -396,12 +394,12 @@ namespace Obrobex.Quarilia.Core.NotificationEngine.SubscriptionManager
             return isDeactivated ; 
         }
 
-        #endregion Activate / Deactivate subscription
+        #endregion Activate And Deactivate subscriptions
        
         #region Remove Subscription
 
         /// <summary>
-        /// Remove Subscription Method calls SubscriptionRepository Remove subscription mehtod
+        /// Remove Subscription Method calls SubscriptionRepository Remove subscription method
         /// </summary>
         public void RemoveSubscription(Subscription subscription)
         {
