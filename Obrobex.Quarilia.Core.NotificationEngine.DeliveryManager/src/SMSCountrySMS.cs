@@ -163,37 +163,37 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             // Each field is percent-encoded so that characters such as "&" or "=" in the message
             // cannot split fields; for example, the user "a b" is sent as "User=a%20b".
             string postData = "User=" + EncodeValue(user) + "&passwd=" + EncodeValue(password) + "&mobilenumber=" + EncodeValue(mobileNumber) + "&message=" + EncodeValue(msg) + "&MType=" + EncodeValue(mtype) + "&DR=" + EncodeValue(dR);
-            HttpWebRequest objWebReq = null;
-            HttpWebResponse objWebResp = null;
-            StreamWriter objWWriter = null;
-            StreamReader objWResp = null;
+            HttpWebRequest webRequest = null;
+            HttpWebResponse webResponse = null;
+            StreamWriter requestWriter = null;
+            StreamReader responseReader = null;
             try
             {
-                string strURL = configManager.GetConfigurationItem("SMSCountryURL", tenantId, "SMSCountrySMS").ToString();
-                string wResp = null;
-                objWebReq = (HttpWebRequest)WebRequest.Create(strURL);
-                objWebReq.Method = "POST";
+                string url = configManager.GetConfigurationItem("SMSCountryURL", tenantId, "SMSCountrySMS").ToString();
+                string responseText = null;
+                webRequest = (HttpWebRequest)WebRequest.Create(url);
+                webRequest.Method = "POST";
                 if (proxy != null)
                 {
-                    objWebReq.Proxy = proxy;
+                    webRequest.Proxy = proxy;
                 }
-                objWebReq.ContentType = "application/x-www-form-urlencoded";
+                webRequest.ContentType = "application/x-www-form-urlencoded";
                 // The body has to be written and the stream closed before GetResponse is called,
                 // or the request is not complete.
-                objWWriter = new StreamWriter(objWebReq.GetRequestStream());
-                objWWriter.Write(postData);
-                objWWriter.Flush();
-                objWWriter.Close();
+                requestWriter = new StreamWriter(webRequest.GetRequestStream());
+                requestWriter.Write(postData);
+                requestWriter.Flush();
+                requestWriter.Close();
 
                 // A gateway that is down or answers with a non-success HTTP status makes
                 // GetResponse throw WebException, which is raised as the gateway being unreachable.
-                objWebResp = (HttpWebResponse)objWebReq.GetResponse();
-                objWResp = new System.IO.StreamReader(objWebResp.GetResponseStream());
+                webResponse = (HttpWebResponse)webRequest.GetResponse();
+                responseReader = new System.IO.StreamReader(webResponse.GetResponseStream());
                 // The whole body is read as the gateway's reply text.
-                wResp = objWResp.ReadToEnd();
-                objWResp.Close();
+                responseText = responseReader.ReadToEnd();
+                responseReader.Close();
 
-                return wResp;
+                return responseText;
             }
             catch (WebException)
             {
@@ -201,7 +201,7 @@ namespace Obrobex.Quarilia.Core.NotificationEngine
             }
             finally
             {
-                if (objWebResp != null) objWebResp.Close();
+                if (webResponse != null) webResponse.Close();
             }
         }
 
